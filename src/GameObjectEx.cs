@@ -1,0 +1,33 @@
+public static class GameObjectEx  
+{
+    /// <summary>
+    /// 修改物件和底下所有孩子的遊戲層
+    /// </summary>
+    public static void SetLayerWithChild(this UnityEngine.GameObject obj, int layer)
+    {
+        obj.layer = layer;
+        // GetComponentsInChildren includes obj itself but skips inactive children, which keep
+        // their old layer.
+        foreach (var each in obj.GetComponentsInChildren<UnityEngine.Transform>())
+        {
+            each.gameObject.layer = layer;
+        }
+    }
+
+    /// <summary>
+    /// Depth-first search that includes obj itself; returns the first name match, or null if none
+    /// matches.
+    /// </summary>
+    public static UnityEngine.GameObject GetObjectWithChild(this UnityEngine.GameObject obj, string objname)
+    {
+        foreach (var each in obj.GetComponentsInChildren<UnityEngine.Transform>())
+        {
+            if (each.gameObject.name == objname)
+            {
+                return each.gameObject;
+            }
+        }
+        return null;
+
+    }
+}

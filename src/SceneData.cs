@@ -1,0 +1,114 @@
+using PathologicalGames;
+using System;
+using UnityEngine;
+
+public class SceneData : MonoBehaviour
+{
+	public string roadName = "road3";
+
+	public GameObject groundEffect;
+
+	public Sprite[] bgSprites;
+
+	public Road[] normalRoads;
+
+	public GameObject[] specialRoads;
+
+	public Sprite[] topView;
+
+	public Ferr2DT_TerrainMaterial roadSkin;
+
+	public Sprite image;
+
+	public Sprite paiimage;
+
+	public GameObject coinPrefab;
+
+	public int coinCount = 5;
+
+	public int coinSingleMulti = 2;
+
+	public Vector3 coinOffset = new Vector3(1f, 1f, 0.25f);
+
+	private void Start()
+	{
+	}
+
+	public void LoadRoad()
+	{
+		for (int i = 0; i < normalRoads.Length; i++)
+		{
+		}
+	}
+
+	public Road CreatFlatRoad(BgCtrl bgctrl, float length)
+	{
+		return CreateRoad(bgctrl, false, true, length);
+	}
+
+	public Road CreatNormalRoad(BgCtrl bgctrl, bool special)
+	{
+		return CreateRoad(bgctrl, special, false, 100f);
+	}
+
+	/// <summary>
+	/// Spawns a road from the pool and places it at totalRoadCount times roadUnitLength along x,
+	/// then counts it.
+	/// </summary>
+	private Road CreateRoad(BgCtrl bgctrl, bool special, bool flat, float flatLength = 100f)
+	{
+		Transform roadPrefab = GetRoadPrefab(special, flat);
+		Transform transform = PoolManager.Pools["RoadPool"].Spawn(roadPrefab);
+		Road component = transform.gameObject.GetComponent<Road>();
+		// The name carries the running road index so that spawned pieces can be told apart.
+		transform.name = bgctrl.totalRoadCount.ToString() + "--" + roadPrefab.name;
+		if (flat)
+		{
+			transform.name += "_Flat";
+		}
+		else if (special)
+		{
+			transform.name += "_Special";
+		}
+		transform.parent = BgCtrl.roadsParent;
+		Vector3 b = (float)bgctrl.totalRoadCount * bgctrl.roadUnitLength * Vector3.right;
+		transform.position = b;
+		if (flat)
+		{
+			// A flat road reuses the first normal prefab and moves its last vert to (flatLength,
+			// 0), so the pooled instance keeps that change.
+			component.path.pathVerts[component.path.pathVerts.Count - 1] = new Vector2(flatLength, 0f);
+		}
+		component.terrain.SetMaterial(roadSkin);
+		bgctrl.road.Add(component);
+		bgctrl.totalRoadCount++;
+		return component;
+	}
+
+	/// <summary>
+	/// If both flags are set, special takes precedence over flat.
+	/// </summary>
+	public Transform GetRoadPrefab(bool special, bool flat)
+	{
+		Transform transform = null;
+		if (flat)
+		{
+			transform = normalRoads[0].transform;
+		}
+		if (special)
+		{
+			GameObject prefab = specialRoads[UnityEngine.Random.Range(0, specialRoads.Length)];
+			transform = prefab.transform;
+		}
+		if (transform == null)
+		{
+			Road prefab2 = normalRoads[UnityEngine.Random.Range(0, normalRoads.Length)];
+			transform = prefab2.transform;
+		}
+		return transform;
+	}
+
+	public void CreatSpecialRoad(BgCtrl bgctrl)
+	{
+	}
+}
