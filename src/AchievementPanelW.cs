@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using milaTor.Widget;
 using DG.Tweening;
-using SUPERCharacter;
 using GameDataEditor;
 using DarkTonic.MasterAudio;
 

@@ -1,4 +1,3 @@
-using GAF.Unity;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -4,13 +4,8 @@ using UnityEngine.UI;
 using BRAVONIA.UI;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
-using TMPro;
-using KBTween;
-using EasyMobile;
 using I2.Loc;
-using AssetBundle;
 using System;
-using MyExtensity;
 using UnityEngine.Events;
 using milaTor.Widget;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Lastbullets.Ingames.Configs;
 using Lastbullets.Ingames;
-using Lastbullets.Ingames.Map;
 
 public class TopView : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using Svelto.DataStructures;
 using Svelto.Tasks;
 using Svelto.Tasks.Experimental;
 

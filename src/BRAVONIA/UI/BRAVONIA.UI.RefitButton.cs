@@ -1,4 +1,3 @@
-using com.ootii.Messages;
 using DarkTonic.MasterAudio;
 using DG.Tweening;
 using System;

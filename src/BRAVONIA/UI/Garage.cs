@@ -1,6 +1,5 @@
 namespace BRAVONIA.UI {
 	using DG.Tweening;
-	using EventLib;
 	using milaTor.Widget;
 	using GameDataEditor;
 	using System;
@@ -214,7 +213,7 @@ namespace BRAVONIA.UI {
 		}
 
 		public void SetOtherDailayUsed() {
-			GDEUserData data = Main.Sington().GetData();
+			DataList data = Main.Sington().GetData();
 			List<GDEDailyMissionData> othersDailys = data.dailyMissionDatas;
 			for (int i = 0; i < othersDailys.Count; i++) {
 
@@ -232,7 +231,7 @@ namespace BRAVONIA.UI {
 		public GDEDailyMissionData GetNewDailyMission(string key) {
 			GDEDailyMissionData data = null;
 			List<GDEDailyMissionData> otherDaily;
-			GDEUserData userData = Main.Sington().GetData();
+			DataList userData = Main.Sington().GetData();
 			otherDaily = userData.dailyMissionDatas;
 
 			for (int i = 0; i < otherDaily.Count; i++) {

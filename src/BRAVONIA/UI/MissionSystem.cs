@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameDataEditor;
-using InGame;
+using static InGame;
 using ExtensityMethodLibrary;
 namespace BRAVONIA.UI 
 {

@@ -4,7 +4,6 @@ using System;
 using BRAVONIA;
 using BRAVONIA.UI;
 using milaTor.Widget;
-using Gameplay;
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine.Events;

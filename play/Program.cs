@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The host: registers the game's scenes, loads the first one and runs the frame loop.
+/// Usage: dotnet run --project play -- [frames]
+/// </summary>
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
+        string first = Scenes.Register();
+        SceneManager.LoadScene(first);
+        StandIn.RunFrames(frames);
+        Console.WriteLine("Host: ran " + frames + " frames, game time " + Time.time.ToString("f2") + " s");
+        return 0;
+    }
+}

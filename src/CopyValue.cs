@@ -1,0 +1,4 @@
+public interface CopyValue<T>
+{
+    void Copy(T source);
+}
