@@ -165,7 +165,7 @@ public class AdditionResultReward : MonoBehaviour
 
     public void ShowBothSide()
     {
-        UITween.SetTweenShow(leftTweenId, rightTweenId);
+        milaTor.Widget.UITween.SetTweenShow(leftTweenId, rightTweenId);
     }
 
     public void ShowLeftSide()
@@ -193,8 +193,8 @@ public class AdditionResultReward : MonoBehaviour
         // Showing the right side marks the extra reward as taken, and showing the left side clears
         // that mark.
         hasGetAdditionReward = !isLeft;
-        UITween.ToggleToState(leftTweenId, isLeft, isLeft, !isLeft || withoutTween);
-        UITween.ToggleToState(rightTweenId, !isLeft, !isLeft, isLeft || withoutTween);
+        milaTor.Widget.UITween.ToggleToState(leftTweenId, isLeft, isLeft, !isLeft || withoutTween);
+        milaTor.Widget.UITween.ToggleToState(rightTweenId, !isLeft, !isLeft, isLeft || withoutTween);
     }
 
     public void ShowSingleSide(bool isLeft, bool withoutTween, float delayTime)

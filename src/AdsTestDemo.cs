@@ -37,7 +37,7 @@ public class AdsTestDemo : SDKComponent
         manager.additionLogInfo += this.Append;
     }
 
-    public void OnDisable()
+    public void OnDestroy()
     {
         manager.additionLogInfo -= this.Append;
     }

@@ -65,7 +65,7 @@ public class BannerChecker : MonoBehaviour
 
     public void UpdateBannerLockState(bool ignorePreState)
     {
-        if (ignorePreState || (preState != bannerLocker || bannerLocker.gameObject.activeSelf != bannerLockState))
+        if (ignorePreState || (preState != bannerLockState || bannerLocker.gameObject.activeSelf != bannerLockState))
         {
             preState = bannerLockState;
             if (bannerLocker.gameObject.activeSelf != bannerLockState)

@@ -91,7 +91,7 @@ public class DailyBonusControl : MonoBehaviour
                 dayNumber = 0;
                 PlayerPrefs.SetInt(DayNumberPrefsKey, dayNumber);
             }
-            else if (System.DateTime.Now.DayOfYear - lastDay == 1)
+            else if (System.DateTime.Now.AddDays(-1).DayOfYear == lastDay)
             {
                 dayNumber++;
                 PlayerPrefs.SetInt(DayNumberPrefsKey, dayNumber);

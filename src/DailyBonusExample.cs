@@ -10,14 +10,13 @@ public class DailyBonusExample : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call sets the stored day d days further back than the last, since d increments after
-    /// use, and clears the claimed flag.
+    /// Makes the next daily-bonus check see the stored day as yesterday, and clears the claimed flag.
     /// </summary>
     public void OneDayLater()
     {
         DateTime dt;
         dt = DateTime.Now;
-        dt = dt.AddDays(-d++);
+        dt = dt.AddDays(-1);
 
         PlayerPrefs.SetInt ("DailyBonus_HasGotReward", 0) ;
 		PlayerPrefs.SetInt ("DailyBonus_NowDay", dt.DayOfYear) ;

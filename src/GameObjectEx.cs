@@ -30,4 +30,23 @@ public static class GameObjectEx
         return null;
 
     }
+
+    /// <summary>
+    /// Extension forms of UnlockTypePanel.ToggleOjectActive: SetActive only when the state differs.
+    /// </summary>
+    public static void ToggleOjectActive(this UnityEngine.GameObject obj, bool flag)
+    {
+        if (obj != null && obj.activeSelf != flag)
+        {
+            obj.SetActive(flag);
+        }
+    }
+
+    public static void ToggleOjectActive(this UnityEngine.Component obj, bool flag)
+    {
+        if (obj != null)
+        {
+            obj.gameObject.ToggleOjectActive(flag);
+        }
+    }
 }

@@ -551,7 +551,7 @@ public class GameUI : GameDataInit {
         additionResultReward.ShowInfo(ResultInfoDetailType.Score, _score, 1f);
         additionResultReward.ShowInfo(ResultInfoDetailType.Distance, _distance, 1f);
 
-        additionResultReward.DetectShowCondition();
+        additionResultReward.DetectShowCondition(true);
         if (additionResultReward.isAvaliableNow)
         {
             AnalyticsEvent.LogEventCount(menuAnalyticsName_resultsComparsion, "display times {0}");

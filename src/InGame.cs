@@ -307,7 +307,7 @@ public class InGame:GameDataInit
         if (car != null)
         {
             
-            car.ToggleAdditionItems(true,false);
+            car.ToggleAdditionItems(false,false);
             car.enabled = false;
             car.ToggleBoostSoundEffect(false);
             Destroy(car.gameObject);
@@ -458,7 +458,7 @@ public class InGame:GameDataInit
 
     public void OnGarage()
     {
-        LoadingWidget.LoadGameWidget();
+        LoadingWidget.LoadGameWidget(true);
     }
     public void OnGarageWithoutAd()
     {
@@ -568,7 +568,7 @@ public class InGame:GameDataInit
         // The target degree comes from the garage level of the previous station index.
         vehicleTargetDegree = BgCtrl.GetGarageLevel(single.worm.stationIndex - 1);
         ui.HideChangeCar();
-        if (Main.Sington().isMuiscOn)
+        if (!Main.Sington().isMuiscOn)
         {
             Main.FadeInMusic();
             Main.PlayNextClip();
@@ -991,7 +991,7 @@ public class InGame:GameDataInit
     public void RandomSimulateAchievementFinish()
     {
         GameDataEditor.GDEMissionTypeDataKeys gde = GameDataEditor.GDEMissionTypeDataKeys.三杀;
-        missionSystem.RandomSimulateDailyFinish(ref gde);
+        missionSystem.RandomSimulateAchievementFinish(ref gde);
         missionSystem.DetectAchievementComplete();
     }
     void CarInfoDeal()
@@ -1393,9 +1393,8 @@ public class InGame:GameDataInit
     }
     public void StartForceFlipTutorial( float flipAngularVelocity, float flipTweenTime)
     {
-        // The speed magnitude is at least rotateMaxSpeed. Math.Sign keeps the direction for
-        // positive inputs.
-        car.tutorialFlipAngularVelocity = System.Math.Sign(flipAngularVelocity) * Mathf.Max(flipAngularVelocity, car.rotateMaxSpeed);
+        // The speed magnitude is at least rotateMaxSpeed. Math.Sign keeps the direction.
+        car.tutorialFlipAngularVelocity = System.Math.Sign(flipAngularVelocity) * Mathf.Max(Mathf.Abs(flipAngularVelocity), car.rotateMaxSpeed);
         // The flip time is stretched or shortened so that the speed actually used covers the same
         // angle as the requested speed over tweenTime.
         forceStuntFlipTimeLeft = Mathf.Abs((flipTweenTime * flipAngularVelocity) / car.tutorialFlipAngularVelocity);

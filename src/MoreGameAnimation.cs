@@ -58,6 +58,6 @@ public class MoreGameAnimation : MonoBehaviour {
     {
         timer = 0;
         isPlaying = false;
-        UITween.ShowTween(uitweenname, true);
+        milaTor.Widget.UITween.ShowTween(uitweenname, true);
     }
 }

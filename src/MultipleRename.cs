@@ -95,7 +95,7 @@ public class MultipleRename : MonoBehaviour
 		}
 		else if(index2 != -1 && CheckDuplicationIntegerNumber(newName.Substring(index2 + 1)))
 		{
-			newName = newName.Substring(index2);
+			newName = newName.Substring(0, index2);
 		}
 
 		// TrimEnd removes the space left before the dropped bracket.

@@ -80,6 +80,7 @@ public class PropertyDisplayer : MonoBehaviour
             Fill(target, targetValue / fullValue);
         }
         else {
+            this.currentValue = currentValue;
             FillInfoValue(currentInfoText, currentValue);
             FillInfoValue(targetInfoText, targetValue);
             Fill(current, targetValue / fullValue);

@@ -9,7 +9,8 @@ public class Saw : MonoBehaviour
     {
         nomarl,
         fist,
-        chainsaw
+        chainsaw,
+        shoticon
     }
 
     public Transform target;

@@ -55,13 +55,12 @@ public class SelectorTransformCondition : SelectorCondition {
 	}
 
 	/// <summary>
-	/// Despite the Local in the name, the rotation culls read world rotation through eulerAngles,
-	/// which fall in 0 to 360.
+	/// The rotation culls read local Euler angles, which fall in 0 to 360.
 	/// </summary>
 	[ContextMenu("CullTranformLocalRotationX")]
 	public void CullTranformLocalRotationX() {
 		for(int i = 0;i < targetSelector.results.Count; i ++) {
-			if(!CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.x,targetValue,flag)) {
+			if(!CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.x,targetValue,flag)) {
 				targetSelector.results.RemoveAt(i);
 				i --;
 			}
@@ -71,7 +70,7 @@ public class SelectorTransformCondition : SelectorCondition {
 	[ContextMenu("CullTranformLocalRotationY")]
 	public void CullTranformLocalRotationY() {
 		for(int i = 0;i < targetSelector.results.Count; i ++) {
-			if(!CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.y,targetValue,flag)) {
+			if(!CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.y,targetValue,flag)) {
 				targetSelector.results.RemoveAt(i);
 				i --;
 			}
@@ -81,7 +80,7 @@ public class SelectorTransformCondition : SelectorCondition {
 	[ContextMenu("CullTranformLocalRotationZ")]
 	public void CullTranformLocalRotationZ() {
 		for(int i = 0;i < targetSelector.results.Count; i ++) {
-			if(!CompareFloat(targetSelector.results[i].transform.rotation.eulerAngles.z,targetValue,flag)) {
+			if(!CompareFloat(targetSelector.results[i].transform.localRotation.eulerAngles.z,targetValue,flag)) {
 				targetSelector.results.RemoveAt(i);
 				i --;
 			}

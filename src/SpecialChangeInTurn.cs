@@ -64,17 +64,17 @@ public class SpecialChangeInTurn : MonoBehaviour
                 testChange || DateTime.Now.DayOfYear - PlayerPrefs.GetInt(LastDay, DateTime.Now.DayOfYear) >= 2
                 || DateTime.Now.DayOfYear - PlayerPrefs.GetInt(LastDay, DateTime.Now.DayOfYear) < 0) { 
       PlayerPrefs.SetInt(LastDay, DateTime.Now.DayOfYear);
+      SetNextIndex(PlayerPrefs.GetInt("DataNumber", 0));
       SetData();
     }
 
   }
   /// <summary>
-  /// Shows the offer stored earlier, and stores the following available one for the next swap.
+  /// Shows the stored offer; CheckChange stores the following available one on a swap.
   /// </summary>
   public void SetData() {
     testChange = false;
     nowData = PlayerPrefs.GetInt("DataNumber", 0);
-    SetNextIndex(nowData);
     SetDataView( specialOfferDatas[nowData], nowData);
     
   }
@@ -99,10 +99,10 @@ public class SpecialChangeInTurn : MonoBehaviour
         I2.Loc.InfoParamsLocalize.SetParamsInfo<Text>(ref promotValueLocalize, promotValue1, string.Format("{0}%", (int)OffNunber));
 
         for (var i = 0; i < specialOfferDatas.Length; i++) {
-          VipBuyPanel.AddItem(ref showItems, ref hideItems,i == targetIndex, specialOfferDatas[i].showItems);
+          UnlockTypePanel.AddList(ref showItems, ref hideItems, specialOfferDatas[i].showItems, i == targetIndex);
     }
 
-    VipBuyPanel.CullItems(ref hideItems, showItems);
+    UnlockTypePanel.RemoveRanger(ref hideItems, showItems);
     // Hiding runs before showing, so an object in both lists ends up active.
     UnlockTypePanel.ToggleOjectActive(hideItems,false);
     UnlockTypePanel.ToggleOjectActive(showItems, true);

@@ -307,6 +307,9 @@ public class SpecialOfferScroll : AnalyticsEvent {
   }
   void Start() {
     specialOfferList = GDEDataExtensions.GetDataList<GameDataEditor.GDESpecialOfferData>();
+    if (HideWhenSoldOut()) {
+      return;
+    }
     // hasInit is static, so only the first Start in a run begins a fresh cycle. Later Starts
     // restore the saved deadline, which uses the same unscaledTime clock of this run.
     if (!hasInit) {
@@ -434,10 +437,25 @@ public class SpecialOfferScroll : AnalyticsEvent {
   /// waiting phase at once with a new deadline.
   /// </summary>
   public void ChangeToNextOfferData(bool normalScrollTime) {
+    if (HideWhenSoldOut()) {
+      return;
+    }
     SetTargetOfferData(GetNextAvailableData(preShowOffrerIndex), normalScrollTime);
     if (!normalScrollTime) {
       ToggleShowingAndWaiting(false, true);
     }
+  }
+
+  /// <summary>
+  /// With every offer sold out, the offers are hidden and the cycle stops.
+  /// </summary>
+  bool HideWhenSoldOut() {
+    if (GetNextAvailableData(preShowOffrerIndex) != null) {
+      return false;
+    }
+    ToggleShowingAndWaiting(false, false);
+    enabled = false;
+    return true;
   }
 
   /// <summary>

@@ -87,9 +87,9 @@ public class SpinPrizeWheelPanelControl : MonoBehaviour
         }
         if (watchAdSplinState!=null)
         watchAdSplinState.SetItemsColor(isAdTicket);
-        normalPlayButton.ToggleOjectActive(!flag&&!preWasWatchAd || flag&&!isAdTicket);
-        playWatchAdButton.ToggleOjectActive(!flag&&preWasWatchAd || flag&&isAdTicket);
-        closeButton.ToggleOjectActive(flag);
+        UnlockTypePanel.ToggleOjectActive(normalPlayButton, !flag&&!preWasWatchAd || flag&&!isAdTicket);
+        UnlockTypePanel.ToggleOjectActive(playWatchAdButton, !flag&&preWasWatchAd || flag&&isAdTicket);
+        UnlockTypePanel.ToggleOjectActive(closeButton, flag);
         playButtonMask.SetActive(!flag);
     }
 

@@ -4,6 +4,7 @@ using DarkTonic.MasterAudio;
 using GAF.Core;
 using UnityEngine.UI;
 using DG.Tweening;
+using Lastbullets.Ingames.Utils;
 
 public class Worm :GameDataInit {
     private List<int> freeEmergencyValues = new List<int> ();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Lastbullets.Ingames.Utils;
 
 /// <summary>
 /// Editor for the worm's speed stages.

@@ -55,7 +55,7 @@ public class moneyShow : NumberShowWithAnim
         {
             return;
         }
-        UITween.ToggleToState(flag, false, !flag, warningTween);
+        milaTor.Widget.UITween.ToggleToState(flag, false, !flag, warningTween);
     }
 
 

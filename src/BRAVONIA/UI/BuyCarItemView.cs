@@ -35,7 +35,6 @@ namespace BRAVONIA.UI
         public override void RefreshCellView()
         {
             SetLock(!_data.isUnlock);
-            CheckBuyCarRedPoint();
             // The first 7 characters of the key are cut off to form the icon name; a key shorter
             // than 7 characters throws.
             string refName = _data.Key.Remove(0, 7);
@@ -60,6 +59,7 @@ namespace BRAVONIA.UI
                 garageLevelLock.SetActive(true);
             }
             levelText.text = Garage.GetCarLevel(_data.garageLevel);
+            CheckBuyCarRedPoint();
         }
 
         /// <summary>

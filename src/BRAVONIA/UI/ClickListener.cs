@@ -1,4 +1,5 @@
 using UnityEngine;
+using missionTypes = GameDataEditor.GDEMissionTypeDataKeys;
 
 namespace BRAVONIA.UI
 {

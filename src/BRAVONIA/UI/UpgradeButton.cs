@@ -266,6 +266,11 @@ namespace BRAVONIA.UI
             }
             Garage.single.refitBuyButton.SetAnalyticsItemKey(Garage.single.nowCarData(), typeName, level);
 
+            // The open buy panel is given the next level's price.
+            if (!isFull)
+            {
+                Garage.single.refitBuyButton.BuySomthing(gameObject, itemTextTerm, levelUpData.money, "BuySucceed", GameDataEditor.GDEUnlockTypeDataKeys.Coin.ToString(), "", "", "FullUpgradeSucceed");
+            }
         }
         /// <summary>
         /// 设置成满级且不可再升级

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys its GameObject destroyTime seconds after it starts.
+/// </summary>
+public class DestroyByTime : MonoBehaviour
+{
+    public float destroyTime = 1f;
+
+    void Start()
+    {
+        Destroy(gameObject, destroyTime);
+    }
+}
