@@ -21,7 +21,7 @@ public class FadeEffect : MonoBehaviour
     {
         if (single == null)
         {
-            DOVirtual.DelayedCall(delay + duration, () => onMid());
+            DOVirtual.DelayedCall(delay + duration, () => onMid(), true);
             return;
         }
         single.cover.gameObject.SetActive(true);

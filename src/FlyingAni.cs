@@ -22,7 +22,7 @@ public class FlyingAni : MonoBehaviour
     /// </summary>
     public void SetStartWorldPosition(Vector3 worldPosition)
     {
-        iconObj.transform.position = Camera.main.WorldToScreenPoint(worldPosition);
+        iconObj.transform.position = InGame.single.WorldToScreenPoint(worldPosition);
     }
 
     /// <summary>

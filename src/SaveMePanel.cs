@@ -60,19 +60,24 @@ public class SaveMePanel : SDKComponent
         }
     }
 
+    /// <summary>
+    /// The countdown goes on during the ad, so an ad that gives no reward still ends in giving up.
+    /// </summary>
     public void OnWatchAdSaveMe()
     {
         if (waiting)
         {
-            waiting = false;
             SDKManager.Instance().WatchRewardAd(this);
         }
     }
 
     public override void OnRewardAdCompleted()
     {
-        InGame.single.hasWatchAdSaveme = true;
-        Revive();
+        if (waiting)
+        {
+            InGame.single.hasWatchAdSaveme = true;
+            Revive();
+        }
     }
 
     public void GiveUp()

@@ -64,17 +64,17 @@ public class SpecialChangeInTurn : MonoBehaviour
                 testChange || DateTime.Now.DayOfYear - PlayerPrefs.GetInt(LastDay, DateTime.Now.DayOfYear) >= 2
                 || DateTime.Now.DayOfYear - PlayerPrefs.GetInt(LastDay, DateTime.Now.DayOfYear) < 0) { 
       PlayerPrefs.SetInt(LastDay, DateTime.Now.DayOfYear);
-      SetNextIndex(PlayerPrefs.GetInt("DataNumber", 0));
       SetData();
     }
 
   }
   /// <summary>
-  /// Shows the stored offer; CheckChange stores the following available one on a swap.
+  /// Shows the offer stored earlier, and stores the following available one for the next swap.
   /// </summary>
   public void SetData() {
     testChange = false;
     nowData = PlayerPrefs.GetInt("DataNumber", 0);
+    SetNextIndex(nowData);
     SetDataView( specialOfferDatas[nowData], nowData);
     
   }

@@ -453,7 +453,8 @@ public class SpecialOfferScroll : AnalyticsEvent {
     if (GetNextAvailableData(preShowOffrerIndex) != null) {
       return false;
     }
-    ToggleShowingAndWaiting(false, false);
+    ToggleSpecialOfferTimer(false);
+    hideSpecialOfferItems(true);
     enabled = false;
     return true;
   }

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The limited-time special-offer panel: opens and closes it (banners stay away while it is open),
-/// and formats the offer countdowns.
+/// The limited-time special-offer panel: tells whether it is open (banners stay away while it is),
+/// closes it, and formats the offer countdowns.
 /// </summary>
 public class SpecialOfferTime : MonoBehaviour
 {
@@ -20,11 +20,6 @@ public class SpecialOfferTime : MonoBehaviour
     void Awake()
     {
         single = this;
-    }
-
-    public void OnOpen()
-    {
-        panelRoot.SetActive(true);
     }
 
     public void OnClose()

@@ -87,9 +87,9 @@ public class SpinPrizeWheelPanelControl : MonoBehaviour
         }
         if (watchAdSplinState!=null)
         watchAdSplinState.SetItemsColor(isAdTicket);
-        UnlockTypePanel.ToggleOjectActive(normalPlayButton, !flag&&!preWasWatchAd || flag&&!isAdTicket);
-        UnlockTypePanel.ToggleOjectActive(playWatchAdButton, !flag&&preWasWatchAd || flag&&isAdTicket);
-        UnlockTypePanel.ToggleOjectActive(closeButton, flag);
+        normalPlayButton.ToggleOjectActive(!flag&&!preWasWatchAd || flag&&!isAdTicket);
+        playWatchAdButton.ToggleOjectActive(!flag&&preWasWatchAd || flag&&isAdTicket);
+        closeButton.ToggleOjectActive(flag);
         playButtonMask.SetActive(!flag);
     }
 

@@ -6,7 +6,7 @@ public class VipSystem
     /// <summary>
     /// The coin ratio of a VIP member, shown in the VIP reward texts.
     /// </summary>
-    public int vipCoinMultiRatio = 2;
+    const int vipCoinMultiRatio = 2;
 
     public static VipSystem Sington()
     {

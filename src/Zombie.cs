@@ -25,7 +25,7 @@ public class Zombie : MonoBehaviour
     public string zombiesound = "zombiemini";
     [SerializeField]
     [ReadOnly]
-    private int _totalRewardCoin = 1;
+    private int _totalRewardCoin = 0;
     /// <summary>
     /// Debug-logged wrapper; Dead pays coins only while this is above zero and then zeroes it, so a
     /// second call in the same life pays nothing.

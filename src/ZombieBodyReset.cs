@@ -1,17 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// A ragdoll part that keeps its rest pose, so a pooled ragdoll can be put back together.
+/// A ragdoll part that keeps its rest pose, so a pooled ragdoll can be put back together: its
+/// place, its layer (a hit moves parts to "OnlyWithRoad") and its joint (broken on death).
 /// </summary>
 public class ZombieBodyReset : MonoBehaviour
 {
     Vector3 localPosition;
     Quaternion localRotation;
+    int layer;
 
     void Awake()
     {
         localPosition = transform.localPosition;
         localRotation = transform.localRotation;
+        layer = gameObject.layer;
     }
 
     public void SetActive()
@@ -23,6 +26,11 @@ public class ZombieBodyReset : MonoBehaviour
     {
         transform.localPosition = localPosition;
         transform.localRotation = localRotation;
+        gameObject.layer = layer;
+        foreach (Joint2D joint in GetComponents<Joint2D>())
+        {
+            joint.enabled = true;
+        }
         Rigidbody2D body = GetComponent<Rigidbody2D>();
         if (body != null)
         {

@@ -86,7 +86,7 @@ public class ZombieDetect : MonoBehaviour
     }
     public void RemoveHasGet()
     {
-        if (zombies.Count > 0)
+        if (flyItems.Count == 0 && zombies.Count > 0)
             zombies.RemoveAt(0);
     }
 

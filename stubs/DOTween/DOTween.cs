@@ -288,9 +288,9 @@ namespace DG.Tweening
             t.Kill(complete);
         }
 
+        /// <summary>Tweens play from their creation, so there is nothing left to start.</summary>
         public static void PlayForward(this Tween t)
         {
-            t.playing = true;
         }
     }
 

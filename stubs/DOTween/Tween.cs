@@ -38,11 +38,9 @@ namespace DG.Tweening
         internal AnimationCurve curve;
         internal bool isRelative;
         internal bool isIndependentUpdate;
-        internal bool autoKill = true;
         internal TweenCallback onComplete;
         internal TweenCallback onUpdate;
         internal bool active = true;
-        internal bool playing = true;
         internal bool started;
         internal bool completed;
         internal float delayElapsed;
@@ -71,7 +69,7 @@ namespace DG.Tweening
 
         internal void Advance(float dt)
         {
-            if (!active || !playing || completed)
+            if (!active || completed)
             {
                 return;
             }
@@ -130,7 +128,7 @@ namespace DG.Tweening
             if (done)
             {
                 completed = true;
-                if (parent == null && autoKill)
+                if (parent == null)
                 {
                     active = false;
                 }

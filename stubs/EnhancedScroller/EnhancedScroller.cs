@@ -16,10 +16,6 @@ namespace EnhancedUI.EnhancedScroller
         EnhancedScrollerCellView GetCellView(EnhancedScroller scroller, int dataIndex, int cellIndex);
     }
 
-    public delegate void CellViewVisibilityChangedDelegate(EnhancedScrollerCellView cellView);
-
-    public delegate void ScrollerScrolledDelegate(EnhancedScroller scroller, Vector2 val, float scrollPosition);
-
     /// <summary>
     /// Every data index gets an active cell view on ReloadData (no culling); views are recycled by
     /// cellIdentifier on the next reload. ScrollPosition is the content's offset (a ScrollRect on
@@ -61,10 +57,6 @@ namespace EnhancedUI.EnhancedScroller
 
         public float snapTweenTime;
 
-        public CellViewVisibilityChangedDelegate cellViewVisibilityChanged;
-
-        public ScrollerScrolledDelegate scrollerScrolled;
-
         /// <summary>
         /// Raised with the data index the list snapped to when a drag ends (or OnDragEndIndex).
         /// </summary>
@@ -78,7 +70,6 @@ namespace EnhancedUI.EnhancedScroller
         private IEnhancedScrollerDelegate _delegate;
         private bool reloadData;
         private float scrollPosition;
-        private float contentSize;
         private bool tweening;
         private float tweenFrom;
         private float tweenTo;
@@ -94,11 +85,6 @@ namespace EnhancedUI.EnhancedScroller
                 _delegate = value;
                 reloadData = true;
             }
-        }
-
-        public int NumberOfCells
-        {
-            get { return _delegate != null ? _delegate.GetNumberOfCells(this) : 0; }
         }
 
         public Transform Container
@@ -121,11 +107,6 @@ namespace EnhancedUI.EnhancedScroller
                 }
                 return scrollDirection == ScrollDirectionEnum.Vertical ? rt.rect.height : rt.rect.width;
             }
-        }
-
-        public float ScrollSize
-        {
-            get { return Mathf.Max(0f, contentSize - ScrollRectSize); }
         }
 
         public float ScrollPosition
@@ -156,11 +137,6 @@ namespace EnhancedUI.EnhancedScroller
                     }
                     content.anchoredPosition = p;
                 }
-                if (scrollerScrolled != null)
-                {
-                    float n = ScrollSize > 0f ? scrollPosition / ScrollSize : 0f;
-                    scrollerScrolled(this, scrollDirection == ScrollDirectionEnum.Vertical ? new Vector2(0f, 1f - n) : new Vector2(n, 0f), scrollPosition);
-                }
             }
         }
 
@@ -185,7 +161,7 @@ namespace EnhancedUI.EnhancedScroller
             return view;
         }
 
-        public void ReloadData(float scrollPositionFactor = 0f)
+        public void ReloadData()
         {
             reloadData = false;
             tweening = false;
@@ -198,15 +174,11 @@ namespace EnhancedUI.EnhancedScroller
                 old.active = false;
                 old.gameObject.SetActive(false);
                 recycledCellViews.Add(old);
-                if (cellViewVisibilityChanged != null)
-                {
-                    cellViewVisibilityChanged(old);
-                }
             }
             activeCellViews.Clear();
             cellOffsets.Clear();
             cellSizes.Clear();
-            int count = NumberOfCells;
+            int count = _delegate != null ? _delegate.GetNumberOfCells(this) : 0;
             float offset = 0f;
             for (int i = 0; i < count; i++)
             {
@@ -220,13 +192,9 @@ namespace EnhancedUI.EnhancedScroller
                 cellOffsets.Add(offset);
                 cellSizes.Add(size);
                 activeCellViews.Add(view);
-                if (cellViewVisibilityChanged != null)
-                {
-                    cellViewVisibilityChanged(view);
-                }
                 offset += size + spacing;
             }
-            contentSize = count > 0 ? offset - spacing : 0f;
+            float contentSize = count > 0 ? offset - spacing : 0f;
             RectTransform content = Container as RectTransform;
             if (content != null && content != transform)
             {
@@ -241,15 +209,7 @@ namespace EnhancedUI.EnhancedScroller
                 }
                 content.sizeDelta = s;
             }
-            ScrollPosition = scrollPositionFactor * ScrollSize;
-        }
-
-        public void RefreshActiveCellViews()
-        {
-            foreach (EnhancedScrollerCellView view in activeCellViews)
-            {
-                view.RefreshCellView();
-            }
+            ScrollPosition = 0f;
         }
 
         public EnhancedScrollerCellView GetCellViewAtDataIndex(int dataIndex)
@@ -270,7 +230,7 @@ namespace EnhancedUI.EnhancedScroller
         /// <summary>
         /// The data index of the cell that covers the given scroll position.
         /// </summary>
-        public int GetCellViewIndexAtPosition(float position)
+        private int GetCellViewIndexAtPosition(float position)
         {
             int index = 0;
             for (int i = 0; i < cellOffsets.Count; i++)

@@ -13,8 +13,6 @@ public class Ferr2D_Path : MonoBehaviour
     /// </summary>
     public List<Vector2> pathVerts = new List<Vector2>();
 
-    public bool closed;
-
     public int Count
     {
         get { return pathVerts.Count; }
@@ -26,7 +24,7 @@ public class Ferr2D_Path : MonoBehaviour
     /// </summary>
     public List<Vector2> GetVerts(bool smoothed, float splitDist, bool splitCorners)
     {
-        return smoothed ? Ferr.PathSmoother.Smooth(pathVerts, splitDist, closed) : new List<Vector2>(pathVerts);
+        return smoothed ? Ferr.PathSmoother.Smooth(pathVerts, splitDist) : new List<Vector2>(pathVerts);
     }
 }
 
@@ -69,12 +67,7 @@ public class Ferr2DT_PathTerrain : MonoBehaviour
         {
             edge = gameObject.AddComponent<EdgeCollider2D>();
         }
-        List<Vector2> verts = path.GetVerts(smoothPath, splitDist, splitCorners);
-        if (path.closed)
-        {
-            verts.Add(verts[0]);
-        }
-        edge.points = verts.ToArray();
+        edge.points = path.GetVerts(smoothPath, splitDist, splitCorners).ToArray();
     }
 }
 
@@ -82,7 +75,7 @@ namespace Ferr
 {
     internal static class PathSmoother
     {
-        public static List<Vector2> Smooth(List<Vector2> points, float splitDist, bool closed)
+        public static List<Vector2> Smooth(List<Vector2> points, float splitDist)
         {
             List<Vector2> result = new List<Vector2>();
             int n = points.Count;
@@ -91,13 +84,12 @@ namespace Ferr
                 result.AddRange(points);
                 return result;
             }
-            int segments = closed ? n : n - 1;
-            for (int i = 0; i < segments; i++)
+            for (int i = 0; i < n - 1; i++)
             {
-                Vector2 p0 = Point(points, i - 1, closed);
+                Vector2 p0 = Point(points, i - 1);
                 Vector2 p1 = points[i];
-                Vector2 p2 = Point(points, i + 1, closed);
-                Vector2 p3 = Point(points, i + 2, closed);
+                Vector2 p2 = Point(points, i + 1);
+                Vector2 p3 = Point(points, i + 2);
                 int steps = splitDist > 0f ? Mathf.Max(1, Mathf.CeilToInt(Vector2.Distance(p1, p2) / splitDist)) : 1;
                 for (int s = 0; s < steps; s++)
                 {
@@ -107,21 +99,13 @@ namespace Ferr
                     result.Add(0.5f * (2f * p1 + (p2 - p0) * t + (2f * p0 - 5f * p1 + 4f * p2 - p3) * t2 + (3f * p1 - p0 - 3f * p2 + p3) * t3));
                 }
             }
-            if (!closed)
-            {
-                result.Add(points[n - 1]);
-            }
+            result.Add(points[n - 1]);
             return result;
         }
 
-        private static Vector2 Point(List<Vector2> points, int i, bool closed)
+        private static Vector2 Point(List<Vector2> points, int i)
         {
-            int n = points.Count;
-            if (closed)
-            {
-                return points[(i % n + n) % n];
-            }
-            return points[Mathf.Clamp(i, 0, n - 1)];
+            return points[Mathf.Clamp(i, 0, points.Count - 1)];
         }
     }
 }

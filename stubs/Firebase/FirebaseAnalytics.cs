@@ -12,15 +12,5 @@ namespace Firebase.Analytics
         {
             UnityEngine.Debug.Log("[analytics] " + name + " " + parameterName + "=" + parameterValue);
         }
-
-        public static void LogEvent(string name, string parameterName, long parameterValue)
-        {
-            LogEvent(name, parameterName, parameterValue.ToString());
-        }
-
-        public static void LogEvent(string name, string parameterName, double parameterValue)
-        {
-            LogEvent(name, parameterName, parameterValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        }
     }
 }

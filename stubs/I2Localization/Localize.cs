@@ -26,13 +26,11 @@ namespace I2.Loc
         public string Term
         {
             get { return mTerm; }
-            set { SetTerm(value); }
-        }
-
-        public void SetTerm(string primary)
-        {
-            mTerm = primary;
-            OnLocalize(true);
+            set
+            {
+                mTerm = value;
+                OnLocalize(true);
+            }
         }
 
         void OnEnable()
@@ -77,21 +75,13 @@ namespace I2.Loc
         {
             LocalizationManager.CurrentLanguage = _Language;
         }
-
-        public void OnClick()
-        {
-            ApplyLanguage();
-        }
     }
 
     /// <summary>Editor drop-down of terms on a string field; does nothing at run time.</summary>
     public class TermsPopup : PropertyAttribute
     {
-        public string Filter;
-
         public TermsPopup(string filter = "")
         {
-            Filter = filter;
         }
     }
 

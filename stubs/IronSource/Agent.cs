@@ -47,12 +47,10 @@ namespace IronSource
         {
             if (!isInterstitialReady())
             {
-                Raise(IronSourceEvents.onInterstitialAdShowFailedEvent, "not ready");
                 return;
             }
             interstitialReady = false;
             Debug.Log("[ads] interstitial shown");
-            Raise(IronSourceEvents.onInterstitialAdShowSucceededEvent);
             Raise(IronSourceEvents.onInterstitialAdClosedEvent);
         }
 
@@ -69,21 +67,13 @@ namespace IronSource
                 return;
             }
             Debug.Log("[ads] rewarded video shown " + placementName);
-            Raise(IronSourceEvents.onRewardedVideoAdOpenedEvent);
             Raise(IronSourceEvents.onRewardedVideoAdRewardedEvent, placementName);
             Raise(IronSourceEvents.onRewardedVideoAdClosedEvent);
         }
 
         public static void loadBanner()
         {
-            if (fill)
-            {
-                Raise(IronSourceEvents.onBannerAdLoadedEvent);
-            }
-            else
-            {
-                Raise(IronSourceEvents.onBannerAdLoadFailedEvent, "no fill");
-            }
+            Debug.Log("[ads] banner " + (fill ? "loaded" : "not loaded, no fill"));
         }
 
         public static void displayBanner()
@@ -123,14 +113,9 @@ namespace IronSource
     {
         public static Action onInterstitialAdReadyEvent;
         public static Action<string> onInterstitialAdLoadFailedEvent;
-        public static Action onInterstitialAdShowSucceededEvent;
-        public static Action<string> onInterstitialAdShowFailedEvent;
         public static Action onInterstitialAdClosedEvent;
-        public static Action onRewardedVideoAdOpenedEvent;
         public static Action<string> onRewardedVideoAdRewardedEvent;
         public static Action<string> onRewardedVideoAdShowFailedEvent;
         public static Action onRewardedVideoAdClosedEvent;
-        public static Action onBannerAdLoadedEvent;
-        public static Action<string> onBannerAdLoadFailedEvent;
     }
 }

@@ -29,18 +29,12 @@ namespace PathologicalGames
             }
         }
 
-        public SpawnPool Create(string poolName)
+        private SpawnPool Create(string poolName)
         {
             SpawnPool pool = new GameObject(poolName + "Pool").AddComponent<SpawnPool>();
             pool.poolName = poolName;
             pools[poolName] = pool;
             return pool;
-        }
-
-        public bool ContainsKey(string poolName)
-        {
-            SpawnPool pool;
-            return pools.TryGetValue(poolName, out pool) && pool != null;
         }
     }
 
@@ -49,10 +43,10 @@ namespace PathologicalGames
         public string poolName = "";
 
         /// <summary>
-        /// Prefabs by name, for Spawn(string). Filled by every Spawn of a prefab; the host may add more.
-        /// A name missing here is looked up with Resources.Load.
+        /// Prefabs by name, for Spawn(string, ...). Filled by every Spawn of a prefab; a name missing
+        /// here is looked up with Resources.Load.
         /// </summary>
-        public readonly Dictionary<string, Transform> prefabs = new Dictionary<string, Transform>();
+        private readonly Dictionary<string, Transform> prefabs = new Dictionary<string, Transform>();
 
         private readonly List<Transform> spawned = new List<Transform>();
         private readonly Dictionary<Transform, Transform> prefabOf = new Dictionary<Transform, Transform>();
@@ -61,32 +55,12 @@ namespace PathologicalGames
 
         public Transform Spawn(Transform prefab)
         {
-            return Spawn(prefab, Vector3.zero, Quaternion.identity, null);
-        }
-
-        public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
-        {
-            return Spawn(prefab, pos, rot, null);
-        }
-
-        public Transform Spawn(GameObject prefab)
-        {
-            return Spawn(prefab.transform, Vector3.zero, Quaternion.identity, null);
+            return Spawn(prefab, Vector3.zero, Quaternion.identity);
         }
 
         public Transform Spawn(GameObject prefab, Vector3 pos, Quaternion rot)
         {
-            return Spawn(prefab.transform, pos, rot, null);
-        }
-
-        public Transform Spawn(GameObject prefab, Vector3 pos, Quaternion rot, Transform parent)
-        {
-            return Spawn(prefab.transform, pos, rot, parent);
-        }
-
-        public Transform Spawn(string prefabName)
-        {
-            return Spawn(prefabName, Vector3.zero, Quaternion.identity);
+            return Spawn(prefab.transform, pos, rot);
         }
 
         public Transform Spawn(string prefabName, Vector3 pos, Quaternion rot)
@@ -103,14 +77,14 @@ namespace PathologicalGames
                 prefab = loaded.transform;
                 prefabs[prefabName] = prefab;
             }
-            return Spawn(prefab, pos, rot, null);
+            return Spawn(prefab, pos, rot);
         }
 
         /// <summary>
         /// Re-uses a despawned instance of the prefab (placed first, then activated, so its OnEnable
         /// runs again at the new place) or instantiates a new one.
         /// </summary>
-        public Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot, Transform parent)
+        private Transform Spawn(Transform prefab, Vector3 pos, Quaternion rot)
         {
             if (!prefabs.ContainsKey(prefab.name))
             {
@@ -128,7 +102,7 @@ namespace PathologicalGames
             {
                 inst = free[0];
                 free.RemoveAt(0);
-                inst.SetParent(parent != null ? parent : transform, true);
+                inst.SetParent(transform, true);
                 inst.position = pos;
                 inst.rotation = rot;
                 inst.gameObject.SetActive(true);
@@ -138,7 +112,7 @@ namespace PathologicalGames
                 inst = Instantiate(prefab, pos, rot);
                 instanceCount++;
                 inst.name = prefab.name + instanceCount.ToString("000");
-                inst.SetParent(parent != null ? parent : transform, true);
+                inst.SetParent(transform, true);
                 prefabOf[inst] = prefab;
             }
             spawned.Add(inst);
@@ -159,20 +133,6 @@ namespace PathologicalGames
             instance.gameObject.SetActive(false);
             instance.SetParent(transform, true);
             despawned[prefab].Add(instance);
-        }
-
-        public bool IsSpawned(Transform instance)
-        {
-            return spawned.Contains(instance);
-        }
-
-        public void DespawnAll()
-        {
-            spawned.RemoveAll(t => t == null);
-            foreach (Transform t in spawned.ToArray())
-            {
-                Despawn(t);
-            }
         }
     }
 }

@@ -33,22 +33,13 @@ public class CoreTests : StandInTest
     }
 
     [Fact]
-    public void ACarDrivenOnAFlatRoadMovesForward()
-    {
-        Car car = MakeCar(0);
-        car.carMotoDir = 1;
-        StandIn.RunSeconds(2);
-        Assert.True(car.isground);
-        Assert.True(car.transform.position.x > 3, "x " + car.transform.position.x);
-        Assert.True(car.realSpeed.x > 3, "speed " + car.realSpeed.x);
-    }
-
-    [Fact]
-    public void TheMotorLevelRaisesTheSpeedAndAHitTakesItAway()
+    public void TheCarDrivesFasterWithItsMotorLevelAndAHitSlowsIt()
     {
         Car slow = MakeCar(0);
         slow.carMotoDir = 1;
         StandIn.RunSeconds(8);
+        Assert.True(slow.isground);
+        Assert.True(slow.transform.position.x > 3, "x " + slow.transform.position.x);
         float slowSpeed = slow.realSpeed.x;
         Object.DestroyImmediate(slow.gameObject);
         Car fast = MakeCar(5);

@@ -82,12 +82,15 @@ public class SdkTests : StandInTest
     [Fact]
     public void SoldOutOffersStayHidden()
     {
+        var shown = NewOfferScroll();
+        StandIn.RunFrames(1);
         foreach (var offer in GDEDataExtensions.GetDataList<GDESpecialOfferData>())
         {
             offer.items.Last().goodCount = 0;
         }
         var scroll = NewOfferScroll();
         StandIn.RunSeconds(200);
+        Assert.False(shown.specialTimerRoot.activeSelf);
         Assert.False(scroll.specialTimerRoot.activeSelf);
         Assert.DoesNotContain(StandIn.Log, l => l.StartsWith("[error]"));
     }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using BRAVONIA.UI;
 using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,6 +30,25 @@ public class WidgetTests : StandInTest
     }
 
     static WidgetManager Manager => WidgetManager.Instance;
+
+    static UITween ScaleTween(string tweenName)
+    {
+        UITween t = new GameObject(tweenName).AddComponent<UITween>();
+        t.tweenType = UITween.UITweenType.uiScale;
+        t.tweenName = tweenName;
+        t.showStartScale = Vector3.zero;
+        t.showTargetScale = Vector3.one;
+        t.hideScale = Vector3.zero;
+        return t;
+    }
+
+    static SoundSetting SoundPanel(string name)
+    {
+        SoundSetting panel = new GameObject(name).AddComponent<SoundSetting>();
+        panel.sound = new GameObject("Sound").AddComponent<Toggle>();
+        panel.music = new GameObject("Music").AddComponent<Toggle>();
+        return panel;
+    }
 
     [Fact]
     public void PushedWidgetIsFetchedAndPoppedWithItsOnHide()
@@ -153,5 +174,69 @@ public class WidgetTests : StandInTest
         StandIn.Click(ctrl.okButton.gameObject);
         Assert.Equal(1, sender.calls);
         Assert.False(ctrl.root.activeSelf);
+    }
+
+    [Fact]
+    public void AnimationSequencePlaysItsStepsInTurnAndCallsBackAtTheEnd()
+    {
+        UITween first = ScaleTween("Gun"), second = ScaleTween("Saw");
+        AnimtionSequence sequence = new GameObject("Refit").AddComponent<AnimtionSequence>();
+        foreach (UITween t in new[] { first, second })
+        {
+            sequence.steps.Add(new AnimSequenceItems { animSequenceItem = new List<AnimSequenceItem> { new AnimSequenceItem { tween = t } } });
+        }
+        sequence.SetHide();
+        bool done = false;
+        sequence.Show(() => done = true);
+        StandIn.RunSeconds(0.4f);
+        Assert.True(first.transform.localScale.x > 0);
+        Assert.Equal(Vector3.zero, second.transform.localScale);
+        Assert.True(sequence.isInProcess);
+
+        StandIn.RunSeconds(0.7f);
+        Assert.Equal(Vector3.one, first.transform.localScale);
+        Assert.Equal(Vector3.one, second.transform.localScale);
+        Assert.True(done);
+        Assert.False(sequence.isInProcess);
+    }
+
+    [Fact]
+    public void ResultPanelWithoutExtraRewardShowsItsTweensThenFinishesByItself()
+    {
+        AdditionResultReward panel = new GameObject("Result").AddComponent<AdditionResultReward>();
+        panel.tweenList = panel.gameObject.AddComponent<UITweenList>();
+        UITween title = ScaleTween("Title");
+        panel.tweenList.tweens.Add(title);
+        UITween left = ScaleTween("Left");
+        panel.leftTweenId = "Left";
+        StandIn.RunFrames(1);
+        bool finished = false;
+
+        panel.Show(false, () => finished = true);
+        StandIn.RunSeconds(0.6f);
+        Assert.Equal(Vector3.one, title.transform.localScale);
+        Assert.Equal(Vector3.one, left.transform.localScale);
+        StandIn.RunSeconds(0.7f);
+        Assert.False(finished);
+        StandIn.RunSeconds(0.3f);
+        Assert.True(finished);
+    }
+
+    [Fact]
+    public void SoundTogglesAreSavedAndShownOnEverySettingsPanel()
+    {
+        SoundSetting settings = SoundPanel("Settings");
+        StandIn.RunFrames(1);
+        Assert.True(settings.sound.isOn);
+
+        StandIn.Click(settings.sound.gameObject);
+        settings.OnMusicToggle();
+        Assert.Equal(1, PlayerPrefs.GetInt("MA_sfxMute"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MA_musicMute"));
+
+        SoundSetting pause = SoundPanel("Pause");
+        StandIn.RunFrames(1);
+        Assert.False(pause.sound.isOn);
+        Assert.False(pause.music.isOn);
     }
 }

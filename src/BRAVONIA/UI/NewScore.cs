@@ -48,7 +48,7 @@ namespace BRAVONIA.UI
         /// <summary>
         /// Saves the run under the typed name, then shows the table in place of the form.
         /// </summary>
-        public void Submit()
+        void Submit()
         {
             TopTenCtrl.AddScore(nameInput.text, score, distance);
             gameObject.SetActive(false);

@@ -10,9 +10,9 @@ namespace BRAVONIA.UI
     /// </summary>
     public class TopTenCtrl : MonoBehaviour
     {
-        public const int MaxCount = 10;
+        const int MaxCount = 10;
 
-        public class Record
+        class Record
         {
             public string name;
             public int score;
@@ -23,7 +23,7 @@ namespace BRAVONIA.UI
         public Text[] scoreTexts;
         public Text[] distanceTexts;
 
-        public static List<Record> Load()
+        static List<Record> Load()
         {
             List<Record> list = new List<Record>();
             for (int i = 0; i < MaxCount && PlayerPrefs.HasKey("TopTen_Score" + i); i++)
