@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The host: registers the game's scenes, loads the first one and runs the frame loop.
@@ -11,9 +10,9 @@ public static class Program
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
-        string first = Scenes.Register();
-        SceneManager.LoadScene(first);
+        Scenes.Start();
         StandIn.RunFrames(frames);
+        Console.WriteLine("Host: " + Scenes.Status());
         Console.WriteLine("Host: ran " + frames + " frames, game time " + Time.time.ToString("f2") + " s");
         return 0;
     }

@@ -43,10 +43,10 @@ namespace PathologicalGames
         public string poolName = "";
 
         /// <summary>
-        /// Prefabs by name, for Spawn(string, ...). Filled by every Spawn of a prefab; a name missing
-        /// here is looked up with Resources.Load.
+        /// Prefabs by name, for Spawn(string, ...). Filled by every Spawn of a prefab; the host adds
+        /// the pool's prefabs, as the inspector would. A name missing here is looked up with Resources.Load.
         /// </summary>
-        private readonly Dictionary<string, Transform> prefabs = new Dictionary<string, Transform>();
+        public readonly Dictionary<string, Transform> prefabs = new Dictionary<string, Transform>();
 
         private readonly List<Transform> spawned = new List<Transform>();
         private readonly Dictionary<Transform, Transform> prefabOf = new Dictionary<Transform, Transform>();

@@ -242,6 +242,18 @@ namespace UnityEngine
                 {
                     one = Delegate.CreateDelegate(d.GetType(), target, part.Method, false) ?? part;
                 }
+                else if (part.Target != null && part.Target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
+                {
+                    // A listener with arguments (a persistent call with an object argument) is a closure:
+                    // its captured objects inside the copied hierarchy are re-pointed as well.
+                    object closure = RuntimeHelpers.GetUninitializedObject(part.Target.GetType());
+                    foreach (FieldInfo f in part.Target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    {
+                        object value = f.GetValue(part.Target);
+                        f.SetValue(closure, value != null && map.TryGetValue(value, out object mapped) ? mapped : value);
+                    }
+                    one = Delegate.CreateDelegate(d.GetType(), closure, part.Method, false) ?? part;
+                }
                 result = Delegate.Combine(result, one);
             }
             return result;

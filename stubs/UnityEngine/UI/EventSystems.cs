@@ -1,4 +1,7 @@
-// Stand-in for the Unity engine: UnityEngine.EventSystems (event system, event data, handler interfaces).
+// Stand-in for the Unity engine: UnityEngine.EventSystems (event system, event data, handler interfaces, EventTrigger).
+using System.Collections.Generic;
+using UnityEngine.Events;
+
 namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
@@ -106,4 +109,42 @@ namespace UnityEngine.EventSystems
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public enum EventTriggerType
+    {
+        PointerEnter = 0, PointerExit = 1, PointerDown = 2, PointerUp = 3, PointerClick = 4
+    }
+
+    /// <summary>
+    /// Calls the listeners of its entries for the pointer events it receives (a scene's press-and-hold buttons).
+    /// </summary>
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+    {
+        [System.Serializable]
+        public class TriggerEvent : UnityEvent<BaseEventData> { }
+
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (Entry entry in triggers)
+            {
+                if (entry.eventID == id)
+                {
+                    entry.callback.Invoke(eventData);
+                }
+            }
+        }
+
+        public void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
+        public void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
+        public void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
+    }
 }
