@@ -28,22 +28,6 @@ public static class Prefabs
     public static Egg egg;
     public static GameObject blood;
 
-    /// <summary>
-    /// A walking zombie on the zombie layer that falls onto the road, with its ragdoll and coin prefabs.
-    /// </summary>
-    static GameObject NewZombie(string name, GameObject ragdoll, GameObject coin)
-    {
-        GameObject go = New(name);
-        go.layer = ZombieLayer;
-        go.AddComponent<Rigidbody2D>();
-        go.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
-        Zombie zombie = go.AddComponent<Zombie>();
-        zombie.roadLayer = 1 << RoadLayer;
-        zombie.deadBody = ragdoll;
-        zombie.coins = coin;
-        return go;
-    }
-
     static GameObject New(string name, Transform parent = null)
     {
         GameObject go = parent == null ? StandIn.NewPrefab(name) : new GameObject(name);
@@ -60,7 +44,8 @@ public static class Prefabs
 
     static T New<T>(string name, Transform parent = null) where T : Component
     {
-        return New(name, parent).AddComponent<T>();
+        GameObject go = New(name, parent);
+        return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
     }
 
     static T Register<T>(string path, T c) where T : Component
@@ -164,6 +149,22 @@ public static class Prefabs
         car.gunPoint = New<Transform>("GunPoint", go.transform);
         car.sawPointTransform = New<SawPoint>("SawPoint", go.transform).transform;
         return car;
+    }
+
+    /// <summary>
+    /// A walking zombie on the zombie layer that falls onto the road, with its ragdoll and coin prefabs.
+    /// </summary>
+    static GameObject NewZombie(string name, GameObject ragdoll, GameObject coin)
+    {
+        GameObject go = New(name);
+        go.layer = ZombieLayer;
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1.8f);
+        Zombie zombie = go.AddComponent<Zombie>();
+        zombie.roadLayer = 1 << RoadLayer;
+        zombie.deadBody = ragdoll;
+        zombie.coins = coin;
+        return go;
     }
 
     static void RegisterWidgets()

@@ -72,7 +72,7 @@ public static class Scenes
         var go = new GameObject(name);
         go.AddComponent<RectTransform>();
         go.transform.SetParent(parent.transform, false);
-        T c = go.AddComponent<T>();
+        T c = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
         if (share)
         {
             Filler.shared[typeof(T)] = c;
@@ -125,9 +125,9 @@ public static class Scenes
         garage.upgradePanel.upgradeButtons = upgrades.ToArray();
         garage.refitBuyButton = Child<RefitBuyButton>(garage, "RefitBuy");
         RefitBuyButton buy = garage.refitBuyButton;
-        buy.watchAdButton = Child<WatchAdButtonWithTwoStates>(buy, "WatchAd", false);
+        buy.watchAdButton = Child<WatchAdButtonWithTwoStates>(Child<Transform>(buy, "WatchAdRoot", false), "WatchAd", false);
         buy.watchAdButton.onRewardAdCompleted.AddListener(buy.BuySucceed);
-        buy.watchAdFullUpgradeButton = Child<WatchAdButtonWithTwoStates>(buy, "WatchAdFullUpgrade", false);
+        buy.watchAdFullUpgradeButton = Child<WatchAdButtonWithTwoStates>(Child<Transform>(buy, "WatchAdFullUpgradeRoot", false), "WatchAdFullUpgrade", false);
         buy.watchAdFullUpgradeButton.onRewardAdCompleted.AddListener(buy.FullUpgradeSuccess);
         garage.refitPanelControl = Child<RefitPanelControl>(garage, "RefitPanel");
         RefitButton refit = garage.refitPanelControl.refitButton = Child<RefitButton>(garage.refitPanelControl, "RefitButton");

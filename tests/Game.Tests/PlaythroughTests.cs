@@ -52,6 +52,7 @@ public class PlaythroughTests : StandInTest
 
         StandIn.RunSeconds(3);
         StandIn.Click(Open(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().giveUpButton.gameObject);
+        Assert.Equal(0, Main.Sington().GetUserData().lotteryCoin);
         Assert.Null(Open(WidgetName.SpinPrizeWheelPanel));
         StandIn.RunSeconds(4);
         StandIn.Click(Open(WidgetName.DailyMissionPanel).GetComponent<DailyMissionPanel>().nextButton.gameObject);

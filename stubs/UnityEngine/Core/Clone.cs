@@ -245,14 +245,18 @@ namespace UnityEngine
                 else if (part.Target != null && part.Target.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false))
                 {
                     // A listener with arguments (a persistent call with an object argument) is a closure:
-                    // its captured objects inside the copied hierarchy are re-pointed as well.
-                    object closure = RuntimeHelpers.GetUninitializedObject(part.Target.GetType());
-                    foreach (FieldInfo f in part.Target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    // one that captured objects inside the copied hierarchy gets a copy pointing at their copies.
+                    FieldInfo[] fields = part.Target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (Array.Exists(fields, f => f.GetValue(part.Target) is object v && map.ContainsKey(v)))
                     {
-                        object value = f.GetValue(part.Target);
-                        f.SetValue(closure, value != null && map.TryGetValue(value, out object mapped) ? mapped : value);
+                        object closure = RuntimeHelpers.GetUninitializedObject(part.Target.GetType());
+                        foreach (FieldInfo f in fields)
+                        {
+                            object value = f.GetValue(part.Target);
+                            f.SetValue(closure, value != null && map.TryGetValue(value, out object mapped) ? mapped : value);
+                        }
+                        one = Delegate.CreateDelegate(d.GetType(), closure, part.Method, false) ?? part;
                     }
-                    one = Delegate.CreateDelegate(d.GetType(), closure, part.Method, false) ?? part;
                 }
                 result = Delegate.Combine(result, one);
             }
