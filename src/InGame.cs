@@ -568,7 +568,7 @@ public class InGame:GameDataInit
         // The target degree comes from the garage level of the previous station index.
         vehicleTargetDegree = BgCtrl.GetGarageLevel(single.worm.stationIndex - 1);
         ui.HideChangeCar();
-        if (!Main.Sington().isMuiscOn)
+        if (Main.Sington().isMuiscOn)
         {
             Main.FadeInMusic();
             Main.PlayNextClip();
