@@ -96,6 +96,7 @@ public static class Prefabs
         {
             Gun gun = New<Gun>(key);
             gun.bullet = bullet;
+            gun.canAdjustBulletCount = true;
             gun.creatPosition = new[] { New<Transform>("Muzzle", gun.transform) };
             Register("Gun/" + key, gun);
         }
@@ -107,9 +108,17 @@ public static class Prefabs
         {
             Register("Pet/" + key, New<Pet3>(key));
         }
+        // Hull N carries the Nth of the thirteen hull bonuses, cycling.
+        Type[] bonuses =
+        {
+            typeof(FiringRateDown), typeof(CarResetTimeDown), typeof(VehicleRollingUp), typeof(CarSpeedUp), typeof(FlyItemChanceAdjust),
+            typeof(GunBulletUp), typeof(BoostBarUp), typeof(ZombieIntervalAdd), typeof(SpeedLossDown), typeof(CoinsAddUp),
+            typeof(Gunsight), typeof(BoostTimeUp), typeof(MonsterWormSpeedDow),
+        };
         foreach (string key in Keys("Item", "CarHull"))
         {
-            Register("CarHull/" + key, New<Transform>(key));
+            Transform hull = Register("CarHull/" + key, New<Transform>(key));
+            hull.gameObject.AddComponent(bonuses[(int.Parse(key.Substring("carHull".Length)) - 1) % bonuses.Length]);
         }
         Register("line", New<Transform>("line"));
         Register("DailyBonusCanvas", New<Canvas>("DailyBonusCanvas"));
@@ -201,6 +210,7 @@ public static class Prefabs
         }
         GameObject missions = Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyMissionPanel);
         missions.GetComponent<DailyMissionPanel>().barPrefab = New<DailyMissionBar>("Bar", missions.transform).gameObject;
+        NewAchievements(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.AchievementPanel));
         NewDailyBonus(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
         NewPrizeWheel(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.SpinPrizeWheelPanel));
     }
@@ -234,6 +244,34 @@ public static class Prefabs
         WatchAdButtonWithTwoStates watchAd = New<WatchAdButtonWithTwoStates>("PlayWatchAd", panel.transform);
         watchAd.onRewardAdCompleted.AddListener(control.ValidateRound_NotSpendCash);
         control.playWatchAdButton = watchAd.gameObject;
+    }
+
+    /// <summary>
+    /// The achievement panel: its list control with a scrolling page and the bar prototype, whose title and
+    /// info show their terms with the goal filled in.
+    /// </summary>
+    static void NewAchievements(GameObject panel)
+    {
+        MissionSystemCtrl control = New<MissionSystemCtrl>("Missions", panel.transform);
+        control.scrollRect = New<ScrollRect_M>("Scroll", panel.transform);
+        control.page = New<RectTransform>("Page", control.scrollRect.transform);
+        control.page.gameObject.AddComponent<UnityEngine.UI.VerticalLayoutGroup>();
+        MissionBar bar = New<MissionBar>("Bar", panel.transform);
+        bar.gameObject.AddComponent<UnityEngine.UI.LayoutElement>().minHeight = 100f;
+        bar.achievementSystemControl = control;
+        bar.title = ParamsText(bar, "Title");
+        bar.info = ParamsText(bar, "Info");
+        control.item = bar.gameObject;
+        control.target = bar;
+    }
+
+    /// <summary>A text whose Localize hands its translation to InfoParamsLocalize to fill the parameters in.</summary>
+    static UnityEngine.UI.Text ParamsText(Component parent, string name)
+    {
+        UnityEngine.UI.Text text = New<UnityEngine.UI.Text>(name, parent.transform);
+        I2.Loc.InfoParamsLocalize info = text.gameObject.AddComponent<I2.Loc.InfoParamsLocalize>();
+        info.item = text.gameObject.AddComponent<I2.Loc.Localize>();
+        return text;
     }
 
     static GameObject Clickable(GameObject parent, string name, UnityEngine.Events.UnityAction handler)

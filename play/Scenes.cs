@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using BRAVONIA.Share;
 using BRAVONIA.UI;
 using PathologicalGames;
@@ -36,7 +37,15 @@ public static class Scenes
             return "no game";
         }
         string car = game.car != null ? game.car.name + " at x " + game.car.transform.position.x.ToString("f1") : "none";
-        return "state " + game.gamestate + ", widgets [" + string.Join(", ", widgets) + "], car " + car
+        string tutorial = "";
+        foreach (InGameTutorial t in InGameTutorial.tutorials)
+        {
+            if (t != null && t.currentTutorial != InGameTutorial.TutorialTarget.None)
+            {
+                tutorial = ", tutorial " + t.currentTutorial;
+            }
+        }
+        return "state " + game.gamestate + ", widgets [" + string.Join(", ", widgets) + "]" + tutorial + ", car " + car
             + ", distance " + (int)game.distance + ", coins " + game.coin + ", saved money " + Main.Sington().coins;
     }
 
@@ -186,6 +195,31 @@ public static class Scenes
     }
 
     /// <summary>
+    /// The tutorials: one item per target, each showing its blank hint on show and hiding it on finish; a click on
+    /// the hint finishes the tutorial, and the start tutorial's finish sets off the run, as the check-in start does.
+    /// </summary>
+    static void BuildTutorials(Garage garage)
+    {
+        InGameTutorial tutorial = Root<InGameTutorial>("InGameTutorial");
+        const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        foreach (InGameTutorial.TutorialTarget target in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            var item = new InGameTutorial.TutorialItems { target = target, displayName = target.ToString() };
+            GameObject hint = Child<Transform>(tutorial, target.ToString(), false).gameObject;
+            hint.SetActive(false);
+            Clickable(hint.transform, () => InGameTutorial.FinishTutorial(target));
+            ((UnityEngine.Events.UnityEvent)typeof(InGameTutorial.TutorialItems).GetField("showEvent", flags).GetValue(item)).AddListener(() => hint.SetActive(true));
+            var finish = (UnityEngine.Events.UnityEvent)typeof(InGameTutorial.TutorialItems).GetField("finishEvent", flags).GetValue(item);
+            finish.AddListener(() => hint.SetActive(false));
+            if (target == InGameTutorial.TutorialTarget.GameStart)
+            {
+                finish.AddListener(garage.OnPlay);
+            }
+            tutorial.items.Add(item);
+        }
+    }
+
+    /// <summary>
     /// The game scene: the garage, the road with its worm and zombies, the HUD, and the shared objects.
     /// </summary>
     static void BuildGame()
@@ -211,6 +245,7 @@ public static class Scenes
         station.changeGunHand.gameObject.AddComponent<Spine.Unity.SkeletonAnimation>();
         station.changeSawHand.gameObject.AddComponent<Spine.Unity.SkeletonAnimation>();
         garage.station = station;
+        station.scenePai = Child<SpriteRenderer>(station, "ScenePai", false).gameObject;
         station.parkStage = Child<ParkStage>(station, "ParkStage");
         var parkTrigger = station.parkStage.gameObject.AddComponent<BoxCollider2D>();
         parkTrigger.isTrigger = true;
@@ -233,6 +268,8 @@ public static class Scenes
         worm.blood = Prefabs.blood;
         worm.stationDistanceStateValue.Add(new Lastbullets.Ingames.Utils.WormDistanceConfigure());
         worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure());
+        // After 11 s or 100 m the worm runs at twice the car's speed.
+        worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { timeStart = 11f, distanceStart = 100f, speedMaxPercent = 2f, speedMinPercent = 1.5f });
         Root<SoundSetting>("SoundSetting");
         FlyingMoneyManage flying = Root<FlyingMoneyManage>("FlyingMoneyManage");
         foreach (FlyPathType type in Enum.GetValues(typeof(FlyPathType)))
@@ -249,6 +286,7 @@ public static class Scenes
             pool.prefabs[prefab.name] = prefab;
         }
         Root<EventManager>("EventManager");
+        BuildTutorials(garage);
         Root<Loading>("Loading");
         foreach (GameObject root in roots)
         {

@@ -146,7 +146,8 @@ public class Car : MonoBehaviour
                 wheels.Add(wheel);
             }
         }
-        if (cardata == null)
+        // A prefab holds a blank record (no key) until the car's data is read.
+        if (cardata == null || string.IsNullOrEmpty(cardata.Key))
         {
             cardata = Main.Sington().GetCarDate(name.Replace("(Clone)", ""));
         }

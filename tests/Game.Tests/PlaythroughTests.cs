@@ -21,6 +21,26 @@ public class PlaythroughTests : StandInTest
     }
 
     /// <summary>
+    /// A fresh player's first start: the start tutorial shows its hint instead of the garage UI, and a click on it
+    /// sets off the first run.
+    /// </summary>
+    [Fact]
+    public void FreshPlayerClicksTheStartTutorialIntoTheFirstRun()
+    {
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+        GameObject hint = UnityEngine.Object.FindObjectOfType<InGameTutorial>().transform.Find("GameStart").gameObject;
+        Assert.True(hint.activeInHierarchy && InGameTutorial.IsInTutorial(InGameTutorial.TutorialTarget.GameStart));
+        Assert.Equal(InGame.GameState.InGarage, InGame.single.gamestate);
+
+        StandIn.Click(hint);
+        StandIn.RunSeconds(2);
+        Assert.False(hint.activeSelf);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
+        Assert.True(InGame.single.distance > 0);
+    }
+
+    /// <summary>
     /// A returning player (tutorials seen, today's missions include "100 coins in one run") plays a run from
     /// the garage to the results and starts the next one, through the host's scene and the game's own buttons.
     /// </summary>
