@@ -22,7 +22,7 @@ public class PlaythroughTests : StandInTest
 
     /// <summary>
     /// A fresh player's first start: the start tutorial shows its hint instead of the garage UI, and a click on it
-    /// sets off the first run.
+    /// sets off the first run, which (each later hint clicked as it shows) the worm ends.
     /// </summary>
     [Fact]
     public void FreshPlayerClicksTheStartTutorialIntoTheFirstRun()
@@ -38,6 +38,12 @@ public class PlaythroughTests : StandInTest
         Assert.False(hint.activeSelf);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(InGame.single.distance > 0);
+        for (int i = 0; i < 30 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.RunSeconds(1);
+            foreach (Transform shown in hint.transform.parent) StandIn.Click(shown.gameObject);
+        }
+        Assert.Equal(InGame.GameState.GameOver, InGame.single.gamestate);
     }
 
     /// <summary>

@@ -85,7 +85,10 @@ namespace UnityEngine
         private static readonly Dictionary<PairKey, Touch> touches = new Dictionary<PairKey, Touch>();
         private static readonly List<Contact> contacts = new List<Contact>();
         private static readonly HashSet<PairKey> jointed = new HashSet<PairKey>();
+        // Pairs the solver pushed apart this step: they touched, even if no longer within the margin at Detect.
+        private static readonly Dictionary<PairKey, Touch> solved = new Dictionary<PairKey, Touch>();
         private static PBody curA, curB;
+        private static PCol curCa, curCb;
         private static float curMu, curE, hitDepth;
         private static bool detecting;
         private static Vector2 hitP, hitN;
@@ -117,6 +120,7 @@ namespace UnityEngine
                 return;
             }
             bodies.Sort((p, q) => p.depth.CompareTo(q.depth));
+            solved.Clear();
             List<PCol> cols = Gather(map);
             foreach (PBody b in bodies)
             {
@@ -356,6 +360,8 @@ namespace UnityEngine
         {
             curA = ca.b;
             curB = cb.b;
+            curCa = ca;
+            curCb = cb;
             curMu = Mathf.Sqrt(ca.friction * cb.friction);
             curE = Mathf.Max(ca.bounce, cb.bounce);
             foreach (PhysShape sa in ca.shapes)
@@ -433,7 +439,7 @@ namespace UnityEngine
                     {
                         Vector2 ab = b - a;
                         Vector2 side = new Vector2(-ab.y, ab.x).normalized;
-                        if (Vector2.Dot(sa.prevC - a, side) < 0f)
+                        if (Side(sb, s, sa.prevC) < 0f)
                         {
                             side = -side;
                         }
@@ -454,6 +460,30 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        // Which side of open chain B's segment s the point p is on (> 0: left). At a join bent toward one side, being on
+        // that side of either segment counts (as Box2D's chain edges do), so a body over a crest is not pushed into the hill.
+        private static float Side(PhysShape sb, int s, Vector2 p)
+        {
+            Vector2[] w = sb.w;
+            Vector2 e = w[s + 1] - w[s];
+            float o = Cross(e, p - w[s]);
+            for (int k = s - 1; k <= s + 1; k += 2)
+            {
+                if (k < 0 || k >= sb.Segs)
+                {
+                    continue;
+                }
+                Vector2 f = w[k + 1] - w[k];
+                float turn = k < s ? Cross(f, e) : Cross(e, f);
+                float ok = Cross(f, p - w[k]);
+                if ((turn < 0f && o < 0f && ok > 0f) || (turn > 0f && o > 0f && ok < 0f))
+                {
+                    o = ok;
+                }
+            }
+            return o;
         }
 
         // Vertex j of B against polygon or chain A.
@@ -507,6 +537,11 @@ namespace UnityEngine
             if (depth <= 0f)
             {
                 return;
+            }
+            var key = new PairKey { a = curCa.c, b = curCb.c };
+            if (!solved.ContainsKey(key))
+            {
+                solved[key] = new Touch { a = curCa.c, p = p, n = n };
             }
             var k = new Contact { a = curA, b = curB, ra = p - curA.x, rb = curB != null ? p - curB.x : Vector2.zero, n = n, mu = curMu, e = curE };
             k.vn0 = Vector2.Dot(Vel(k.a, k.ra) - Vel(k.b, k.rb), n);
@@ -646,11 +681,16 @@ namespace UnityEngine
                     }
                     hitDepth = float.NegativeInfinity;
                     Pair(ca, cb, ContactMargin);
+                    var key = new PairKey { a = ca.c, b = cb.c };
                     if (float.IsNegativeInfinity(hitDepth))
                     {
-                        continue;
+                        if (!solved.TryGetValue(key, out Touch s))
+                        {
+                            continue;
+                        }
+                        hitP = s.p;
+                        hitN = s.a == ca.c ? s.n : -s.n;
                     }
-                    var key = new PairKey { a = ca.c, b = cb.c };
                     if (!touches.TryGetValue(key, out Touch tc))
                     {
                         touches[key] = tc = new Touch { fresh = true };
