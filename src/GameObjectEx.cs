@@ -36,17 +36,11 @@ public static class GameObjectEx
     /// </summary>
     public static void ToggleOjectActive(this UnityEngine.GameObject obj, bool flag)
     {
-        if (obj != null && obj.activeSelf != flag)
-        {
-            obj.SetActive(flag);
-        }
+        UnlockTypePanel.ToggleOjectActive(obj, flag);
     }
 
     public static void ToggleOjectActive(this UnityEngine.Component obj, bool flag)
     {
-        if (obj != null)
-        {
-            obj.gameObject.ToggleOjectActive(flag);
-        }
+        UnlockTypePanel.ToggleOjectActive(obj, flag);
     }
 }

@@ -15,13 +15,7 @@ public class LibraryJobsTests : StandInTest
 
     static UITween ScaleTween(string name, string tweenName)
     {
-        UITween t = Make<UITween>(name);
-        t.tweenType = UITween.UITweenType.uiScale;
-        t.tweenName = tweenName;
-        t.showStartScale = Vector3.zero;
-        t.showTargetScale = Vector3.one;
-        t.hideScale = Vector3.zero;
-        return t;
+        return ScaleTween<UITween>(name, tweenName);
     }
 
     [Fact]

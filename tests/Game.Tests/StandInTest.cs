@@ -18,4 +18,16 @@ public abstract class StandInTest : IDisposable
     {
         StandIn.Reset();
     }
+
+    /// <summary>A UI tween named tweenName that scales its object from zero to one on show and back on hide.</summary>
+    protected static T ScaleTween<T>(string name, string tweenName) where T : UITween
+    {
+        T t = new GameObject(name).AddComponent<T>();
+        t.tweenType = UITween.UITweenType.uiScale;
+        t.tweenName = tweenName;
+        t.showStartScale = Vector3.zero;
+        t.showTargetScale = Vector3.one;
+        t.hideScale = Vector3.zero;
+        return t;
+    }
 }

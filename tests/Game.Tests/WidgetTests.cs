@@ -33,13 +33,7 @@ public class WidgetTests : StandInTest
 
     static UITween ScaleTween(string tweenName)
     {
-        UITween t = new GameObject(tweenName).AddComponent<UITween>();
-        t.tweenType = UITween.UITweenType.uiScale;
-        t.tweenName = tweenName;
-        t.showStartScale = Vector3.zero;
-        t.showTargetScale = Vector3.one;
-        t.hideScale = Vector3.zero;
-        return t;
+        return ScaleTween<UITween>(tweenName, tweenName);
     }
 
     static SoundSetting SoundPanel(string name)
