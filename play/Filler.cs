@@ -77,25 +77,13 @@ public static class Filler
         {
             foreach (FieldInfo f in t.GetFields(flags))
             {
-                if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || HasReadOnly(f))
+                if (f.IsInitOnly || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.IsDefined(typeof(ReadOnlyAttribute)))
                 {
                     continue;
                 }
                 yield return f;
             }
         }
-    }
-
-    static bool HasReadOnly(FieldInfo f)
-    {
-        foreach (Attribute a in f.GetCustomAttributes())
-        {
-            if (a.GetType().Name == "ReadOnlyAttribute")
-            {
-                return true;
-            }
-        }
-        return false;
     }
 
     static void FillFields(object target, GameObject owner, int depth)
@@ -146,7 +134,7 @@ public static class Filler
         }
         if (value == null)
         {
-            if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null && !type.IsValueType)
+            if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null)
             {
                 return null;
             }
@@ -156,10 +144,7 @@ public static class Filler
         {
             return value;
         }
-        if (!type.IsValueType && IsProject(type))
-        {
-            FillFields(value, owner, depth);
-        }
+        FillFields(value, owner, depth);
         return value;
     }
 
@@ -173,7 +158,7 @@ public static class Filler
         {
             return true;
         }
-        return !type.IsPrimitive && !type.IsEnum && type.IsClass && type.IsSerializable && IsProject(type);
+        return type.IsClass && type.IsSerializable && IsProject(type);
     }
 
     static object Placeholder(Type type, string name, GameObject owner, int depth)
@@ -225,7 +210,7 @@ public static class Filler
         return Resources.Load(name, type);
     }
 
-    static GameObject Child(GameObject owner, string name)
+    public static GameObject Child(GameObject owner, string name)
     {
         var child = new GameObject(name);
         child.AddComponent<RectTransform>();

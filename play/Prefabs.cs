@@ -228,7 +228,7 @@ public static class Prefabs
         SpineItemData slots = wheel.gameObject.AddComponent<SpineItemData>();
         slots.bgColorList.Add(Color.white);
         var rewards = new List<I2.MiniGames.PrizeWheel_Reward>();
-        for (int i = 0; i < Keys("LotteryData").Count; i++)
+        for (int i = 0, count = Keys("LotteryData").Count; i < count; i++)
         {
             I2.MiniGames.PrizeWheel_Reward reward = New<I2.MiniGames.PrizeWheel_Reward>("Slot" + (i + 1), wheel.transform);
             RewardResponses target = responses;

@@ -78,9 +78,7 @@ public static class Scenes
 
     static T Child<T>(Component parent, string name, bool share = true) where T : Component
     {
-        var go = new GameObject(name);
-        go.AddComponent<RectTransform>();
-        go.transform.SetParent(parent.transform, false);
+        GameObject go = Filler.Child(parent.gameObject, name);
         T c = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
         if (share)
         {

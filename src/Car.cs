@@ -127,6 +127,14 @@ public class Car : MonoBehaviour
         return c != null && c.gameObject.tag == "Bullet";
     }
 
+    /// <summary>
+    /// A collider of the car itself: on a car layer and not a bullet.
+    /// </summary>
+    public static bool isCarItem(Collider2D c)
+    {
+        return (isCarLayer(c) || isCarBodyLayer(c)) && !isBulletItem(c);
+    }
+
     void Awake()
     {
         if (rigid == null)
@@ -512,13 +520,7 @@ public class Car : MonoBehaviour
     /// </summary>
     public void ToggleSaws(bool flag, bool clear)
     {
-        foreach (Saw saw in saws)
-        {
-            if (saw != null)
-            {
-                saw.gameObject.SetActive(flag);
-            }
-        }
+        UnlockTypePanel.ToggleOjectActive(saws, flag);
         if (clear)
         {
             saws.Clear();
@@ -539,9 +541,6 @@ public class Car : MonoBehaviour
 
     public void ToggleUpgradeEffect(bool flag)
     {
-        if (upgradeEffect != null)
-        {
-            upgradeEffect.SetActive(flag);
-        }
+        UnlockTypePanel.ToggleOjectActive(upgradeEffect, flag);
     }
 }

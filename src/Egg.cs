@@ -53,19 +53,13 @@ public class Egg : MonoBehaviour
     public void ToggleState(bool broken)
     {
         isBreak = broken;
-        if (normalState != null)
-        {
-            normalState.SetActive(!broken);
-        }
-        if (breakState != null)
-        {
-            breakState.SetActive(broken);
-        }
+        UnlockTypePanel.ToggleOjectActive(normalState, !broken);
+        UnlockTypePanel.ToggleOjectActive(breakState, broken);
     }
 
     void OnCollisionEnter2D(Collision2D coll)
     {
-        if (!isBreak && (Car.isCarLayer(coll.collider) || Car.isCarBodyLayer(coll.collider)) && !Car.isBulletItem(coll.collider))
+        if (!isBreak && Car.isCarItem(coll.collider))
         {
             Car car = coll.gameObject.GetComponentInParent<Car>();
             if (car != null)

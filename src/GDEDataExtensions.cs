@@ -48,16 +48,7 @@ public static class GDEDataExtensions
     /// </summary>
     public static List<T> GetDataList<T>() where T : IGDEData, new()
     {
-        List<T> list = new List<T>();
-        foreach (string key in GetKeysList<T>())
-        {
-            T value;
-            if (TryGetCustom<T>(key, out value))
-            {
-                list.Add(value);
-            }
-        }
-        return list;
+        return GetDataList<T>(GetKeysList<T>());
     }
 
     public static List<T> GetDataList<T>(List<string> dataKeys) where T : IGDEData, new()

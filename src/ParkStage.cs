@@ -44,14 +44,9 @@ public class ParkStage : MonoBehaviour
         }
     }
 
-    static bool IsCar(Collider2D other)
-    {
-        return (Car.isCarLayer(other) || Car.isCarBodyLayer(other)) && !Car.isBulletItem(other);
-    }
-
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (!IsCar(other))
+        if (!Car.isCarItem(other))
         {
             return;
         }

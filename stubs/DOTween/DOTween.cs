@@ -80,22 +80,22 @@ namespace DG.Tweening
 
         internal static TweenerCore<float> Make(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration, object target)
         {
-            return Register(new TweenerCore<float>(getter, setter, endValue, duration, TweenMath.LerpFloat, TweenMath.AddFloat), target);
+            return Register(new TweenerCore<float>(getter, setter, endValue, duration, Mathf.LerpUnclamped, (a, b) => a + b), target);
         }
 
         internal static TweenerCore<Vector2> Make(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration, object target)
         {
-            return Register(new TweenerCore<Vector2>(getter, setter, endValue, duration, TweenMath.LerpVector2, TweenMath.AddVector2), target);
+            return Register(new TweenerCore<Vector2>(getter, setter, endValue, duration, Vector2.LerpUnclamped, (a, b) => a + b), target);
         }
 
         internal static TweenerCore<Vector3> Make(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration, object target)
         {
-            return Register(new TweenerCore<Vector3>(getter, setter, endValue, duration, TweenMath.LerpVector3, TweenMath.AddVector3), target);
+            return Register(new TweenerCore<Vector3>(getter, setter, endValue, duration, Vector3.LerpUnclamped, (a, b) => a + b), target);
         }
 
         internal static TweenerCore<Color> Make(DOGetter<Color> getter, DOSetter<Color> setter, Color endValue, float duration, object target)
         {
-            return Register(new TweenerCore<Color>(getter, setter, endValue, duration, TweenMath.LerpColor, TweenMath.AddColor), target);
+            return Register(new TweenerCore<Color>(getter, setter, endValue, duration, Color.LerpUnclamped, (a, b) => a + b), target);
         }
 
         static TweenerCore<T> Register<T>(TweenerCore<T> t, object target)

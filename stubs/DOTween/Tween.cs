@@ -266,16 +266,4 @@ namespace DG.Tweening
             }
         }
     }
-
-    static class TweenMath
-    {
-        internal static readonly Func<float, float, float, float> LerpFloat = (a, b, t) => a + (b - a) * t;
-        internal static readonly Func<float, float, float> AddFloat = (a, b) => a + b;
-        internal static readonly Func<Vector2, Vector2, float, Vector2> LerpVector2 = (a, b, t) => new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        internal static readonly Func<Vector2, Vector2, Vector2> AddVector2 = (a, b) => new Vector2(a.x + b.x, a.y + b.y);
-        internal static readonly Func<Vector3, Vector3, float, Vector3> LerpVector3 = (a, b, t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        internal static readonly Func<Vector3, Vector3, Vector3> AddVector3 = (a, b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-        internal static readonly Func<Color, Color, float, Color> LerpColor = (a, b, t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        internal static readonly Func<Color, Color, Color> AddColor = (a, b) => new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-    }
 }

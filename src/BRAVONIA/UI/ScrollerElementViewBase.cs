@@ -24,10 +24,7 @@ namespace BRAVONIA.UI
 
         public virtual void SetLock(bool isLock = true)
         {
-            if (lockObject != null)
-            {
-                lockObject.SetActive(isLock);
-            }
+            UnlockTypePanel.ToggleOjectActive(lockObject, isLock);
         }
 
         public virtual void OnClick()

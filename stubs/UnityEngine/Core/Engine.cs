@@ -115,6 +115,28 @@ namespace UnityEngine
             }
         }
 
+        internal static void Disable(MonoBehaviour mb)
+        {
+            if (mb.enableCalled)
+            {
+                mb.enableCalled = false;
+                Call(mb, "OnDisable");
+            }
+        }
+
+        internal static void LiveChanged(GameObject go, bool wasLive)
+        {
+            bool live = go.Live;
+            if (live && !wasLive)
+            {
+                Activate(go);
+            }
+            else if (wasLive && !live)
+            {
+                Deactivate(go);
+            }
+        }
+
         internal static void Activate(GameObject go)
         {
             if (!go.Live)
@@ -140,11 +162,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.enableCalled)
-                    {
-                        mb.enableCalled = false;
-                        Call(mb, "OnDisable");
-                    }
+                    Disable(mb);
                     mb.StopAllCoroutines();
                 }
             }
@@ -204,11 +222,7 @@ namespace UnityEngine
                 }
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.enableCalled)
-                    {
-                        mb.enableCalled = false;
-                        Call(mb, "OnDisable");
-                    }
+                    Disable(mb);
                     if (mb.awakened)
                     {
                         Call(mb, "OnDestroy");

@@ -86,15 +86,7 @@ namespace UnityEngine
             }
             bool wasLive = Live;
             active = value;
-            bool live = Live;
-            if (live && !wasLive)
-            {
-                Engine.Activate(this);
-            }
-            else if (wasLive && !live)
-            {
-                Engine.Deactivate(this);
-            }
+            Engine.LiveChanged(this, wasLive);
         }
 
         public T AddComponent<T>() where T : Component
@@ -410,10 +402,9 @@ namespace UnityEngine
                         mb.enableCalled = true;
                         Engine.Call(mb, "OnEnable");
                     }
-                    else if (!value && mb.enableCalled)
+                    else if (!value)
                     {
-                        mb.enableCalled = false;
-                        Engine.Call(mb, "OnDisable");
+                        Engine.Disable(mb);
                     }
                 }
             }

@@ -151,15 +151,7 @@ namespace UnityEngine
             {
                 rt2.anchoredPosition = anchored;
             }
-            bool live = go.Live;
-            if (live && !wasLive)
-            {
-                Engine.Activate(go);
-            }
-            else if (wasLive && !live)
-            {
-                Engine.Deactivate(go);
-            }
+            Engine.LiveChanged(go, wasLive);
         }
 
         static float Div(float a, float b)

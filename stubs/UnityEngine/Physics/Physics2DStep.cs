@@ -87,7 +87,6 @@ namespace UnityEngine
         private static readonly HashSet<PairKey> jointed = new HashSet<PairKey>();
         // Pairs the solver pushed apart this step: they touched, even if no longer within the margin at Detect.
         private static readonly Dictionary<PairKey, Touch> solved = new Dictionary<PairKey, Touch>();
-        private static PBody curA, curB;
         private static PCol curCa, curCb;
         private static float curMu, curE, hitDepth;
         private static bool detecting;
@@ -358,8 +357,6 @@ namespace UnityEngine
 
         private static void Pair(PCol ca, PCol cb, float margin)
         {
-            curA = ca.b;
-            curB = cb.b;
             curCa = ca;
             curCb = cb;
             curMu = Mathf.Sqrt(ca.friction * cb.friction);
@@ -543,9 +540,10 @@ namespace UnityEngine
             {
                 solved[key] = new Touch { a = curCa.c, p = p, n = n };
             }
-            var k = new Contact { a = curA, b = curB, ra = p - curA.x, rb = curB != null ? p - curB.x : Vector2.zero, n = n, mu = curMu, e = curE };
+            PBody a = curCa.b, b = curCb.b;
+            var k = new Contact { a = a, b = b, ra = p - a.x, rb = b != null ? p - b.x : Vector2.zero, n = n, mu = curMu, e = curE };
             k.vn0 = Vector2.Dot(Vel(k.a, k.ra) - Vel(k.b, k.rb), n);
-            k.lambda = Correct(curA, curB, p, p, n, depth);
+            k.lambda = Correct(a, b, p, p, n, depth);
             contacts.Add(k);
         }
 
