@@ -10,7 +10,7 @@ using UnityEngine;
 /// The prefab templates the code loads (Resources.Load paths, widget prefabs) or spawns (pools, the
 /// scene's prefab lists), as the project's prefab files would hold them; all art is blank.
 /// </summary>
-public static class Prefabs
+public static partial class Prefabs
 {
     public const int RoadLayer = 8, CarLayer = 9, CarBodyLayer = 10, ZombieLayer = 11, ItemLayer = 12, OnlyWithRoadLayer = 13;
 

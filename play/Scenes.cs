@@ -9,7 +9,7 @@ using UnityEngine;
 /// <summary>
 /// Builds the game's scenes in code, as Unity's scene files would, and registers them by name.
 /// </summary>
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>
     /// Registers the prefab templates and every scene, and returns the name of the first one.
