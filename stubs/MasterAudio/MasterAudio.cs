@@ -278,12 +278,18 @@ namespace DarkTonic.MasterAudio
 
         public string PlaylistName { get; private set; }
 
+        /// <summary>Music muted in the settings: a muted playlist stays silent (paused) when started or resumed.</summary>
+        static bool Muted
+        {
+            get { return PersistentAudioSettings.MusicMuted == true; }
+        }
+
         internal void StartPlaylist(string playlistName)
         {
             PlaylistName = playlistName;
             clipIndex = 0;
-            PlaylistState = PlaylistStates.Playing;
-            Debug.Log("MasterAudio: start playlist " + playlistName);
+            PlaylistState = Muted ? PlaylistStates.Paused : PlaylistStates.Playing;
+            Debug.Log("MasterAudio: start playlist " + playlistName + (Muted ? " (muted)" : ""));
         }
 
         internal void NextClip()
@@ -301,7 +307,7 @@ namespace DarkTonic.MasterAudio
         /// <summary>Moves from state `from` (any state when null) to `to`.</summary>
         internal void SetState(PlaylistStates? from, PlaylistStates to)
         {
-            if (from == null || PlaylistState == from)
+            if ((from == null || PlaylistState == from) && !(to == PlaylistStates.Playing && Muted))
             {
                 PlaylistState = to;
                 Debug.Log("MasterAudio: playlist " + PlaylistName + " " + to);

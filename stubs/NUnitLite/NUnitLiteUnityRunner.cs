@@ -1,8 +1,10 @@
-// Replacement of the NUnitLite Unity runner: runs the NUnit [Test] methods of the loaded assemblies and logs the results.
+// Replacement of the NUnitLite Unity runner: runs the NUnit [Test] and [TestCase] methods of the loaded assemblies and logs the results.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using NUnit.Framework;
+using NUnit.Framework.Internal;
 using UnityEngine;
 
 public static class NUnitLiteUnityRunner
@@ -20,7 +22,7 @@ public static class NUnitLiteUnityRunner
             foreach (Type type in assembly.GetTypes())
             {
                 MethodInfo[] methods = type.GetMethods(flags);
-                MethodInfo[] tests = methods.Where(m => m.IsDefined(typeof(TestAttribute), true) && m.GetParameters().Length == 0).ToArray();
+                var tests = methods.SelectMany(Runs).ToArray();
                 if (!type.IsClass || type.IsAbstract || tests.Length == 0)
                 {
                     continue;
@@ -28,16 +30,35 @@ public static class NUnitLiteUnityRunner
                 MethodInfo[] setUps = methods.Where(m => m.IsDefined(typeof(SetUpAttribute), true)).ToArray();
                 MethodInfo[] tearDowns = methods.Where(m => m.IsDefined(typeof(TearDownAttribute), true)).ToArray();
                 object fixture = type.IsSealed && type.IsAbstract ? null : Activator.CreateInstance(type);
-                foreach (MethodInfo test in tests)
+                // The fixture's one-time set-up runs once before its tests; when it fails, each of its tests fails with it.
+                Exception oneTimeError = null;
+                try
                 {
-                    string name = type.FullName + "." + test.Name;
+                    foreach (MethodInfo oneTimeSetUp in methods.Where(m => m.IsDefined(typeof(OneTimeSetUpAttribute), true)))
+                    {
+                        Call(oneTimeSetUp, fixture);
+                    }
+                }
+                catch (Exception e)
+                {
+                    oneTimeError = e;
+                }
+                foreach (var (test, args) in tests)
+                {
+                    string name = type.FullName + "." + test.Name + (args == null ? "" : "(" + string.Join(",", args) + ")");
+                    // Each test gets a result of its own, so a failure's message holds only its own assertions.
+                    using var isolated = new TestExecutionContext.IsolatedContext();
                     try
                     {
+                        if (oneTimeError != null)
+                        {
+                            throw oneTimeError;
+                        }
                         foreach (MethodInfo setUp in setUps)
                         {
                             Call(setUp, fixture);
                         }
-                        Call(test, fixture);
+                        Call(test, fixture, args);
                         passed++;
                         Debug.Log("[NUnit] Passed " + name);
                     }
@@ -64,16 +85,33 @@ public static class NUnitLiteUnityRunner
                         }
                     }
                 }
+                foreach (MethodInfo oneTimeTearDown in methods.Where(m => m.IsDefined(typeof(OneTimeTearDownAttribute), true)))
+                {
+                    Call(oneTimeTearDown, fixture);
+                }
             }
         }
         Debug.Log("[NUnit] " + (passed + failed + ignored) + " tests: " + passed + " passed, " + failed + " failed, " + ignored + " ignored");
     }
 
-    static void Call(MethodInfo method, object fixture)
+    // One run for a [Test] method without parameters, and one for each of its [TestCase]s with their arguments.
+    static IEnumerable<(MethodInfo test, object[] args)> Runs(MethodInfo method)
+    {
+        if (method.IsDefined(typeof(TestAttribute), true) && method.GetParameters().Length == 0)
+        {
+            yield return (method, null);
+        }
+        foreach (TestCaseAttribute testCase in method.GetCustomAttributes<TestCaseAttribute>(true))
+        {
+            yield return (method, testCase.Arguments);
+        }
+    }
+
+    static void Call(MethodInfo method, object fixture, object[] args = null)
     {
         try
         {
-            method.Invoke(method.IsStatic ? null : fixture, null);
+            method.Invoke(method.IsStatic ? null : fixture, args);
         }
         catch (TargetInvocationException e)
         {

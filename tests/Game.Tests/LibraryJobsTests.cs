@@ -155,6 +155,18 @@ public class LibraryJobsTests : StandInTest
 
     public class SampleNUnitFixture
     {
+        [NUnit.Framework.OneTimeSetUp]
+        public void Open()
+        {
+            Debug.Log("fixture open");
+        }
+
+        [NUnit.Framework.OneTimeTearDown]
+        public void Close()
+        {
+            Debug.Log("fixture closed");
+        }
+
         [NUnit.Framework.Test]
         public void Adds()
         {
@@ -165,6 +177,13 @@ public class LibraryJobsTests : StandInTest
         public void Fails()
         {
             NUnit.Framework.Assert.Fail("expected");
+        }
+
+        [NUnit.Framework.TestCase(2, 3, 5)]
+        [NUnit.Framework.TestCase(1, 1, 3)]
+        public void Sums(int a, int b, int sum)
+        {
+            NUnit.Framework.Assert.That(a + b, NUnit.Framework.Is.EqualTo(sum));
         }
     }
 
@@ -180,7 +199,13 @@ public class LibraryJobsTests : StandInTest
         string fixture = typeof(SampleNUnitFixture).FullName;
         Assert.Contains(StandIn.Log, l => l.Contains("[NUnit] Passed " + fixture + ".Adds"));
         Assert.Contains(StandIn.Log, l => l.Contains("[NUnit] Failed " + fixture + ".Fails: expected"));
-        Assert.Contains(StandIn.Log, l => l.Contains("1 failed"));
+        Assert.Contains(StandIn.Log, l => l.Contains("[NUnit] Passed " + fixture + ".Sums(2,3,5)"));
+        Assert.Single(StandIn.Log, l => l.Contains("[NUnit] Failed " + fixture + ".Sums(1,1,3)"));
+        Assert.DoesNotContain(StandIn.Log, l => l.Contains("expected") && l.Contains("But was"));
+        Assert.Contains(StandIn.Log, l => l.Contains("4 tests: 2 passed, 2 failed"));
+        Assert.Equal(new[] { "fixture open", "fixture closed" }, StandIn.Log.FindAll(l => l.StartsWith("fixture")));
+        Assert.True(StandIn.Log.IndexOf("fixture open") < StandIn.Log.FindIndex(l => l.Contains(fixture)));
+        Assert.True(StandIn.Log.IndexOf("fixture closed") > StandIn.Log.FindLastIndex(l => l.Contains(fixture)));
     }
 
     [Fact]

@@ -9,6 +9,12 @@ using Xunit;
 /// </summary>
 public abstract class StandInTest : IDisposable
 {
+    /// <summary>The tests keep a save folder of their own, per test process, so that Reset never deletes a player's save.</summary>
+    static StandInTest()
+    {
+        StandIn.PersistentDataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-test-" + Environment.ProcessId);
+    }
+
     protected StandInTest()
     {
         StandIn.Reset();

@@ -265,7 +265,7 @@ namespace UnityEngine
 
     public static class Application
     {
-        internal static string dataFolder = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
+        internal static string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "StandIn", "Game");
 
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isPlaying => true;

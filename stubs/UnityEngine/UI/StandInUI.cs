@@ -101,10 +101,16 @@ namespace UnityEngine
             return new Vector2(p.x, p.y);
         }
 
-        // Active in the scene and not under a CanvasGroup that lets rays through.
+        // Active in the scene, not scaled to nothing (a zero scale in its hierarchy leaves no area to hit)
+        // and not under a CanvasGroup that lets rays through.
         static bool Hittable(GameObject go)
         {
-            return go != null && go.activeInHierarchy && CanvasGroup.Allow(go.transform, g => g.blocksRaycasts);
+            if (go == null || !go.activeInHierarchy)
+            {
+                return false;
+            }
+            Vector3 scale = go.transform.lossyScale;
+            return scale.x != 0f && scale.y != 0f && CanvasGroup.Allow(go.transform, g => g.blocksRaycasts);
         }
 
         static bool ShouldSend(Component c)
