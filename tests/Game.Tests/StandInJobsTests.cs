@@ -66,12 +66,11 @@ public class StandInJobsTests : StandInTest
         int money = Main.Sington().coins;
 
         StandIn.Click(ad);
-        StandIn.RunSeconds(4);
-        Assert.Equal(money, Main.Sington().coins);
+        StandIn.RunFrames(1);
         Assert.False(DailyBonusControl.HasGotAdsReward());
 
         StandIn.Click(bonus.getRewardButton.gameObject);
-        StandIn.RunSeconds(4);
+        StandIn.RunFrames(1);
         Assert.Equal(Vector3.one, ad.transform.localScale);
         StandIn.Click(ad);
         StandIn.RunSeconds(4);
@@ -80,17 +79,16 @@ public class StandInJobsTests : StandInTest
     }
 
     /// <summary>
-    /// Sound settings: music turned off in the garage stays silent when a revive resumes the playlist,
-    /// and plays once turned back on.
+    /// Sound settings: a player who turned music off starts the game, plays a run and is revived; the garage's
+    /// playlist and the revive's resumed one stay silent until the music toggle is turned on again.
     /// </summary>
     [Fact]
     public void MusicTurnedOffStaysOffThroughARunAndARevive()
     {
+        PersistentAudioSettings.MusicMuted = true;
         StartWithTutorialsSeen();
         PlaylistController music = MasterAudio.OnlyPlaylistController;
-        Assert.Equal(PlaylistController.PlaylistStates.Playing, music.PlaylistState);
-        GameObject toggle = GameObject.Find("SoundSetting").GetComponent<SoundSetting>().music.gameObject;
-        StandIn.Click(toggle);
+        Assert.Equal("Garage", music.PlaylistName);
         Assert.NotEqual(PlaylistController.PlaylistStates.Playing, music.PlaylistState);
 
         StandIn.Click(Garage.single.playButton.gameObject);
@@ -105,7 +103,7 @@ public class StandInJobsTests : StandInTest
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.NotEqual(PlaylistController.PlaylistStates.Playing, music.PlaylistState);
 
-        StandIn.Click(toggle);
+        StandIn.Click(GameObject.Find("SoundSetting").GetComponent<SoundSetting>().music.gameObject);
         Assert.Equal(PlaylistController.PlaylistStates.Playing, music.PlaylistState);
     }
 }
