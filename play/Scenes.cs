@@ -110,12 +110,12 @@ public static partial class Scenes
     static void BuildGarageUI(Garage garage)
     {
         garage.carControl = Child<BuyCarControl>(garage, "CarList");
-        garage.carControl.cellViewPrefab = Child<BuyCarItemView>(garage.carControl, "Cell");
+        garage.carControl.cellViewPrefab = CellPrefab<BuyCarItemView>("CarCell");
         Clickable(garage.carControl.cellViewPrefab, garage.carControl.cellViewPrefab.OnClick);
         garage.gunControl = Child<BuyCarWeaponControl>(garage, "GunList", false);
         garage.sawControl = Child<BuyCarWeaponControl>(garage, "SawList", false);
-        garage.gunControl.cellViewPrefab = Child<WeaponItemView>(garage.gunControl, "Cell", false);
-        garage.sawControl.cellViewPrefab = Child<WeaponItemView>(garage.sawControl, "Cell", false);
+        garage.gunControl.cellViewPrefab = CellPrefab<WeaponItemView>("GunCell");
+        garage.sawControl.cellViewPrefab = CellPrefab<WeaponItemView>("SawCell");
         garage.sawControl.cellViewPrefab.type = WeaponItemView.WeaponType.Saw;
         Clickable(garage.gunControl.cellViewPrefab, garage.gunControl.cellViewPrefab.OnClick);
         Clickable(garage.sawControl.cellViewPrefab, garage.sawControl.cellViewPrefab.OnClick);
@@ -200,6 +200,7 @@ public static partial class Scenes
     {
         InGameTutorial tutorial = Root<InGameTutorial>("InGameTutorial");
         const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+        var leads = TutorialLeads(garage);
         foreach (InGameTutorial.TutorialTarget target in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
         {
             var item = new InGameTutorial.TutorialItems { target = target, displayName = target.ToString() };
@@ -212,6 +213,10 @@ public static partial class Scenes
             if (target == InGameTutorial.TutorialTarget.GameStart)
             {
                 finish.AddListener(garage.OnPlay);
+            }
+            if (leads.TryGetValue(target, out UnityEngine.Events.UnityAction lead))
+            {
+                finish.AddListener(lead);
             }
             tutorial.items.Add(item);
         }
@@ -236,8 +241,10 @@ public static partial class Scenes
         Garage garage = Root<Garage>("Garage", typeof(GaragePort));
         garage.garageLevelNames = new List<string> { "C Garage", "B Garage", "A Garage", "S Garage" };
         BuildGarageUI(garage);
+        BuildGarage(garage);
         Station station = Root<Station>("Station");
         station.changeCarHand = Child<Hand>(station, "ChangeCarHand");
+        BuildCarHand(station.changeCarHand);
         station.changeGunHand = Child<MachineHandControl>(station, "ChangeGunHand", false);
         station.changeSawHand = Child<MachineHandControl>(station, "ChangeSawHand", false);
         station.changeGunHand.gameObject.AddComponent<Spine.Unity.SkeletonAnimation>();
@@ -274,7 +281,7 @@ public static partial class Scenes
         {
             flying.paths.Add(new FlyingMoneyManage.FlyPath { type = type, target = Child<Transform>(flying, type.ToString(), false) });
         }
-        Root<GarageUnlockCheck>("GarageUnlockCheck");
+        BuildRedDots(Root<GarageUnlockCheck>("GarageUnlockCheck"), garage);
         Root<UIParticlesManage>("UIParticlesManage");
         Root<InfoWindowsCtrl>("InfoWindowsCtrl");
         Root<FadeEffect>("FadeEffect");

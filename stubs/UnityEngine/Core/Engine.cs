@@ -314,6 +314,7 @@ namespace UnityEngine
             ForEach("Update");
             StepCoroutines(Coroutine.Wait.Frame);
             RunInvokes();
+            Animator.StepAll(Time.deltaTime);
             ForEach("LateUpdate");
             StepCoroutines(Coroutine.Wait.EndOfFrame);
             EndOfFrame();

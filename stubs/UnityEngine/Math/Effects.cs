@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: ParticleSystem (play state), Animator (state and parameters), audio.
+// Stand-in for the Unity engine: ParticleSystem (play state), Animator (state, parameters, clip events), audio.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -65,12 +65,54 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        internal static readonly List<Animator> playing = new List<Animator>();
+
         string m_State = "";
         Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        readonly Dictionary<string, (float length, (float time, string function)[] events)> m_Clips = new Dictionary<string, (float, (float, string)[])>();
+        float m_Time;
+        int m_NextEvent;
 
         public float speed { get; set; } = 1f;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => m_State = stateName;
+        /// <summary>A state with a clip plays it from its start; its events fire as frames pass (StepAll).</summary>
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        {
+            m_State = stateName;
+            m_Time = 0f;
+            m_NextEvent = 0;
+            if (m_Clips.ContainsKey(stateName) && !playing.Contains(this))
+            {
+                playing.Add(this);
+            }
+        }
+
+        internal void AddClip(string state, float length, (float time, string function)[] events) => m_Clips[state] = (length, events);
+
+        /// <summary>
+        /// After Update, as Unity's animator update: each playing clip of an active animator moves on by dt and
+        /// sends the events it passed to its GameObject; an event may play another state; a clip at its end stops.
+        /// </summary>
+        internal static void StepAll(float dt)
+        {
+            foreach (Animator a in playing.ToArray())
+            {
+                if (a.destroyed || !a.isActiveAndEnabled)
+                {
+                    continue;
+                }
+                a.m_Time += dt * a.speed;
+                while (a.m_Clips.TryGetValue(a.m_State, out var clip) && a.m_NextEvent < clip.events.Length && clip.events[a.m_NextEvent].time <= a.m_Time)
+                {
+                    a.gameObject.SendMessage(clip.events[a.m_NextEvent++].function);
+                }
+                if (!a.m_Clips.TryGetValue(a.m_State, out var now) || a.m_Time >= now.length)
+                {
+                    playing.Remove(a);
+                }
+            }
+            playing.RemoveAll(a => a.destroyed);
+        }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(m_State);
 
         T Get<T>(string key) => m_Params.TryGetValue(key, out object v) && v is T t ? t : default(T);

@@ -1,0 +1,245 @@
+using System;
+using BRAVONIA.UI;
+using milaTor.Widget;
+using UnityEngine;
+using Widget = milaTor.Widget.Widget;
+using Xunit;
+
+/// <summary>
+/// The garage's jobs as a player does them, through the host scene and the garage's own buttons.
+/// </summary>
+public class GarageJobsTests : StandInTest
+{
+    /// <summary>A returning player in the garage: every tutorial seen but the given ones.</summary>
+    static Garage Enter(int money = 1000, params InGameTutorial.TutorialTarget[] unseen)
+    {
+        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            if (Array.IndexOf(unseen, t) < 0)
+            {
+                InGameTutorial.SetTutorialTrigger(t);
+            }
+        }
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+        Main.Sington().GetUserData().money = money;
+        return Garage.single;
+    }
+
+    static Widget Open(WidgetName id)
+    {
+        return WidgetManager.Instance.GetWidget(id);
+    }
+
+    static GameObject Hint(InGameTutorial.TutorialTarget target)
+    {
+        return UnityEngine.Object.FindObjectOfType<InGameTutorial>().transform.Find(target.ToString()).gameObject;
+    }
+
+    static void TapCover()
+    {
+        StandIn.Click(Open(WidgetName.Cover).transform.Find("Tap").gameObject);
+    }
+
+    static void Play(Garage garage)
+    {
+        StandIn.Click(garage.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        StandIn.RunSeconds(2);
+    }
+
+    /// <summary>
+    /// A drag moves the carousel to the next car, a locked one: the arm brings it onto the station and its buy panel
+    /// shows instead of play. Bought with coins, it is the player's car; a click on the first car's cell swaps back,
+    /// a click on the bought one again, and play runs with it.
+    /// </summary>
+    [Fact]
+    public void DragBuyAndClickCarsOntoTheStationThenPlayWithOne()
+    {
+        Garage garage = Enter(3000);
+        BuyCarControl list = garage.carControl;
+        StandIn.Drag(list.GetElement(0).gameObject, new Vector2(-list.scroller.ScrollRectSize, 0f));
+        StandIn.RunSeconds(1.5f);
+        Assert.Equal(1, garage.nowCar);
+        Assert.StartsWith("carbody2", InGame.single.car.name);
+        Assert.False(garage.playButton.gameObject.activeSelf);
+        Assert.Equal("carbody1", Main.Sington().GetUserData().nowcar);
+
+        StandIn.Click(garage.BuyCarLock.cashBuyCarButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(1000, Main.Sington().coins);
+        Assert.Equal("carbody2", PlayerPrefs.GetString("UserData_nowcar"));
+        Assert.True(garage.playButton.gameObject.activeSelf);
+
+        StandIn.Click(list.GetElement(0).gameObject);
+        StandIn.RunSeconds(1f);
+        Assert.StartsWith("carbody1", InGame.single.car.name);
+        Assert.Equal("carbody1", PlayerPrefs.GetString("UserData_nowcar"));
+        Assert.Equal(20f, InGame.single.car.transform.position.x, 0);
+        Assert.Equal(0f, InGame.single.car.GetComponent<Rigidbody2D>().velocity.y, 1);
+
+        StandIn.Click(list.GetElement(1).gameObject);
+        StandIn.RunSeconds(1f);
+        Assert.Equal("carbody2", PlayerPrefs.GetString("UserData_nowcar"));
+        Assert.True(garage.playButton.interactable);
+        Play(garage);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
+        Assert.StartsWith("carbody2", InGame.single.car.name);
+        Assert.True(InGame.single.distance > 0);
+    }
+
+    /// <summary>
+    /// The refit panel: its button opens the gun list (the red dots under it hide), a side button turns to the
+    /// upgrades, a bought wheel level lights the button's first light and fills the car card's wheel bar, and the
+    /// close button shuts the panel (the dots come back).
+    /// </summary>
+    [Fact]
+    public void RefitOpensTurnsToUpgradesBuysALevelAndCloses()
+    {
+        Garage garage = Enter(5000);
+        RefitButton refit = garage.refitPanelControl.refitButton;
+        StandIn.Click(refit.gameObject);
+        StandIn.RunSeconds(1);
+        Assert.True(refit.isInOpenState);
+        Assert.False(refit.refitRedPointRoot.activeSelf);
+        StandIn.Click(refit.left.gameObject);
+        StandIn.RunSeconds(1.5f);
+        Assert.Equal(RefitButton.RefitType.Upgarde, refit.ButttonStates[refit.nowButtonStateNumber].choosedType);
+
+        UpgradeButton wheel = garage.upgradePanel.upgradeButtons[0];
+        Assert.False(wheel.lightImages[0].enabled);
+        StandIn.Click(wheel.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(garage.refitBuyButton.cashBuyButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.True(Main.Sington().coins < 5000);
+        Assert.True(wheel.lightImages[0].enabled && !wheel.lightImages[1].enabled);
+        Assert.Equal(0.2f, garage.carCardShow.levelBars[0].fillAmount, 2);
+
+        StandIn.Click(garage.refitPanelControl.transform.Find("Close").gameObject);
+        StandIn.RunSeconds(1);
+        Assert.False(refit.isInOpenState);
+        Assert.True(refit.refitRedPointRoot.activeSelf);
+    }
+
+    /// <summary>
+    /// The refit button's red dots follow what the player can buy for the shown car: none with no coins and no ad,
+    /// the gun, saw and upgrade dots with plenty of coins.
+    /// </summary>
+    [Fact]
+    public void RefitRedDotsFollowTheCoins()
+    {
+        IronSource.Agent.fill = false;
+        try
+        {
+            Garage garage = Enter(0);
+            StandIn.RunSeconds(1);
+            RefitButton refit = garage.refitPanelControl.refitButton;
+            RefitRedPoint[] dots = { refit.choosed_red, refit.left_Red, refit.right_red };
+            Assert.All(dots, d => Assert.False(d.gameObject.activeSelf));
+            Main.Sington().GetUserData().money = 100000;
+            StandIn.RunSeconds(1);
+            Assert.All(dots, d => Assert.True(d.gameObject.activeSelf));
+        }
+        finally
+        {
+            IronSource.Agent.fill = true;
+        }
+    }
+
+    /// <summary>
+    /// The garage's menu: the ad button turns the ad card from car info to the ad and back; the fold-out menu opens
+    /// and folds on a click.
+    /// </summary>
+    [Fact]
+    public void AdButtonTurnsTheCardAndTheFoldOutMenuOpensAndFolds()
+    {
+        Garage garage = Enter();
+        Transform ad = garage.GarageADCard.transform.Find("Ad"), info = garage.GarageADCard.transform.Find("CarInfo");
+        Assert.Equal(Vector3.zero, ad.localScale);
+        Assert.Equal(Vector3.one, info.localScale);
+        ThreeStateButton adButton = UnityEngine.Object.FindObjectOfType<ADButton>().adButton;
+        StandIn.Click(adButton._button.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(Vector3.one, ad.localScale);
+        Assert.Equal(Vector3.zero, info.localScale);
+        Assert.True(adButton.selectedObj.activeSelf);
+        StandIn.Click(adButton._button.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(Vector3.one, info.localScale);
+        Assert.False(adButton.selectedObj.activeSelf);
+
+        MenuButton menu = UnityEngine.Object.FindObjectOfType<MenuButton>();
+        StandIn.Click(menu.threeStateButton._button.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.True(menu.isOpen && menu.threeStateButton.selectedObj.activeSelf);
+        StandIn.Click(menu.threeStateButton._button.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Assert.False(menu.isOpen || menu.threeStateButton.selectedObj.activeSelf);
+    }
+
+    /// <summary>
+    /// The cover leaves on a tap and the garage goes on as with no cover on top: with an achievement to claim the
+    /// menu tutorial shows, and its hint opens the fold-out menu; else the daily bonus opens by itself.
+    /// </summary>
+    [Fact]
+    public void ATapTakesTheCoverOffAndTheGarageGoesOnToTheMenuTutorialOrTheDailyBonus()
+    {
+        Enter();
+        Assert.True(WidgetManager.Instance.CheckTopWidget(WidgetName.Cover));
+        TapCover();
+        StandIn.RunSeconds(2);
+        Assert.Null(Open(WidgetName.Cover));
+        Assert.NotNull(Open(WidgetName.DailyBonusPanel));
+
+        StandIn.Reset();
+        GameDataEditor.GDEDataManager.SetBool("archimentMission1_isUnlock", true);
+        Enter(1000, InGameTutorial.TutorialTarget.MenuButton);
+        TapCover();
+        StandIn.RunSeconds(2);
+        GameObject hint = Hint(InGameTutorial.TutorialTarget.MenuButton);
+        Assert.True(hint.activeSelf);
+        StandIn.Click(hint);
+        StandIn.RunSeconds(0.5f);
+        MenuButton menu = UnityEngine.Object.FindObjectOfType<MenuButton>();
+        Assert.True(menu.isOpen);
+    }
+
+    /// <summary>
+    /// The gun customisation hint leads on: a click on it opens the refit panel at the gun list, and the gun
+    /// tutorial follows.
+    /// </summary>
+    [Fact]
+    public void TheGunCustomisationHintOpensTheGunListAndItsTutorial()
+    {
+        Garage garage = Enter(1000, InGameTutorial.TutorialTarget.ChangeGunCustom, InGameTutorial.TutorialTarget.ChangeGun);
+        GameObject hint = Hint(InGameTutorial.TutorialTarget.ChangeGunCustom);
+        Assert.True(hint.activeSelf);
+        StandIn.Click(hint);
+        StandIn.RunSeconds(2);
+        RefitButton refit = garage.refitPanelControl.refitButton;
+        Assert.True(refit.isInOpenState);
+        Assert.Equal(RefitButton.RefitType.Gun, refit.ButttonStates[refit.nowButtonStateNumber].choosedType);
+        Assert.True(Hint(InGameTutorial.TutorialTarget.ChangeGun).activeSelf);
+    }
+
+    /// <summary>
+    /// The garage shows its level (name, station background); the in-game port drives the garage's one menu, and
+    /// play hides it with its play button, so the button cannot be clicked during the run or at game over.
+    /// </summary>
+    [Fact]
+    public void TheStationShowsItsLevelAndPlayHidesTheOneGarageUI()
+    {
+        Garage garage = Enter();
+        Assert.Equal(I2.Loc.LocalizationManager.GetTranslation("C Garage"), garage.garageNameText.text);
+        Assert.Same(garage.station.bgSprites[0], garage.station.BG.sprite);
+        Assert.Same(garage.uiManager, GaragePort.single.garageUIShowHideManage);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<GarageUIShowHideManage>());
+
+        Play(garage);
+        StandIn.RunSeconds(2);
+        Assert.False(garage.uiManager.garageRoot.itemRoot.activeSelf);
+        Assert.False(garage.playButton.gameObject.activeInHierarchy);
+    }
+}
