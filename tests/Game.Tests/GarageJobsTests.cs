@@ -21,7 +21,7 @@ public class GarageJobsTests : StandInTest
             }
         }
         Scenes.Start();
-        StandIn.RunSeconds(3);
+        StandIn.RunSeconds(2);
         Main.Sington().GetUserData().money = money;
         return Garage.single;
     }
@@ -214,6 +214,7 @@ public class GarageJobsTests : StandInTest
     public void TheGunCustomisationHintOpensTheGunListAndItsTutorial()
     {
         Garage garage = Enter(1000, InGameTutorial.TutorialTarget.ChangeGunCustom, InGameTutorial.TutorialTarget.ChangeGun);
+        StandIn.RunSeconds(1);
         GameObject hint = Hint(InGameTutorial.TutorialTarget.ChangeGunCustom);
         Assert.True(hint.activeSelf);
         StandIn.Click(hint);

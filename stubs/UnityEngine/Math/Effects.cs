@@ -113,6 +113,7 @@ namespace UnityEngine
             }
             playing.RemoveAll(a => a.destroyed);
         }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(m_State);
 
         T Get<T>(string key) => m_Params.TryGetValue(key, out object v) && v is T t ? t : default(T);
