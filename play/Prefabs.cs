@@ -213,6 +213,9 @@ public static partial class Prefabs
         NewAchievements(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.AchievementPanel));
         NewDailyBonus(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
         NewPrizeWheel(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.SpinPrizeWheelPanel));
+        NewDayRow(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
+        NewTopTen(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.RankPanel));
+        NewPanelCloses();
     }
 
     /// <summary>
@@ -233,8 +236,13 @@ public static partial class Prefabs
             I2.MiniGames.PrizeWheel_Reward reward = New<I2.MiniGames.PrizeWheel_Reward>("Slot" + (i + 1), wheel.transform);
             RewardResponses target = responses;
             SpinPrizeWheelPanelControl panelControl = control;
-            reward._OnRewarded.AddListener(() => target.CoinReward(int.Parse(reward.data.infoValue)));
-            reward._OnRewarded.AddListener(() => panelControl.CheckRewardOver());
+            // The prize is paid when its coin lands, and only then may the wheel offer Close (which takes the coin away) again.
+            reward._OnRewarded.AddListener(() => target.PlayAnim(() =>
+            {
+                DarkTonic.MasterAudio.MasterAudio.PlaySound("buy");
+                target.CheckVipAddCoin(int.Parse(reward.data.infoValue));
+                panelControl.CheckRewardOver();
+            }));
             rewards.Add(reward);
             wheel._Rewards.Add(reward);
         }

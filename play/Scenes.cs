@@ -290,6 +290,7 @@ public static partial class Scenes
         {
             Filler.FillAll(root);
         }
+        BuildCounters(garage);
         foreach (GameObject root in roots)
         {
             root.SetActive(true);
