@@ -71,4 +71,55 @@ public class PanelJobsTests : StandInTest
         Assert.Null(Open(WidgetName.ShopPanle));
         Assert.Equal(stack, WidgetManager.Instance.nowStackSize);
     }
+
+    /// <summary>
+    /// The rank panel from the garage shows the ten rows of the table (no form, no score to enter); after a
+    /// run with a new high score the results' submit button opens the form alone, and submitting the name shows
+    /// the table with the run on its first row.
+    /// </summary>
+    [Fact]
+    public void TopTenFromTheGarageShowsTheTableAndAfterAHighScoreRunTheForm()
+    {
+        StartInTheGarage();
+        StandIn.Click(Garage.single.uiManager.highScoreButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        var rank = (Top10PanelW)Open(WidgetName.RankPanel);
+        Transform table = rank.transform.Find("Table");
+        Assert.True(table.gameObject.activeSelf);
+        Assert.Equal(10, table.childCount);
+        Assert.False(rank.transform.Find("NewScore").gameObject.activeSelf);
+        StandIn.Click(Close(rank));
+        StandIn.RunSeconds(0.5f);
+
+        StandIn.Click(Garage.single.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.RunSeconds(1);
+        }
+        StandIn.RunSeconds(3);
+        StandIn.Click(Open(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().giveUpButton.gameObject);
+        StandIn.RunSeconds(4);
+        if (Open(WidgetName.DailyMissionPanel) != null)
+        {
+            StandIn.Click(Open(WidgetName.DailyMissionPanel).GetComponent<DailyMissionPanel>().nextButton.gameObject);
+            StandIn.RunSeconds(1);
+        }
+        StandIn.Click(InGame.single.ui.additionResultReward.transform.Find("NoThanks").gameObject);
+        StandIn.RunSeconds(5);
+        StandIn.Click(InGame.single.ui.submitButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        rank = (Top10PanelW)Open(WidgetName.RankPanel);
+        GameObject form = rank.transform.Find("NewScore").gameObject;
+        Assert.True(form.activeSelf);
+        Assert.False(rank.transform.Find("Table").gameObject.activeSelf);
+        NewScore newScore = form.GetComponent<NewScore>();
+        Assert.Equal(InGame.single.score.ToString(), newScore.scoreText.text);
+        newScore.nameInput.text = "Ace";
+        StandIn.Click(newScore.submitButton.gameObject);
+        Assert.False(form.activeSelf);
+        Assert.True(rank.transform.Find("Table").gameObject.activeSelf);
+        Assert.Equal("Ace", rank.transform.Find("Table/Row1/Name").GetComponent<Text>().text);
+    }
 }
