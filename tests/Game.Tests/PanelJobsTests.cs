@@ -74,7 +74,7 @@ public class PanelJobsTests : StandInTest
 
     /// <summary>
     /// The rank panel from the garage shows the ten rows of the table (no form, no score to enter); after a
-    /// run with a new high score the results' submit button opens the form alone, and submitting the name shows
+    /// run left from the pause menu with a new high score, the results' submit button opens the form alone, and submitting the name shows
     /// the table with the run on its first row.
     /// </summary>
     [Fact]
@@ -94,19 +94,9 @@ public class PanelJobsTests : StandInTest
         StandIn.Click(Garage.single.playButton.gameObject);
         StandIn.RunSeconds(0.5f);
         StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
-        for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
-        {
-            StandIn.RunSeconds(1);
-        }
         StandIn.RunSeconds(3);
-        StandIn.Click(Open(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().giveUpButton.gameObject);
-        StandIn.RunSeconds(4);
-        if (Open(WidgetName.DailyMissionPanel) != null)
-        {
-            StandIn.Click(Open(WidgetName.DailyMissionPanel).GetComponent<DailyMissionPanel>().nextButton.gameObject);
-            StandIn.RunSeconds(1);
-        }
-        StandIn.Click(InGame.single.ui.additionResultReward.transform.Find("NoThanks").gameObject);
+        StandIn.Click(InGame.single.ui.pauseButton.gameObject);
+        StandIn.Click(InGame.single.ui.exitGame_Pause.gameObject);
         StandIn.RunSeconds(5);
         StandIn.Click(InGame.single.ui.submitButton.gameObject);
         StandIn.RunSeconds(0.5f);
@@ -121,5 +111,32 @@ public class PanelJobsTests : StandInTest
         Assert.False(form.activeSelf);
         Assert.True(rank.transform.Find("Table").gameObject.activeSelf);
         Assert.Equal("Ace", rank.transform.Find("Table/Row1/Name").GetComponent<Text>().text);
+    }
+
+    /// <summary>
+    /// The prize wheel (opened by the designer's PushTest) spun with a ticket pays its prize into the balance
+    /// even when the player closes it as soon as Close shows again.
+    /// </summary>
+    [Fact]
+    public void PrizeWheelPaysItsPrizeWhenClosedRightAfterTheSpin()
+    {
+        StartInTheGarage();
+        Main.Sington().GetUserData().lotteryCoin = 1;
+        int money = Main.Sington().coins;
+        InGame.single.ui.PushTest();
+        StandIn.RunSeconds(0.5f);
+        var wheel = Open(WidgetName.SpinPrizeWheelPanel).GetComponent<SpinPrizeWheelPanelControl>();
+        StandIn.Click(wheel.normalPlayButton);
+        StandIn.RunSeconds(1);
+        Assert.False(wheel.closeButton.activeInHierarchy);
+        for (int i = 0; i < 100 && !wheel.closeButton.activeInHierarchy; i++)
+        {
+            StandIn.RunSeconds(0.1f);
+        }
+        StandIn.Click(wheel.closeButton);
+        StandIn.RunSeconds(4);
+        Assert.Null(Open(WidgetName.SpinPrizeWheelPanel));
+        Assert.Equal(0, Main.Sington().GetUserData().lotteryCoin);
+        Assert.True(Main.Sington().coins >= money + 100);
     }
 }
