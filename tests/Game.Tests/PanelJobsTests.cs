@@ -1,5 +1,6 @@
 using System;
 using BRAVONIA.UI;
+using GameDataEditor;
 using milaTor.Widget;
 using UnityEngine;
 using UnityEngine.UI;
@@ -138,5 +139,31 @@ public class PanelJobsTests : StandInTest
         Assert.Null(Open(WidgetName.SpinPrizeWheelPanel));
         Assert.Equal(0, Main.Sington().GetUserData().lotteryCoin);
         Assert.True(Main.Sington().coins >= money + 100);
+    }
+
+    /// <summary>
+    /// The garage shows the balance and the lottery tickets; for a player who owns infinite money the balance is
+    /// topped up after a few seconds, and a car the 1000 coins could not pay is then bought with cash.
+    /// </summary>
+    [Fact]
+    public void CountersShowTheBalanceAndInfiniteMoneyTopsUp()
+    {
+        GDEDataManager.SetBool("UserData_isInfiniteMoney", true);
+        StartInTheGarage();
+        Transform counters = Garage.single.uiManager.garageRoot.itemRoot.transform;
+        Text money = counters.Find("MoneyShow").GetComponent<moneyShow>().text;
+        Assert.Equal("1000", money.text);
+        Assert.Equal("0", counters.Find("LotteryCoinShow").GetComponent<LotterryCoinShow>().text.text);
+
+        StandIn.Click(Garage.single.carControl.GetElement(4).gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(Garage.single.BuyCarLock.cashBuyCarButton.gameObject);
+        StandIn.Click(InfoWindowsCtrl.single.closeButton.gameObject);
+        Assert.False(Main.Sington().GetCarDataList()[4].isUnlock);
+        StandIn.RunSeconds(5);
+        Assert.True(Main.Sington().coins > 8000);
+        Assert.InRange(int.Parse(money.text), 1001, Main.Sington().coins);
+        StandIn.Click(Garage.single.BuyCarLock.cashBuyCarButton.gameObject);
+        Assert.True(Main.Sington().GetCarDataList()[4].isUnlock);
     }
 }
