@@ -75,6 +75,7 @@ public static partial class Prefabs
         move.horizontalLayoutGroup = row.gameObject.AddComponent<HorizontalLayoutGroup>();
         foreach (OneDayItem day in move.dailyBonusControl.dayList)
         {
+            day.gameObject.AddComponent<RectTransform>();
             day.transform.SetParent(row, false);
         }
     }

@@ -74,9 +74,9 @@ public class PanelJobsTests : StandInTest
     }
 
     /// <summary>
-    /// The rank panel from the garage shows the ten rows of the table (no form, no score to enter); after a
-    /// run left from the pause menu with a new high score, the results' submit button opens the form alone, and submitting the name shows
-    /// the table with the run on its first row.
+    /// The rank panel from the garage shows the ten rows of the table (no form, no score to enter); after a run
+    /// left from the pause menu with a new high score, the results' submit button opens the form alone, and
+    /// submitting the name shows the table with the run on its first row.
     /// </summary>
     [Fact]
     public void TopTenFromTheGarageShowsTheTableAndAfterAHighScoreRunTheForm()
