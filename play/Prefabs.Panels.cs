@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The panels' closes and the rank panel's table and form, as the widget prefabs hold them.
+/// The panels' closes, the rank panel's table and form and the daily bonus day row, as the widget prefabs hold them.
 /// </summary>
 public static partial class Prefabs
 {

@@ -236,7 +236,7 @@ public static partial class Prefabs
             I2.MiniGames.PrizeWheel_Reward reward = New<I2.MiniGames.PrizeWheel_Reward>("Slot" + (i + 1), wheel.transform);
             RewardResponses target = responses;
             SpinPrizeWheelPanelControl panelControl = control;
-            // The prize is paid when its coin lands, and only then may the wheel offer Close (which takes the coin away) again.
+            // The prize is paid when its coin (a child of the panel) lands; only then may the wheel offer Close again.
             reward._OnRewarded.AddListener(() => target.PlayAnim(() =>
             {
                 DarkTonic.MasterAudio.MasterAudio.PlaySound("buy");
