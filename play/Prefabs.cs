@@ -214,6 +214,9 @@ public static partial class Prefabs
         NewDailyBonus(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
         NewPrizeWheel(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.SpinPrizeWheelPanel));
         NewCover(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.Cover));
+        NewDayRow(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
+        NewTopTen(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.RankPanel));
+        NewPanelCloses();
     }
 
     /// <summary>
@@ -234,8 +237,13 @@ public static partial class Prefabs
             I2.MiniGames.PrizeWheel_Reward reward = New<I2.MiniGames.PrizeWheel_Reward>("Slot" + (i + 1), wheel.transform);
             RewardResponses target = responses;
             SpinPrizeWheelPanelControl panelControl = control;
-            reward._OnRewarded.AddListener(() => target.CoinReward(int.Parse(reward.data.infoValue)));
-            reward._OnRewarded.AddListener(() => panelControl.CheckRewardOver());
+            // The prize is paid when its coin (a child of the panel) lands; only then may the wheel offer Close again.
+            reward._OnRewarded.AddListener(() => target.PlayAnim(() =>
+            {
+                DarkTonic.MasterAudio.MasterAudio.PlaySound("buy");
+                target.CheckVipAddCoin(int.Parse(reward.data.infoValue));
+                panelControl.CheckRewardOver();
+            }));
             rewards.Add(reward);
             wheel._Rewards.Add(reward);
         }

@@ -297,6 +297,7 @@ public static partial class Scenes
         {
             Filler.FillAll(root);
         }
+        BuildCounters(garage);
         foreach (GameObject root in roots)
         {
             root.SetActive(true);
