@@ -213,6 +213,7 @@ public static partial class Prefabs
         NewAchievements(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.AchievementPanel));
         NewDailyBonus(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
         NewPrizeWheel(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.SpinPrizeWheelPanel));
+        RegisterOffers();
     }
 
     /// <summary>

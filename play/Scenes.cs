@@ -18,6 +18,7 @@ public static partial class Scenes
     {
         Prefabs.Register();
         StandIn.RegisterScene("Game", BuildGame);
+        RegisterScreens();
         return "Game";
     }
 
@@ -236,6 +237,7 @@ public static partial class Scenes
         Garage garage = Root<Garage>("Garage", typeof(GaragePort));
         garage.garageLevelNames = new List<string> { "C Garage", "B Garage", "A Garage", "S Garage" };
         BuildGarageUI(garage);
+        garage.uiManager = Child<GarageUIShowHideManage>(garage, "GarageUIShowHideManage");
         Station station = Root<Station>("Station");
         station.changeCarHand = Child<Hand>(station, "ChangeCarHand");
         station.changeGunHand = Child<MachineHandControl>(station, "ChangeGunHand", false);
@@ -290,6 +292,7 @@ public static partial class Scenes
         {
             Filler.FillAll(root);
         }
+        BuildOffers(garage, ui);
         foreach (GameObject root in roots)
         {
             root.SetActive(true);

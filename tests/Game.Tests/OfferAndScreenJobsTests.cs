@@ -1,0 +1,212 @@
+using System;
+using System.Linq;
+using BRAVONIA.UI;
+using GameDataEditor;
+using milaTor.Widget;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.UI;
+using Xunit;
+
+public class OfferAndScreenJobsTests : StandInTest
+{
+    /// <summary>A returning player (every tutorial seen) in the garage.</summary>
+    static void StartInTheGarage()
+    {
+        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            InGameTutorial.SetTutorialTrigger(t);
+        }
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+    }
+
+    static GameObject Find(Component parent, string path)
+    {
+        return parent.transform.Find(path).gameObject;
+    }
+
+    /// <summary>
+    /// The limited-time offer, the rotating offer and the shop show their prices, and each real-money buy answers
+    /// unpaid: no coins, the offer's gun stays locked, the offers stay up.
+    /// </summary>
+    [Fact]
+    public void GarageOffersAndShopShowTheirPricesAndUnpaidBuysGrantNothing()
+    {
+        PlayerPrefs.SetInt("UserData_money", 0);
+        StartInTheGarage();
+        SpecialChangeInTurn limited = SpecialOfferTime.single.panelRoot.GetComponent<SpecialChangeInTurn>();
+        Assert.True(limited.gameObject.activeInHierarchy);
+        Assert.Equal("$ 2.99", limited.priceText.text);
+        Assert.Equal("10000", limited.coinValue1.text);
+        StandIn.Click(limited.specialOfferButton.gameObject);
+        Assert.Equal(0, Main.Sington().coins);
+        Assert.True(limited.gameObject.activeSelf);
+        StandIn.Click(Find(limited, "Close"));
+        Assert.False(limited.gameObject.activeSelf);
+
+        SpecialOfferScroll scroll = SpecialOfferScroll.Instance;
+        Assert.True(scroll.specialTimerRoot.activeInHierarchy);
+        Assert.Equal(Vector3.zero, scroll.specialItemsPanelRoot.transform.localScale);
+        StandIn.Click(scroll.specialTimerRoot);
+        StandIn.RunSeconds(1);
+        Assert.Equal(Vector3.one, scroll.specialItemsPanelRoot.transform.localScale);
+        Assert.Equal("$ 4.99", scroll.unlockPanel.dollarPrice.text);
+        Assert.Equal("+20000", scroll.layouts[0].itemInfoTexts[0].text);
+        StandIn.Click(scroll.unlockPanel.dollarUnlockRoot);
+        Assert.Equal(0, Main.Sington().coins);
+        Assert.False(Main.Sington()._allGunList.Any(g => g.unLockItem.Key == "gunUnlock22" && g.isUnlock));
+        Assert.Equal("offer1", scroll.currentOffsetData.Key);
+
+        UpgradeButton upgrade = Garage.single.upgradePanel.upgradeButtons[0];
+        StandIn.Click(upgrade.gameObject);
+        StandIn.Click(Garage.single.refitBuyButton.cashBuyButton.gameObject);
+        StandIn.Click(InfoWindowsCtrl.single.okButton.gameObject);
+        StandIn.RunSeconds(1);
+        ShopW shop = (ShopW)WidgetManager.Instance.GetWidget(WidgetName.ShopPanle);
+        Assert.Equal(6, shop.IngameShow.Length);
+        UnlockTypePanel pack = shop.IngameShow[0].GetComponent<UnlockTypePanel>();
+        Assert.Equal("$ 0.99", pack.dollarPrice.text);
+        StandIn.Click(pack.dollarUnlockRoot);
+        Assert.Equal(0, Main.Sington().coins);
+    }
+
+    /// <summary>
+    /// The garage's first-purchase button opens its panel; an unpaid buy grants nothing and keeps the button, a
+    /// paid one (the test's own store) grants the pack and hides the button.
+    /// </summary>
+    [Fact]
+    public void FirstPurchaseButtonOpensItsPanelAndGoesAwayOnlyAfterAPaidPurchase()
+    {
+        StartInTheGarage();
+        GameObject button = Garage.single.uiManager.firstPurchaseButton.gameObject;
+        Assert.True(button.activeSelf);
+        StandIn.Click(button);
+        StandIn.RunSeconds(1);
+        Widget panel = WidgetManager.Instance.GetWidget(WidgetName.FirstPurchasePanel);
+        UnlockTypePanel pack = panel.GetComponentsInChildren<UnlockTypePanel>()[0];
+        Assert.Equal("cashPackUnlock3_FirstPurchase", pack.unLockItem.Key);
+        Assert.Equal("$ 4.99", pack.dollarPrice.text);
+        int coins = Main.Sington().coins;
+        StandIn.Click(pack.dollarUnlockRoot);
+        Assert.Equal(coins, Main.Sington().coins);
+        Assert.True(button.activeSelf);
+
+        using (StandInStore.PaidForTest())
+        {
+            StandIn.Click(pack.dollarUnlockRoot);
+        }
+        Assert.Equal(coins + 60000, Main.Sington().coins);
+        Assert.False(button.activeSelf);
+    }
+
+    /// <summary>The setting panel's toggles mute music and sound, and its language buttons switch the language.</summary>
+    [Fact]
+    public void SettingPanelSwitchesMusicSoundAndLanguage()
+    {
+        StartInTheGarage();
+        StandIn.Click(Garage.single.uiManager.settingButton.gameObject);
+        StandIn.RunSeconds(1);
+        Widget panel = WidgetManager.Instance.GetWidget(WidgetName.SettingPanel);
+        SoundSetting sound = panel.GetComponentInChildren<SoundSetting>();
+        Assert.True(sound.music.isOn && sound.sound.isOn);
+        StandIn.Click(sound.music.gameObject);
+        StandIn.Click(sound.sound.gameObject);
+        Assert.True(SoundSetting.MusicMuted && SoundSetting.MixerMuted);
+
+        var languages = panel.GetComponentsInChildren<I2.Loc.SetLanguageUGUIButton>();
+        Assert.Equal(I2.Loc.LocalizationManager.GetAllLanguages(), languages.Select(l => l.name));
+        StandIn.Click(languages[1].gameObject);
+        StandIn.RunFrames(1);
+        Assert.Equal(languages[1]._Language, I2.Loc.LocalizationManager.CurrentLanguage);
+        Assert.True(Find(languages[1], "Selected").activeSelf);
+        Assert.False(Find(languages[0], "Selected").activeSelf);
+    }
+
+    /// <summary>
+    /// The garage banner shows in the garage and the running one in a run; the cover's more-games button shows
+    /// its idle face (nothing to promote) and its tips change.
+    /// </summary>
+    [Fact]
+    public void BannersFollowGarageAndRunAndTheCoverShowsMoreGamesAndTips()
+    {
+        StartInTheGarage();
+        BannerChecker banners = UnityEngine.Object.FindObjectOfType<BannerChecker>();
+        Assert.True(banners.garageBannerItem.gameObject.activeSelf);
+        Assert.False(banners.gameRuningBannerItem.gameObject.activeSelf);
+        Assert.Contains("[ads] banner displayed", StandIn.Log);
+
+        Widget cover = WidgetManager.Instance.GetWidget(WidgetName.Cover);
+        MoreGameAnimation more = cover.GetComponentInChildren<MoreGameAnimation>();
+        Assert.True(more.noObject.activeSelf);
+        Assert.False(more.hasObject.activeSelf);
+        ChangeTips tips = cover.GetComponentInChildren<ChangeTips>();
+        Sprite tip = tips.tipsImage.sprite;
+        StandIn.RunSeconds(2.5f);
+        Assert.NotEqual(tip, tips.tipsImage.sprite);
+
+        StandIn.Click(Garage.single.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        StandIn.RunSeconds(2);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
+        Assert.True(banners.gameRuningBannerItem.gameObject.activeSelf);
+        Assert.False(banners.garageBannerItem.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// The ads test screen and the daily bonus example start as scenes of their own: the ads screen's buttons log into
+    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas and moves the stored day back.
+    /// </summary>
+    [Fact]
+    public void ScreensOfTheirOwnStartByNameAndTheirButtonsWork()
+    {
+        Scenes.Start("AdsTestDemo");
+        StandIn.RunSeconds(0.5f);
+        AdsTestDemo demo = UnityEngine.Object.FindObjectOfType<AdsTestDemo>();
+        Assert.True(demo.autoRefetch.isOn);
+        StandIn.Click(Find(demo, "FetchAds"));
+        StandIn.Click(Find(demo, "ShowRewardVideo"));
+        StandIn.RunSeconds(0.5f);
+        Assert.Contains(demo.console.messages, m => m.EndsWith("OnRewardAdCompleted"));
+        Assert.Contains("fetch interstitial", demo.console.text.text);
+        StandIn.Click(demo.autoRefetch.gameObject);
+        Assert.False(demo.manager.autoRefetchWhileFetchFail);
+
+        Scenes.Start("DailyBonusExample");
+        StandIn.RunSeconds(0.5f);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<AdsTestDemo>());
+        DailyBonusExample example = UnityEngine.Object.FindObjectOfType<DailyBonusExample>();
+        PlayerPrefs.SetInt(DailyBonusControl.HasGotRewardPrefsKey, 1);
+        StandIn.Click(Find(example, "OneDayLater"));
+        Assert.Equal(DateTime.Now.AddDays(-1).DayOfYear, PlayerPrefs.GetInt(DailyBonusControl.NowDayPrefsKey));
+        Assert.False(DailyBonusControl.hasGot_NomalReward);
+        StandIn.Click(Find(example, "Open"));
+        StandIn.RunFrames(1);
+        Assert.NotNull(GameObject.Find("DailyBonusCanvas(Clone)"));
+    }
+
+    /// <summary>
+    /// The designer's tuning window stays scaled away until its button shows it (pausing the game), switches tabs,
+    /// and its hide button closes it and resumes the game.
+    /// </summary>
+    [Fact]
+    public void TuningWindowOpensFromItsButtonPausesAndCloses()
+    {
+        StartInTheGarage();
+        WormConfigureWindow window = UnityEngine.Object.FindObjectOfType<WormConfigureWindow>();
+        Assert.Equal(Vector3.zero, window.transform.localScale);
+        StandIn.Click(Find(InGame.single.ui, "WormConfigureButton"));
+        StandIn.RunSeconds(1);
+        Assert.Equal(Vector3.one, window.transform.localScale);
+        Assert.Equal(0f, TimeManager.scale);
+        Assert.Equal(InGame.single.worm.speedPerformanceList, window.speedConfigureWindow.elementList);
+        StandIn.Click(Find(window, "DistanceWindowTab"));
+        Assert.Equal(window.transform.childCount - 1, window.distanceConfigureWindow.transform.GetSiblingIndex());
+
+        StandIn.Click(Find(window, "Hide"));
+        StandIn.RunSeconds(1);
+        Assert.Equal(Vector3.zero, window.transform.localScale);
+        Assert.Equal(1f, TimeManager.scale);
+    }
+}
