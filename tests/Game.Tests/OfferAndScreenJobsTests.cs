@@ -55,7 +55,7 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal("+20000", scroll.layouts[0].itemInfoTexts[0].text);
         StandIn.Click(scroll.unlockPanel.dollarUnlockRoot);
         Assert.Equal(0, Main.Sington().coins);
-        Assert.False(Main.Sington()._allGunList.Any(g => g.unLockItem.Key == "gunUnlock22" && g.isUnlock));
+        Assert.DoesNotContain(Main.Sington()._allGunList, g => g.unLockItem.Key == "gunUnlock22" && g.isUnlock);
         Assert.Equal("offer1", scroll.currentOffsetData.Key);
 
         UpgradeButton upgrade = Garage.single.upgradePanel.upgradeButtons[0];
