@@ -44,9 +44,10 @@ public static partial class Scenes
     {
         garage.uiManager.firstPurchaseButton.gameObject.AddComponent<FirstPurchaseCheckButton>();
         var built = new List<GameObject>();
+        Transform garageUI = garage.uiManager.garageRoot.itemRoot.transform;
 
-        // The limited-time offer: open in the garage until bought or closed; one offer per special-offer cash pack.
-        SpecialOfferTime time = Child<SpecialOfferTime>(garage, "SpecialOfferTime");
+        // The limited-time offer, in the garage's UI: open until bought or closed; one offer per special-offer cash pack.
+        SpecialOfferTime time = Child<SpecialOfferTime>(garageUI, "SpecialOfferTime");
         SpecialChangeInTurn turn = Child<SpecialChangeInTurn>(time, "SpecialOfferPanel");
         time.panelRoot = turn.gameObject;
         var offers = new List<SpecialChangeInTurn.SpecialOfferData>();
@@ -60,15 +61,13 @@ public static partial class Scenes
         }
         turn.specialOfferDatas = offers.ToArray();
         turn.promotValue1 = Child<Text>(turn, "PromotValue", false);
-        turn.promotValueLocalize = turn.promotValue1.gameObject.AddComponent<I2.Loc.InfoParamsLocalize>();
-        turn.promotValueLocalize.item = turn.promotValue1.gameObject.AddComponent<I2.Loc.Localize>();
         turn.specialOfferButton = Child<SpecialOfferButton>(turn, "Buy", false);
         Clickable(turn.specialOfferButton, turn.specialOfferButton.ClickBuy);
         NewButton(turn, "Close", time.OnClose);
         built.Add(time.gameObject);
 
         // The rotating offer: its timer opens the offer's items, whose unlock panel buys them.
-        SpecialOfferScroll scroll = Child<SpecialOfferScroll>(garage, "SpecialOfferScroll");
+        SpecialOfferScroll scroll = Child<SpecialOfferScroll>(garageUI, "SpecialOfferScroll");
         scroll.specialTimerRoot = NewButton(scroll, "Timer", scroll.showSpecialOfferItems).gameObject;
         scroll.showingTimeRemains.Add(Child<Text>(scroll.specialTimerRoot.transform, "TimeRemain", false));
         var items = Child<milaTor.Widget.UITween>(scroll, "Items", false);

@@ -39,6 +39,7 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.True(limited.gameObject.activeInHierarchy);
         Assert.Equal("$ 2.99", limited.priceText.text);
         Assert.Equal("10000", limited.coinValue1.text);
+        Assert.Equal("51%", limited.promotValue1.text);
         StandIn.Click(limited.specialOfferButton.gameObject);
         Assert.Equal(0, Main.Sington().coins);
         Assert.True(limited.gameObject.activeSelf);
