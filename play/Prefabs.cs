@@ -217,6 +217,7 @@ public static partial class Prefabs
         NewDayRow(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.DailyBonusPanel));
         NewTopTen(Resources.Load<GameObject>(WidgetManager.PrefabFolder + WidgetName.RankPanel));
         NewPanelCloses();
+        RegisterOffers();
     }
 
     /// <summary>

@@ -18,6 +18,7 @@ public static partial class Scenes
     {
         Prefabs.Register();
         StandIn.RegisterScene("Game", BuildGame);
+        RegisterScreens();
         return "Game";
     }
 
@@ -298,6 +299,7 @@ public static partial class Scenes
             Filler.FillAll(root);
         }
         BuildCounters(garage);
+        BuildOffers(garage, ui);
         foreach (GameObject root in roots)
         {
             root.SetActive(true);
