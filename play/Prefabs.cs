@@ -140,6 +140,7 @@ public static partial class Prefabs
         flyItems = new[] { New<FlyItem>("flyItem").gameObject };
         egg = New<Rigidbody2D>("egg").gameObject.AddComponent<Egg>();
         blood = New<Blood>("blood").gameObject;
+        RunPrefabs();
 
         foreach (GameObject template in templates)
         {
@@ -156,6 +157,7 @@ public static partial class Prefabs
         box.size = new Vector2(3f, 1f);
         Car car = go.AddComponent<Car>();
         car.gunPoint = New<Transform>("GunPoint", go.transform);
+        car.gunPoint.localPosition = new Vector3(1f, 0.8f, 0f);
         car.sawPointTransform = New<SawPoint>("SawPoint", go.transform).transform;
         return car;
     }

@@ -261,13 +261,14 @@ public static partial class Scenes
         worm.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
         var wormBody = worm.gameObject.AddComponent<BoxCollider2D>();
         wormBody.size = new Vector2(4f, 3f);
-        wormBody.offset = new Vector2(0f, 1.5f);
+        wormBody.offset = new Vector2(-2f, 1.5f);
         worm.eggPrefab = Prefabs.egg;
         worm.blood = Prefabs.blood;
         worm.stationDistanceStateValue.Add(new Lastbullets.Ingames.Utils.WormDistanceConfigure());
-        worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure());
-        // After 11 s or 100 m the worm runs at twice the car's speed.
-        worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { timeStart = 11f, distanceStart = 100f, speedMaxPercent = 2f, speedMinPercent = 1.5f });
+        // The worm runs a little slower than the car drives, so only a car slowed by hits is caught; from 100 m (or 60 s)
+        // it runs faster, so it closes in, spits eggs and catches a car that does not boost away.
+        worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 0.35f, speedMinPercent = 0.25f });
+        worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { timeStart = 60f, distanceStart = 100f, speedMaxPercent = 0.55f, speedMinPercent = 0.4f });
         Root<SoundSetting>("SoundSetting");
         FlyingMoneyManage flying = Root<FlyingMoneyManage>("FlyingMoneyManage");
         foreach (FlyPathType type in Enum.GetValues(typeof(FlyPathType)))

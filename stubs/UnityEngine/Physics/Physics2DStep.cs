@@ -8,6 +8,8 @@ namespace UnityEngine
     {
         private const int SubSteps = 4;
         private const float ContactMargin = 0.01f;
+        // Box2D moves an overlap out by at most this much per step, in position only.
+        private const float MaxCorrection = 0.2f;
 
         private sealed class PBody
         {
@@ -88,7 +90,7 @@ namespace UnityEngine
         // Pairs the solver pushed apart this step: they touched, even if no longer within the margin at Detect.
         private static readonly Dictionary<PairKey, Touch> solved = new Dictionary<PairKey, Touch>();
         private static PCol curCa, curCb;
-        private static float curMu, curE, hitDepth;
+        private static float curMu, curE, hitDepth, curH;
         private static bool detecting;
         private static Vector2 hitP, hitN;
 
@@ -126,7 +128,7 @@ namespace UnityEngine
                 Setup(b);
             }
             List<PJoint> joints = Joints(map);
-            float h = dt / SubSteps;
+            float h = curH = dt / SubSteps;
             for (int step = 0; step < SubSteps; step++)
             {
                 foreach (PBody b in bodies)
@@ -543,7 +545,8 @@ namespace UnityEngine
             PBody a = curCa.b, b = curCb.b;
             var k = new Contact { a = a, b = b, ra = p - a.x, rb = b != null ? p - b.x : Vector2.zero, n = n, mu = curMu, e = curE };
             k.vn0 = Vector2.Dot(Vel(k.a, k.ra) - Vel(k.b, k.rb), n);
-            k.lambda = Correct(a, b, p, p, n, depth);
+            // What this sub-step's approach drove in goes out at once; an overlap already there goes out capped.
+            k.lambda = Correct(a, b, p, p, n, Mathf.Min(depth, MaxCorrection / SubSteps + Mathf.Max(0f, -k.vn0) * curH));
             contacts.Add(k);
         }
 
@@ -598,6 +601,14 @@ namespace UnityEngine
 
         private static void VelocityPass(Contact k, float h)
         {
+            // The push-out adds no speed: the pair separates no faster than before the contact.
+            float sep = Vector2.Dot(Vel(k.a, k.ra) - Vel(k.b, k.rb), k.n) - Mathf.Max(k.vn0, 0f);
+            if (sep > 0f)
+            {
+                float js = sep / (Weight(k.a, k.ra, k.n) + Weight(k.b, k.rb, k.n));
+                Impulse(k.a, k.ra, k.n * -js);
+                Impulse(k.b, k.rb, k.n * js);
+            }
             Vector2 vr = Vel(k.a, k.ra) - Vel(k.b, k.rb);
             Vector2 vt = vr - k.n * Vector2.Dot(vr, k.n);
             float vtl = vt.magnitude;
