@@ -20,11 +20,6 @@ public static partial class Prefabs
         Zombie first = zombies[0].GetComponent<Zombie>();
         NewRagdoll(first.deadBody.GetComponent<ZombieDoll>());
         NewCoin(first.coins);
-        GameObject lotteryCoin = New("lotteryCoin");
-        lotteryCoin.AddComponent<Rigidbody2D>();
-        lotteryCoin.AddComponent<CircleCollider2D>();
-        lotteryCoin.AddComponent<ZombieCoin>().isLotteryCoin = true;
-        NewCoin(lotteryCoin);
         foreach (GameObject go in zombies)
         {
             // The pivot is the zombie's feet on the road.
@@ -37,8 +32,6 @@ public static partial class Prefabs
             zombie.headUp = New<Transform>("HeadUp", go.transform);
             zombie.headUp.localPosition = new Vector3(0f, 1.8f, 0f);
         }
-        // The last zombie drops a lottery coin.
-        zombies[zombies.Length - 1].GetComponent<Zombie>().coins = lotteryCoin;
 
         Bomb spark = NewBomb("hitSpark", false);
         Bomb explosion = NewBomb("bulletExplosion", true);
@@ -167,6 +160,8 @@ public static partial class Prefabs
     static GameObject Part(ZombieDoll doll, string name, Vector2 position, Vector2 size)
     {
         GameObject go = New(name, doll.transform);
+        // The parts fall away behind the car: they meet the road only.
+        go.layer = OnlyWithRoadLayer;
         go.transform.localPosition = position;
         go.AddComponent<Rigidbody2D>().mass = 0.5f;
         go.AddComponent<BoxCollider2D>().size = size;

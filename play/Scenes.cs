@@ -233,6 +233,7 @@ public static partial class Scenes
         inGame.musicList = new List<string> { "Garage", "Road" };
         GameUI ui = Root<GameUI>("GameUI", typeof(Canvas));
         BuildHud(ui);
+        BuildKillFeed(ui);
         Garage garage = Root<Garage>("Garage", typeof(GaragePort));
         garage.garageLevelNames = new List<string> { "C Garage", "B Garage", "A Garage", "S Garage" };
         BuildGarageUI(garage);

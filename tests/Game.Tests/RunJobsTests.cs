@@ -1,0 +1,74 @@
+using System;
+using BRAVONIA.UI;
+using GameDataEditor;
+using milaTor.Widget;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class RunJobsTests : StandInTest
+{
+    /// <summary>A returning player (tutorials seen) in the garage presses play, then go on the pet panel.</summary>
+    static void Play()
+    {
+        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            InGameTutorial.SetTutorialTrigger(t);
+        }
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+        StandIn.Click(Garage.single.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+    }
+
+    /// <summary>
+    /// With a saw on the car and the fire button pressed, zombies die to the crash, the gun and the saw, fall apart
+    /// bleeding, count for the kill missions and drop coins that land, are pulled to the car by
+    /// their magnet and collected.
+    /// </summary>
+    [Fact]
+    public void ZombiesDieToTheCarTheGunAndTheSawAndTheirCoinsComeToTheCar()
+    {
+        GDEDataManager.SetString("carbody1_nowSaw", "saw1");
+        Play();
+        MissionSystem missions = MissionSystem.Sington();
+        bool sawHit = false, pulled = false;
+        for (int i = 0; i < 150 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.Click(InGame.single.ui.fireButton.gameObject);
+            StandIn.RunSeconds(0.2f);
+            sawHit |= Object.FindObjectOfType<Saw>().showout.GetComponent<SpriteRenderer>().color.a > 0f;
+            foreach (ZombieCoin coin in Object.FindObjectsOfType<ZombieCoin>())
+            {
+                pulled |= coin.coinAutoCollectItem.enabled && coin.coinAutoCollectItem.preDistance > 0f;
+            }
+        }
+        Assert.True(missions[missions.nowCrashKill] > 0 && missions[missions.nowShotKill] > 0 && sawHit);
+        Assert.True(missions[missions.nowKill] >= missions[missions.nowCrashKill] + missions[missions.nowShotKill]);
+        Assert.NotEmpty(Object.FindObjectsOfType<Blood>());
+        Assert.True(pulled);
+    }
+
+    /// <summary>
+    /// The worm catches a car left to itself; paying coins on the save-me panel revives the car ahead of the worm,
+    /// and the run goes on.
+    /// </summary>
+    [Fact]
+    public void SaveMeRevivesTheCarAheadOfTheWorm()
+    {
+        Play();
+        for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.RunSeconds(1);
+        }
+        Assert.Equal(InGame.GameState.GameOver, InGame.single.gamestate);
+        StandIn.RunSeconds(3);
+        int money = Main.Sington().coins;
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().coinButton.gameObject);
+        StandIn.RunSeconds(3);
+        Assert.True(Main.Sington().coins < money);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
+        Assert.True(InGame.single.car.transform.position.x > InGame.single.worm.followPoint.position.x);
+    }
+}
