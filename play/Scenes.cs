@@ -233,7 +233,6 @@ public static partial class Scenes
         inGame.musicList = new List<string> { "Garage", "Road" };
         GameUI ui = Root<GameUI>("GameUI", typeof(Canvas));
         BuildHud(ui);
-        BuildKillFeed(ui);
         Garage garage = Root<Garage>("Garage", typeof(GaragePort));
         garage.garageLevelNames = new List<string> { "C Garage", "B Garage", "A Garage", "S Garage" };
         BuildGarageUI(garage);
@@ -265,6 +264,7 @@ public static partial class Scenes
         wormBody.offset = new Vector2(-2f, 1.5f);
         worm.eggPrefab = Prefabs.egg;
         worm.blood = Prefabs.blood;
+        BuildRun(ui, worm);
         worm.stationDistanceStateValue.Add(new Lastbullets.Ingames.Utils.WormDistanceConfigure());
         // The worm runs a little slower than the car drives, so only a car slowed by hits is caught; from 100 m (or 60 s)
         // it runs faster, so it closes in, spits eggs and catches a car that does not boost away.

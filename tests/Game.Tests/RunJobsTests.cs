@@ -51,13 +51,24 @@ public class RunJobsTests : StandInTest
     }
 
     /// <summary>
-    /// The worm catches a car left to itself; paying coins on the save-me panel revives the car ahead of the worm,
-    /// and the run goes on.
+    /// The worm's spit key sends an egg after the car: it breaks on the car and rolls to rest on the road. The worm then
+    /// catches the car left to itself; paying coins on the save-me panel revives the car ahead of the worm, and the run
+    /// goes on.
     /// </summary>
     [Fact]
-    public void SaveMeRevivesTheCarAheadOfTheWorm()
+    public void TheWormsEggBreaksOnTheCarThenSaveMeRevivesTheCaughtCarAheadOfTheWorm()
     {
         Play();
+        StandIn.RunSeconds(6);
+        StandIn.PressKey(KeyCode.S);
+        StandIn.RunSeconds(0.1f);
+        StandIn.ReleaseKey(KeyCode.S);
+        StandIn.RunSeconds(3);
+        Egg egg = Object.FindObjectOfType<Egg>();
+        Assert.True(egg.isBreak);
+        Vector2 road = Physics2D.Raycast(egg.transform.position + Vector3.up * 10f, Vector2.down, 100f, 1 << Prefabs.RoadLayer).point;
+        Assert.InRange(egg.transform.position.y - road.y, 0.3f, 0.5f);
+
         for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
             StandIn.RunSeconds(1);
