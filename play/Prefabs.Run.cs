@@ -42,10 +42,7 @@ public static partial class Prefabs
         GameObject beam = New("tlsBullet");
         beam.tag = "Bullet";
         beam.layer = CarLayer;
-        Bullet tls = beam.AddComponent<Bullet>();
-        tls.isTLS = true;
-        tls.hitItemEffect = spark.gameObject;
-        tls.hitRoadEffect = spark.gameObject;
+        beam.AddComponent<Bullet>().isTLS = true;
         foreach (string key in Keys("Item", "Gun"))
         {
             Gun gun = Resources.Load<GameObject>("Gun/" + key).GetComponent<Gun>();
