@@ -1,0 +1,85 @@
+using System;
+using BRAVONIA.UI;
+using GameDataEditor;
+using milaTor.Widget;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class RunJobsTests : StandInTest
+{
+    /// <summary>A returning player (tutorials seen) in the garage presses play, then go on the pet panel.</summary>
+    static void Play()
+    {
+        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            InGameTutorial.SetTutorialTrigger(t);
+        }
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+        StandIn.Click(Garage.single.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+    }
+
+    /// <summary>
+    /// With a saw on the car and the fire button pressed, zombies die to the crash, the gun and the saw, fall apart
+    /// bleeding, count for the kill missions and drop coins that land, are pulled to the car by
+    /// their magnet and collected.
+    /// </summary>
+    [Fact]
+    public void ZombiesDieToTheCarTheGunAndTheSawAndTheirCoinsComeToTheCar()
+    {
+        GDEDataManager.SetString("carbody1_nowSaw", "saw1");
+        Play();
+        MissionSystem missions = MissionSystem.Sington();
+        bool sawHit = false, pulled = false;
+        for (int i = 0; i < 150 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.Click(InGame.single.ui.fireButton.gameObject);
+            StandIn.RunSeconds(0.2f);
+            sawHit |= Object.FindObjectOfType<Saw>().showout.GetComponent<SpriteRenderer>().color.a > 0f;
+            foreach (ZombieCoin coin in Object.FindObjectsOfType<ZombieCoin>())
+            {
+                pulled |= coin.coinAutoCollectItem.enabled && coin.coinAutoCollectItem.preDistance > 0f;
+            }
+        }
+        Assert.True(missions[missions.nowCrashKill] > 0 && missions[missions.nowShotKill] > 0 && sawHit);
+        Assert.True(missions[missions.nowKill] >= missions[missions.nowCrashKill] + missions[missions.nowShotKill]);
+        Assert.NotEmpty(Object.FindObjectsOfType<Blood>());
+        Assert.True(pulled);
+    }
+
+    /// <summary>
+    /// The worm's spit key sends an egg after the car: it breaks on the car and rolls to rest on the road. The worm then
+    /// catches the car left to itself; paying coins on the save-me panel revives the car ahead of the worm, and the run
+    /// goes on.
+    /// </summary>
+    [Fact]
+    public void TheWormsEggBreaksOnTheCarThenSaveMeRevivesTheCaughtCarAheadOfTheWorm()
+    {
+        Play();
+        StandIn.RunSeconds(6);
+        StandIn.PressKey(KeyCode.S);
+        StandIn.RunSeconds(0.1f);
+        StandIn.ReleaseKey(KeyCode.S);
+        StandIn.RunSeconds(3);
+        Egg egg = Object.FindObjectOfType<Egg>();
+        Assert.True(egg.isBreak);
+        Vector2 road = Physics2D.Raycast(egg.transform.position + Vector3.up * 10f, Vector2.down, 100f, 1 << Prefabs.RoadLayer).point;
+        Assert.InRange(egg.transform.position.y - road.y, 0.3f, 0.5f);
+
+        for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.RunSeconds(1);
+        }
+        Assert.Equal(InGame.GameState.GameOver, InGame.single.gamestate);
+        StandIn.RunSeconds(3);
+        int money = Main.Sington().coins;
+        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().coinButton.gameObject);
+        StandIn.RunSeconds(3);
+        Assert.True(Main.Sington().coins < money);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
+        Assert.True(InGame.single.car.transform.position.x > InGame.single.worm.followPoint.position.x);
+    }
+}
