@@ -327,12 +327,14 @@ public static partial class Prefabs
         list.gunDateList = WeaponDates(go, "Gun");
         list.sawDataList = WeaponDates(go, "Saw");
         Road road = NewRoad("road");
+        Road tutorialRoad = NewTutorialRoad("tutorialRoad");
         foreach (string key in Keys("Scene"))
         {
             SceneData scene = New<SceneData>(key);
             scene.roadName = key;
             scene.normalRoads = new[] { road };
-            scene.specialRoads = new[] { road.gameObject };
+            scene.specialRoads = new[] { tutorialRoad.gameObject };
+            scene.bgSprites = BgSprites(key);
             scene.coinPrefab = coin;
             list.sceneDateList.Add(scene);
         }

@@ -209,6 +209,7 @@ public static partial class Scenes
             ((UnityEngine.Events.UnityEvent)typeof(InGameTutorial.TutorialItems).GetField("showEvent", flags).GetValue(item)).AddListener(() => hint.SetActive(true));
             var finish = (UnityEngine.Events.UnityEvent)typeof(InGameTutorial.TutorialItems).GetField("finishEvent", flags).GetValue(item);
             finish.AddListener(() => hint.SetActive(false));
+            FlipTutorialEvents(target, finish);
             if (target == InGameTutorial.TutorialTarget.GameStart)
             {
                 finish.AddListener(garage.OnPlay);
@@ -286,6 +287,7 @@ public static partial class Scenes
         Root<EventManager>("EventManager");
         BuildTutorials(garage);
         Root<Loading>("Loading");
+        BuildRunUi(ui, gameCamera, worm, bgCtrl, station);
         foreach (GameObject root in roots)
         {
             Filler.FillAll(root);

@@ -103,6 +103,8 @@ public class InGame:GameDataInit
     public override void ResetState()
     {
         base.ResetState();
+        // The old run is thrown away with its pending calls (the game-over menu, a car reset, a boost's end).
+        CancelInvoke();
         if (_pet != null)
         {
             Destroy(_pet.gameObject);

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The run's prefab pieces: the scenes' background sprites and the tutorial road.
+/// </summary>
+public static partial class Prefabs
+{
+    /// <summary>The scene's background art, one sprite per background layer id (bg1, bg2).</summary>
+    static Sprite[] BgSprites(string scene)
+    {
+        return new[] { Resources.Load<Sprite>(scene + "_bg1"), Resources.Load<Sprite>(scene + "_bg2") };
+    }
+
+    /// <summary>
+    /// The special road laid for the balance and flip tutorials: a long kicker up to 8 units and a slope falling away
+    /// from it, so the car flies higher than the balance tutorial's 1 m and, clear of the kicker, the flip
+    /// tutorial's 4 m.
+    /// </summary>
+    static Road NewTutorialRoad(string name)
+    {
+        Road road = NewRoad(name);
+        road.path.pathVerts = new List<Vector2> { new Vector2(0, 0), new Vector2(22, 0), new Vector2(50, 8), new Vector2(70, 3), new Vector2(80, 0), new Vector2(100, 0) };
+        road.terrain.RecreateCollider();
+        road.roadSegmentState.Clear();
+        road.roadSegmentState.Add(new Road.RoadSegmentState(0f, 22f, Road.RoadSegmentSlopeType.Flat));
+        road.roadSegmentState.Add(new Road.RoadSegmentState(22f, 50f, Road.RoadSegmentSlopeType.SmoothSlope));
+        road.roadSegmentState.Add(new Road.RoadSegmentState(50f, 80f, Road.RoadSegmentSlopeType.abruptSlopeDown));
+        road.roadSegmentState.Add(new Road.RoadSegmentState(80f, 100f, Road.RoadSegmentSlopeType.Flat));
+        road.CaculateCoinSegmentState();
+        return road;
+    }
+}
