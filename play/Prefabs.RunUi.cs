@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The run's prefab pieces: the scenes' background sprites and the tutorial road.
+/// The run's prefab pieces: the scenes' background sprites, the tutorial road and the car's sounds.
 /// </summary>
 public static partial class Prefabs
 {
@@ -29,5 +29,15 @@ public static partial class Prefabs
         road.roadSegmentState.Add(new Road.RoadSegmentState(80f, 100f, Road.RoadSegmentSlopeType.Flat));
         road.CaculateCoinSegmentState();
         return road;
+    }
+
+    /// <summary>The car's engine and boost sounds, registered with the sound setting so that they follow its mute.</summary>
+    static void NewCarSounds(Car car)
+    {
+        car.moto = New<AudioSource>("moto", car.transform);
+        car.boostSound = New<AudioSource>("boostSound", car.transform);
+        SoundSetting_AudioSource sounds = car.gameObject.AddComponent<SoundSetting_AudioSource>();
+        sounds.items.Add(car.moto);
+        sounds.items.Add(car.boostSound);
     }
 }

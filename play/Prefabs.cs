@@ -108,12 +108,12 @@ public static partial class Prefabs
         {
             Register("Pet/" + key, New<Pet3>(key));
         }
-        // Hull N carries the Nth of the thirteen hull bonuses, cycling.
+        // Hull N carries the Nth of the fifteen hull bonuses, cycling.
         Type[] bonuses =
         {
             typeof(FiringRateDown), typeof(CarResetTimeDown), typeof(VehicleRollingUp), typeof(CarSpeedUp), typeof(FlyItemChanceAdjust),
             typeof(GunBulletUp), typeof(BoostBarUp), typeof(ZombieIntervalAdd), typeof(SpeedLossDown), typeof(CoinsAddUp),
-            typeof(Gunsight), typeof(BoostTimeUp), typeof(MonsterWormSpeedDow),
+            typeof(Gunsight), typeof(BoostTimeUp), typeof(MonsterWormSpeedDow), typeof(AiguilleChanceU), typeof(BoostChanceUp),
         };
         foreach (string key in Keys("Item", "CarHull"))
         {
@@ -157,6 +157,7 @@ public static partial class Prefabs
         Car car = go.AddComponent<Car>();
         car.gunPoint = New<Transform>("GunPoint", go.transform);
         car.sawPointTransform = New<SawPoint>("SawPoint", go.transform).transform;
+        NewCarSounds(car);
         return car;
     }
 
