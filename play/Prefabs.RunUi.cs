@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The run's prefab pieces: the scenes' background sprites, the tutorial road and the car's sounds.
+/// The run's prefab pieces: the scenes' background sprites, the tutorial road, the car's wheels and sounds.
 /// </summary>
 public static partial class Prefabs
 {
@@ -39,5 +39,38 @@ public static partial class Prefabs
         SoundSetting_AudioSource sounds = car.gameObject.AddComponent<SoundSetting_AudioSource>();
         sounds.items.Add(car.moto);
         sounds.items.Add(car.boostSound);
+    }
+
+    /// <summary>
+    /// The car's wheels: under each end a round body held by a wheel joint whose motor drives it (the car's Wheel
+    /// reads the joint), a hub turning with it, and the track drawn over both hubs, scrolling with the back wheel.
+    /// </summary>
+    static void NewCarWheels(Car car)
+    {
+        var hubs = new List<Transform>();
+        Rigidbody2D back = null;
+        foreach (float x in new[] { -1f, 1f })
+        {
+            Wheel wheel = New<Wheel>(x < 0 ? "WheelBack" : "WheelFront", car.transform);
+            wheel.gameObject.layer = CarLayer;
+            wheel.transform.localPosition = new Vector3(x, -0.6f, 0f);
+            wheel.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
+            Rigidbody2D body = wheel.gameObject.AddComponent<Rigidbody2D>();
+            body.mass = 0.1f;
+            back = back ?? body;
+            WheelJoint2D joint = wheel.wheelJoint = car.gameObject.AddComponent<WheelJoint2D>();
+            joint.connectedBody = body;
+            joint.anchor = new Vector2(x, -0.6f);
+            joint.useMotor = true;
+            WheelRotateFollow hub = New<WheelRotateFollow>("Hub", car.transform);
+            hub.transform.localPosition = wheel.transform.localPosition;
+            hub.target = wheel.transform;
+            hubs.Add(hub.transform);
+        }
+        Track track = New<Track>("Track", car.transform);
+        track.gameObject.AddComponent<SpriteRenderer>();
+        track.line = track.gameObject.AddComponent<RageSpline>();
+        track.points = hubs.ToArray();
+        track.wheelRigibody = back;
     }
 }

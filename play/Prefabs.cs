@@ -158,6 +158,7 @@ public static partial class Prefabs
         car.gunPoint = New<Transform>("GunPoint", go.transform);
         car.sawPointTransform = New<SawPoint>("SawPoint", go.transform).transform;
         NewCarSounds(car);
+        NewCarWheels(car);
         return car;
     }
 
