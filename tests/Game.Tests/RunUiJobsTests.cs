@@ -140,7 +140,7 @@ public class RunUiJobsTests : StandInTest
         PlayAsPlayerWhoHasNotSeen();
         InGame game = InGame.single;
         GameUI ui = game.ui;
-        StandIn.RunSeconds(8);
+        StandIn.RunSeconds(3);
         Assert.Equal(InGame.GameState.Run, game.gamestate);
         Assert.False(ui.continue_Pause.gameObject.activeInHierarchy || ui.garage_Pause.gameObject.activeInHierarchy);
 
@@ -159,7 +159,7 @@ public class RunUiJobsTests : StandInTest
         Assert.True(RunUntil(() => game.gamestate == InGame.GameState.GameOver, 40), Scenes.Status());
         StandIn.Click(ui.pauseButton.gameObject);
         StandIn.Click(ui.garage_Pause.gameObject);
-        StandIn.RunSeconds(8);
+        StandIn.RunSeconds(6);
         Assert.Equal(InGame.GameState.InGarage, game.gamestate);
         Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel));
         Assert.False(ui.pause.activeSelf || ui.gameOver.activeSelf);
