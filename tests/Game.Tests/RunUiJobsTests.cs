@@ -25,6 +25,11 @@ public class RunUiJobsTests : StandInTest
         StandIn.RunSeconds(3);
         // The tutorial road comes after the first station's worm stage; this worm keeps to its first stage.
         InGame.single.worm.speedPerformanceList.RemoveRange(1, InGame.single.worm.speedPerformanceList.Count - 1);
+        Go();
+    }
+
+    static void Go()
+    {
         StandIn.Click(Garage.single.playButton.gameObject);
         StandIn.RunSeconds(0.5f);
         StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
@@ -132,10 +137,11 @@ public class RunUiJobsTests : StandInTest
 
     /// <summary>
     /// Pause: its buttons show only on the pause panel; the run stands still until Continue. Pausing as the worm
-    /// catches the car and going to the garage throws the run away: no save-me over the garage, and the next run plays.
+    /// catches the car and going to the garage throws the run away: no save-me over the garage. Exiting the next run
+    /// from pause shows the results with the exit's items.
     /// </summary>
     [Fact]
-    public void PauseResumesOrGoesToTheGarageWithoutTheOldGameOver()
+    public void PauseResumesGoesToTheGarageOrExitsTheRun()
     {
         PlayAsPlayerWhoHasNotSeen();
         InGame game = InGame.single;
@@ -163,5 +169,13 @@ public class RunUiJobsTests : StandInTest
         Assert.Equal(InGame.GameState.InGarage, game.gamestate);
         Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel));
         Assert.False(ui.pause.activeSelf || ui.gameOver.activeSelf);
+
+        Go();
+        StandIn.RunSeconds(2);
+        StandIn.Click(ui.pauseButton.gameObject);
+        StandIn.Click(ui.exitGame_Pause.gameObject);
+        StandIn.RunSeconds(1);
+        Assert.True(ui.gameOver.activeSelf && !ui.pause.activeSelf);
+        Assert.True(ui.garageButton_Over_withoutAd.gameObject.activeSelf && !ui.restartButton_Over.gameObject.activeSelf);
     }
 }
