@@ -26,6 +26,8 @@ public static partial class Scenes
             bone.offset = worm.offset;
         }
         Child<JianRoot>(station.parkStage, "JianRoot", false);
+        // The backgrounds of the scene behind and the scene ahead meet at the station.
+        station.sceneJointPosition = Child<Transform>(station.parkStage, "SceneJoint", false);
         BuildBackground(bgCtrl);
         BuildRunPanels(ui);
     }
