@@ -94,19 +94,20 @@ public class RunUiJobsTests : StandInTest
     }
 
     /// <summary>
-    /// A first-time balance: the steering stays hidden until the car flies off the tutorial road and the balance
-    /// tutorial shows it; holding Left then turns the car over backwards, which counts as a back flip on landing.
+    /// The tutorials on the tutorial road: the steering stays hidden until the car flies off the first jump and the
+    /// balance tutorial shows it; holding Left then turns the car over backwards, a back flip on landing. On the next
+    /// jump the flip tutorial's hint leads to the left hint, which flips the car backwards, and higher up the right
+    /// hint, which flips it forwards.
     /// </summary>
     [Fact]
-    public void BalanceTutorialShowsTheSteeringThatFlipsTheCar()
+    public void TutorialsShowTheSteeringThatFlipsTheCarThenFlipItBothWays()
     {
-        PlayAsPlayerWhoHasNotSeen(Target.Blance);
+        PlayAsPlayerWhoHasNotSeen(Target.Blance, Target.FlipStunt, Target.FlipStuntLeft, Target.FlipStuntRight);
         InGame game = InGame.single;
         StandIn.RunSeconds(2);
         Assert.False(game.ui.balanceButtons[0].activeInHierarchy);
         Assert.True(RunUntil(() => InGameTutorial.IsInTutorial(Target.Blance), 40), Scenes.Status());
         Assert.True(game.ui.balanceButtons[0].activeInHierarchy && game.car.heighOffset > 1);
-
         ClickHint(Target.Blance);
         StandIn.PointerDown(game.ui.balanceButtons[0]);
         Assert.True(RunUntil(() => game.nowBackFilp > 0, 2));
@@ -114,18 +115,8 @@ public class RunUiJobsTests : StandInTest
         Assert.True(RunUntil(() => game.car.isground, 3));
         StandIn.RunSeconds(0.1f);
         Assert.Equal(1, Mission(m => m.nowBackFilp));
-    }
 
-    /// <summary>
-    /// The flip tutorial on the tutorial road's jump: its hint, then the left hint flips the car backwards and, higher
-    /// up, the right hint flips it forwards.
-    /// </summary>
-    [Fact]
-    public void FlipTutorialFlipsTheCarBackwardsThenForwards()
-    {
-        PlayAsPlayerWhoHasNotSeen(Target.FlipStunt, Target.FlipStuntLeft, Target.FlipStuntRight);
-        InGame game = InGame.single;
-        Assert.True(RunUntil(() => InGameTutorial.IsInTutorial(Target.FlipStunt), 40), Scenes.Status());
+        Assert.True(RunUntil(() => InGameTutorial.IsInTutorial(Target.FlipStunt), 10), Scenes.Status());
         ClickHint(Target.FlipStunt);
         Assert.True(InGameTutorial.IsInTutorial(Target.FlipStuntLeft));
         ClickHint(Target.FlipStuntLeft);
