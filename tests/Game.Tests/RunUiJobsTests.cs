@@ -23,7 +23,7 @@ public class RunUiJobsTests : StandInTest
         }
         Scenes.Start();
         StandIn.RunSeconds(3);
-        // The tutorial road comes after the first station's worm stage; this worm keeps to its first stage.
+        // The worm keeps to its first stage, which a car at full speed outruns, so the run reaches the tutorial road.
         InGame.single.worm.speedPerformanceList.RemoveRange(1, InGame.single.worm.speedPerformanceList.Count - 1);
         Go();
     }
