@@ -108,12 +108,12 @@ public static partial class Prefabs
         {
             Register("Pet/" + key, New<Pet3>(key));
         }
-        // Hull N carries the Nth of the thirteen hull bonuses, cycling.
+        // Hull N carries the Nth of the fifteen hull bonuses, cycling.
         Type[] bonuses =
         {
             typeof(FiringRateDown), typeof(CarResetTimeDown), typeof(VehicleRollingUp), typeof(CarSpeedUp), typeof(FlyItemChanceAdjust),
             typeof(GunBulletUp), typeof(BoostBarUp), typeof(ZombieIntervalAdd), typeof(SpeedLossDown), typeof(CoinsAddUp),
-            typeof(Gunsight), typeof(BoostTimeUp), typeof(MonsterWormSpeedDow),
+            typeof(Gunsight), typeof(BoostTimeUp), typeof(MonsterWormSpeedDow), typeof(AiguilleChanceU), typeof(BoostChanceUp),
         };
         foreach (string key in Keys("Item", "CarHull"))
         {
@@ -159,6 +159,8 @@ public static partial class Prefabs
         car.gunPoint = New<Transform>("GunPoint", go.transform);
         car.gunPoint.localPosition = new Vector3(1f, 0.8f, 0f);
         car.sawPointTransform = New<SawPoint>("SawPoint", go.transform).transform;
+        NewCarSounds(car);
+        NewCarWheels(car);
         return car;
     }
 
@@ -339,12 +341,14 @@ public static partial class Prefabs
         list.gunDateList = WeaponDates(go, "Gun");
         list.sawDataList = WeaponDates(go, "Saw");
         Road road = NewRoad("road");
+        Road tutorialRoad = NewTutorialRoad("tutorialRoad");
         foreach (string key in Keys("Scene"))
         {
             SceneData scene = New<SceneData>(key);
             scene.roadName = key;
             scene.normalRoads = new[] { road };
-            scene.specialRoads = new[] { road.gameObject };
+            scene.specialRoads = new[] { tutorialRoad.gameObject };
+            scene.bgSprites = BgSprites(key);
             scene.coinPrefab = coin;
             list.sceneDateList.Add(scene);
         }
