@@ -368,14 +368,15 @@ public static partial class Prefabs
     }
 
     /// <summary>
-    /// A road piece of 100 units: flat, a hill to jump from, flat again, as a Ferr2D path whose collider is the road.
+    /// A road piece of 100 units: flat, a low hill to jump from (the car flies under the balance tutorial's 1 m off it, so
+    /// that tutorial waits for the tutorial road), flat again, as a Ferr2D path whose collider is the road.
     /// </summary>
     static Road NewRoad(string name)
     {
         GameObject go = New(name);
         go.layer = RoadLayer;
         Ferr2D_Path path = go.AddComponent<Ferr2D_Path>();
-        path.pathVerts = new List<Vector2> { new Vector2(0, 0), new Vector2(50, 0), new Vector2(65, 3), new Vector2(80, 0), new Vector2(100, 0) };
+        path.pathVerts = new List<Vector2> { new Vector2(0, 0), new Vector2(50, 0), new Vector2(65, 1.5f), new Vector2(80, 0), new Vector2(100, 0) };
         Ferr2DT_PathTerrain terrain = go.AddComponent<Ferr2DT_PathTerrain>();
         terrain.RecreateCollider();
         Road road = go.AddComponent<Road>();

@@ -73,7 +73,8 @@ public class GarageJobsTests : StandInTest
         Assert.True(garage.playButton.gameObject.activeSelf);
 
         StandIn.Click(list.GetElement(0).gameObject);
-        StandIn.RunSeconds(1f);
+        // The arm lets the new car drop one unit onto the station; on its wheels it has settled two seconds later.
+        StandIn.RunSeconds(2f);
         Assert.StartsWith("carbody1", InGame.single.car.name);
         Assert.Equal("carbody1", PlayerPrefs.GetString("UserData_nowcar"));
         Assert.Equal(20f, InGame.single.car.transform.position.x, 0);

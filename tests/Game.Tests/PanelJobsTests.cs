@@ -97,6 +97,7 @@ public class PanelJobsTests : StandInTest
         StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
         StandIn.RunSeconds(3);
         StandIn.Click(InGame.single.ui.pauseButton.gameObject);
+        StandIn.RunSeconds(1);
         StandIn.Click(InGame.single.ui.exitGame_Pause.gameObject);
         StandIn.RunSeconds(5);
         StandIn.Click(InGame.single.ui.submitButton.gameObject);

@@ -23,8 +23,10 @@ public class RunUiJobsTests : StandInTest
         }
         Scenes.Start();
         StandIn.RunSeconds(3);
-        // The worm keeps to its first stage, which a car at full speed outruns, so the run reaches the tutorial road.
+        // The worm keeps to its first stage, which a car at full speed outruns, so the run reaches the tutorial road;
+        // zombies, whose crashes halve the car's speed, are spread far apart.
         InGame.single.worm.speedPerformanceList.RemoveRange(1, InGame.single.worm.speedPerformanceList.Count - 1);
+        InGame.single.sceneCtrl.zombieAddDistanceAdjust = 10000;
         Go();
     }
 
@@ -155,6 +157,7 @@ public class RunUiJobsTests : StandInTest
         game.worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 3f, speedMinPercent = 2f });
         Assert.True(RunUntil(() => game.gamestate == InGame.GameState.GameOver, 40), Scenes.Status());
         StandIn.Click(ui.pauseButton.gameObject);
+        StandIn.RunSeconds(1);
         StandIn.Click(ui.garage_Pause.gameObject);
         StandIn.RunSeconds(6);
         Assert.Equal(InGame.GameState.InGarage, game.gamestate);
@@ -164,6 +167,7 @@ public class RunUiJobsTests : StandInTest
         Go();
         StandIn.RunSeconds(2);
         StandIn.Click(ui.pauseButton.gameObject);
+        StandIn.RunSeconds(1);
         StandIn.Click(ui.exitGame_Pause.gameObject);
         StandIn.RunSeconds(1);
         Assert.True(ui.gameOver.activeSelf && !ui.pause.activeSelf);
