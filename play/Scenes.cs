@@ -276,7 +276,8 @@ public static partial class Scenes
         BuildRun(ui, worm);
         worm.stationDistanceStateValue.Add(new Lastbullets.Ingames.Utils.WormDistanceConfigure());
         // The worm runs a little slower than the car drives, so only a car slowed by hits is caught; from 100 m (or 60 s)
-        // it runs faster, so it closes in, spits eggs and catches a car that does not boost away.
+        // it runs faster than a car slowed by crashes, so it closes in, spits eggs and catches it; a car kept clear of
+        // zombies drives at full speed and outruns it to the first station (800 m).
         worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 0.35f, speedMinPercent = 0.25f });
         worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { timeStart = 60f, distanceStart = 100f, speedMaxPercent = 0.55f, speedMinPercent = 0.4f });
         Root<SoundSetting>("SoundSetting");

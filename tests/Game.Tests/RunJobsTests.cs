@@ -82,4 +82,28 @@ public class RunJobsTests : StandInTest
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(InGame.single.car.transform.position.x > InGame.single.worm.followPoint.position.x);
     }
+
+    /// <summary>
+    /// A car kept clear of zombies outruns the worm to the first station, the road it has left behind recycled: the park takes it
+    /// in (the run stands in the garage state, the first station's time counted) and fixes it at the park, where it stands.
+    /// </summary>
+    [Fact]
+    public void TheCarReachesTheFirstStationAndIsParkedThere()
+    {
+        Play();
+        InGame game = InGame.single;
+        // Zombies, whose crashes halve the car's speed, are spread far apart: the car keeps its speed.
+        game.sceneCtrl.zombieAddDistanceAdjust = 10000;
+        for (int i = 0; i < 60 && game.gamestate == InGame.GameState.Run; i++)
+        {
+            StandIn.RunSeconds(1);
+        }
+        Assert.Equal(InGame.GameState.InGarage, game.gamestate);
+        Assert.True(game.distance > 780 && game.sceneCtrl.totalRoadCount > game.sceneCtrl.road.Count);
+        Assert.True(MissionSystem.Sington()[MissionSystem.Sington().firstStationTime] > 0);
+        StandIn.RunSeconds(4);
+        Assert.InRange(game.car.transform.position.x - game.sceneCtrl.parkStage.transform.position.x, -3f, 3f);
+        Assert.True(game.car.rigid.velocity.magnitude < 0.5f);
+        Assert.Equal(GameCamera.CameraState.CarStatic, game.gameCamera.cameraState);
+    }
 }
