@@ -140,12 +140,14 @@ public static partial class Prefabs
         flyItems = new[] { New<FlyItem>("flyItem").gameObject };
         egg = New<Rigidbody2D>("egg").gameObject.AddComponent<Egg>();
         blood = New<Blood>("blood").gameObject;
+        PickupPrefabs(ragdoll.gameObject);
         RunPrefabs();
 
         foreach (GameObject template in templates)
         {
             Filler.FillAll(template);
         }
+        UnpinBullet();
     }
 
     static Car NewCar(string key)

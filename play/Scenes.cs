@@ -234,6 +234,10 @@ public static partial class Scenes
         GameCamera gameCamera = Root<GameCamera>("GameCamera", typeof(Camera));
         gameCamera.tag = "MainCamera";
         gameCamera.GetComponent<Camera>().orthographic = true;
+        // The wide running view: the worm shows from 8 units behind the car, where it spits its eggs, and the fly items
+        // sent in 4 below the camera cross at the gun's height.
+        gameCamera.GetComponent<Camera>().orthographicSize = 9f;
+        gameCamera.carRuningOffset = new Vector3(6f, 5f, 0f);
         InGame inGame = Root<InGame>("InGame");
         inGame.carStartPoint = Child<Transform>(inGame, "CarCreatPosition");
         inGame.carStartPoint.position = new Vector3(20f, 1f, 0f);

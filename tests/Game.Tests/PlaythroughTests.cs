@@ -78,8 +78,9 @@ public class PlaythroughTests : StandInTest
 
         StandIn.RunSeconds(3);
         StandIn.Click(Open(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().giveUpButton.gameObject);
-        Assert.Equal(0, Main.Sington().GetUserData().lotteryCoin);
-        Assert.Null(Open(WidgetName.SpinPrizeWheelPanel));
+        Assert.True(Main.Sington().GetUserData().lotteryCoin > 0);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(Open(WidgetName.SpinPrizeWheelPanel).GetComponent<SpinPrizeWheelPanelControl>().closeButton);
         StandIn.RunSeconds(4);
         StandIn.Click(Open(WidgetName.DailyMissionPanel).GetComponent<DailyMissionPanel>().nextButton.gameObject);
         StandIn.RunSeconds(1);

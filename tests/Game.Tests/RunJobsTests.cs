@@ -74,11 +74,11 @@ public class RunJobsTests : StandInTest
             StandIn.RunSeconds(1);
         }
         Assert.Equal(InGame.GameState.GameOver, InGame.single.gamestate);
-        StandIn.RunSeconds(3);
+        StandIn.RunSeconds(3.5f);
         int money = Main.Sington().coins;
         StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().coinButton.gameObject);
-        StandIn.RunSeconds(3);
         Assert.True(Main.Sington().coins < money);
+        StandIn.RunSeconds(3);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(InGame.single.car.transform.position.x > InGame.single.worm.followPoint.position.x);
     }
