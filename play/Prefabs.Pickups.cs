@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +18,7 @@ public static partial class Prefabs
         lotteryCoin.AddComponent<CircleCollider2D>();
         lotteryCoin.AddComponent<ZombieCoin>().isLotteryCoin = true;
         NewCoin(lotteryCoin);
-        var all = new System.Collections.Generic.List<GameObject>(zombies);
+        var all = new List<GameObject>(zombies);
         foreach (string key in Keys("Zombie"))
         {
             if (key.Contains("fly"))
@@ -32,8 +33,8 @@ public static partial class Prefabs
     }
 
     /// <summary>
-    /// The bullet is pinned to no shot point until its gun pins it, so it flies at the gun's speed plus its own
-    /// and the car does not overtake it.
+    /// The bullet prefab is pinned to no shot point (the filler's blank one is taken off), so it flies at the gun's
+    /// speed plus its own and the car does not overtake it.
     /// </summary>
     static void UnpinBullet()
     {
