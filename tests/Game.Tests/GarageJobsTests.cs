@@ -13,13 +13,7 @@ public class GarageJobsTests : StandInTest
     /// <summary>A returning player in the garage: every tutorial seen but the given ones.</summary>
     static Garage Enter(int money = 1000, params InGameTutorial.TutorialTarget[] unseen)
     {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            if (Array.IndexOf(unseen, t) < 0)
-            {
-                InGameTutorial.SetTutorialTrigger(t);
-            }
-        }
+        SeeEveryTutorialBut(unseen);
         Scenes.Start();
         StandIn.RunSeconds(2);
         Main.Sington().GetUserData().money = money;
@@ -41,11 +35,9 @@ public class GarageJobsTests : StandInTest
         StandIn.Click(Open(WidgetName.Cover).transform.Find("Tap").gameObject);
     }
 
-    static void Play(Garage garage)
+    static void Play()
     {
-        StandIn.Click(garage.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        PlayFromTheGarage();
         StandIn.RunSeconds(2);
     }
 
@@ -84,7 +76,7 @@ public class GarageJobsTests : StandInTest
         StandIn.RunSeconds(1f);
         Assert.Equal("carbody2", PlayerPrefs.GetString("UserData_nowcar"));
         Assert.True(garage.playButton.interactable);
-        Play(garage);
+        Play();
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.StartsWith("carbody2", InGame.single.car.name);
         Assert.True(InGame.single.distance > 0);
@@ -239,7 +231,7 @@ public class GarageJobsTests : StandInTest
         Assert.Same(garage.uiManager, GaragePort.single.garageUIShowHideManage);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<GarageUIShowHideManage>());
 
-        Play(garage);
+        Play();
         StandIn.RunSeconds(2);
         Assert.False(garage.uiManager.garageRoot.itemRoot.activeSelf);
         Assert.False(garage.playButton.gameObject.activeInHierarchy);

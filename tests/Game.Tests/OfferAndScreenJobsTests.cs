@@ -10,17 +10,6 @@ using Xunit;
 
 public class OfferAndScreenJobsTests : StandInTest
 {
-    /// <summary>A returning player (every tutorial seen) in the garage.</summary>
-    static void StartInTheGarage()
-    {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            InGameTutorial.SetTutorialTrigger(t);
-        }
-        Scenes.Start();
-        StandIn.RunSeconds(3);
-    }
-
     static GameObject Find(Component parent, string path)
     {
         return parent.transform.Find(path).gameObject;
@@ -146,9 +135,7 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(2.5f);
         Assert.NotEqual(tip, tips.tipsImage.sprite);
 
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        PlayFromTheGarage();
         StandIn.RunSeconds(2);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(banners.gameRuningBannerItem.gameObject.activeSelf);

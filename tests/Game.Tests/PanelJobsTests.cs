@@ -13,17 +13,6 @@ public class PanelJobsTests : StandInTest
         return WidgetManager.Instance.GetWidget(id);
     }
 
-    /// <summary>A returning player (tutorials seen) in the garage.</summary>
-    static void StartInTheGarage()
-    {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            InGameTutorial.SetTutorialTrigger(t);
-        }
-        Scenes.Start();
-        StandIn.RunSeconds(3);
-    }
-
     static GameObject Close(Widget w)
     {
         return w.transform.Find("Close").gameObject;
@@ -92,9 +81,7 @@ public class PanelJobsTests : StandInTest
         StandIn.Click(Close(rank));
         StandIn.RunSeconds(0.5f);
 
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        PlayFromTheGarage();
         StandIn.RunSeconds(3);
         StandIn.Click(InGame.single.ui.pauseButton.gameObject);
         StandIn.RunSeconds(1);

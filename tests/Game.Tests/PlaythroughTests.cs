@@ -13,13 +13,6 @@ public class PlaythroughTests : StandInTest
         return WidgetManager.Instance.GetWidget(id);
     }
 
-    static void Play()
-    {
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
-    }
-
     /// <summary>
     /// A fresh player's first start: the start tutorial shows its hint instead of the garage UI, and a click on it
     /// sets off the first run, which (each later hint clicked as it shows) the worm ends.
@@ -53,18 +46,13 @@ public class PlaythroughTests : StandInTest
     [Fact]
     public void GarageRunWormGameOverResultsAndBackToTheGarage()
     {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            InGameTutorial.SetTutorialTrigger(t);
-        }
         GDEDataManager.SetStringList("UserData_dailyMission", new List<string> { "dailyMission69", "dailyMission9" });
-        Scenes.Start();
-        StandIn.RunSeconds(3);
+        StartInTheGarage();
         Assert.Equal(InGame.GameState.InGarage, InGame.single.gamestate);
         Assert.True(WidgetManager.Instance.CheckTopWidget(WidgetName.Cover));
         int money = Main.Sington().coins;
 
-        Play();
+        PlayFromTheGarage();
         int zombies = 0;
         for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
@@ -105,7 +93,7 @@ public class PlaythroughTests : StandInTest
         Assert.Equal(20f, InGame.single.car.transform.position.x, 1);
         Assert.Empty(InGame.single.sceneCtrl.sceneZombieList);
 
-        Play();
+        PlayFromTheGarage();
         StandIn.RunSeconds(3);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.InRange(InGame.single.distance, 10f, 100f);

@@ -11,15 +11,8 @@ public class RunJobsTests : StandInTest
     /// <summary>A returning player (tutorials seen) in the garage presses play, then go on the pet panel.</summary>
     static void Play()
     {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            InGameTutorial.SetTutorialTrigger(t);
-        }
-        Scenes.Start();
-        StandIn.RunSeconds(3);
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        StartInTheGarage();
+        PlayFromTheGarage();
     }
 
     /// <summary>

@@ -14,27 +14,12 @@ public class RunUiJobsTests : StandInTest
     /// <summary>A player who has seen every tutorial but the given ones starts the game and drives off from the garage.</summary>
     static void PlayAsPlayerWhoHasNotSeen(params Target[] unseen)
     {
-        foreach (Target t in Enum.GetValues(typeof(Target)))
-        {
-            if (!unseen.Contains(t))
-            {
-                InGameTutorial.SetTutorialTrigger(t);
-            }
-        }
-        Scenes.Start();
-        StandIn.RunSeconds(3);
+        StartInTheGarage(unseen);
         // The worm keeps to its first stage, which a car at full speed outruns, so the run reaches the tutorial road;
         // zombies, whose crashes halve the car's speed, are spread far apart.
         InGame.single.worm.speedPerformanceList.RemoveRange(1, InGame.single.worm.speedPerformanceList.Count - 1);
         InGame.single.sceneCtrl.zombieAddDistanceAdjust = 10000;
-        Go();
-    }
-
-    static void Go()
-    {
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        PlayFromTheGarage();
     }
 
     static bool RunUntil(Func<bool> done, float seconds)
@@ -164,7 +149,7 @@ public class RunUiJobsTests : StandInTest
         Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel));
         Assert.False(ui.pause.activeSelf || ui.gameOver.activeSelf);
 
-        Go();
+        PlayFromTheGarage();
         StandIn.RunSeconds(2);
         StandIn.Click(ui.pauseButton.gameObject);
         StandIn.RunSeconds(1);

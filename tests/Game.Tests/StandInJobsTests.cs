@@ -9,16 +9,6 @@ using Xunit;
 
 public class StandInJobsTests : StandInTest
 {
-    static void StartWithTutorialsSeen()
-    {
-        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
-        {
-            InGameTutorial.SetTutorialTrigger(t);
-        }
-        Scenes.Start();
-        StandIn.RunSeconds(3);
-    }
-
     /// <summary>The program started as a player starts it, with its config folder (where Unity keeps the save) at home.</summary>
     static string RunProgram(string home)
     {
@@ -58,7 +48,7 @@ public class StandInJobsTests : StandInTest
     [Fact]
     public void DailyBonusHiddenAdButtonTakesNoClick()
     {
-        StartWithTutorialsSeen();
+        StartInTheGarage();
         StandIn.Click(UnityEngine.Object.FindObjectOfType<GarageUIShowHideManage>().dailyBonusButton.gameObject);
         StandIn.RunSeconds(1);
         DailyBonusControl bonus = WidgetManager.Instance.GetWidget(WidgetName.DailyBonusPanel).GetComponent<DailyBonusControl>();
@@ -86,14 +76,12 @@ public class StandInJobsTests : StandInTest
     public void MusicTurnedOffStaysOffThroughARunAndARevive()
     {
         PersistentAudioSettings.MusicMuted = true;
-        StartWithTutorialsSeen();
+        StartInTheGarage();
         PlaylistController music = MasterAudio.OnlyPlaylistController;
         Assert.Equal("Garage", music.PlaylistName);
         Assert.NotEqual(PlaylistController.PlaylistStates.Playing, music.PlaylistState);
 
-        StandIn.Click(Garage.single.playButton.gameObject);
-        StandIn.RunSeconds(0.5f);
-        StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        PlayFromTheGarage();
         for (int i = 0; i < 60 && WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel) == null; i++)
         {
             StandIn.RunSeconds(1);

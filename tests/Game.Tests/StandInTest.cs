@@ -25,6 +25,34 @@ public abstract class StandInTest : IDisposable
         StandIn.Reset();
     }
 
+    /// <summary>A returning player: every tutorial is saved as seen but the given ones.</summary>
+    protected static void SeeEveryTutorialBut(params InGameTutorial.TutorialTarget[] unseen)
+    {
+        foreach (InGameTutorial.TutorialTarget t in Enum.GetValues(typeof(InGameTutorial.TutorialTarget)))
+        {
+            if (Array.IndexOf(unseen, t) < 0)
+            {
+                InGameTutorial.SetTutorialTrigger(t);
+            }
+        }
+    }
+
+    /// <summary>A returning player (every tutorial seen but the given ones) starts the game and waits in the garage.</summary>
+    protected static void StartInTheGarage(params InGameTutorial.TutorialTarget[] unseen)
+    {
+        SeeEveryTutorialBut(unseen);
+        Scenes.Start();
+        StandIn.RunSeconds(3);
+    }
+
+    /// <summary>The garage's play button, then go on the pet panel.</summary>
+    protected static void PlayFromTheGarage()
+    {
+        StandIn.Click(BRAVONIA.UI.Garage.single.playButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(milaTor.Widget.WidgetManager.Instance.GetWidget(milaTor.Widget.WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+    }
+
     /// <summary>A UI tween named tweenName that scales its object from zero to one on show and back on hide.</summary>
     protected static T ScaleTween<T>(string name, string tweenName) where T : UITween
     {
