@@ -75,7 +75,9 @@ public static partial class Prefabs
             saw.showout = New<BloodShowOut>("Blood", saw.transform);
             saw.showout.gameObject.AddComponent<SpriteRenderer>();
             GameObject animator = saw.animatorCtrl = New("Animator", saw.transform);
-            animator.AddComponent<SawTweenCtrl>().list = new[] { New<UITween>("Spin", animator.transform) };
+            UITween spin = New<UITween>("Spin", animator.transform);
+            spin.tweenType = UITween.UITweenType.uiRotate;
+            animator.AddComponent<SawTweenCtrl>().list = new[] { spin };
             EasySpriteFrame frames = New<EasySpriteFrame>("Frames", animator.transform);
             frames.spriteRenderer = frames.gameObject.AddComponent<SpriteRenderer>();
             frames.spriteDatas = frames.gameObject.AddComponent<SpriteAnimationData>();

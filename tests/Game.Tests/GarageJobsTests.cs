@@ -117,6 +117,39 @@ public class GarageJobsTests : StandInTest
     }
 
     /// <summary>
+    /// A gun and a saw bought with coins from the refit's lists are on the car of the run that follows, and the saw
+    /// shows and hides without an error.
+    /// </summary>
+    [Fact]
+    public void AGunAndASawBoughtFromTheRefitAreOnTheRunCar()
+    {
+        Garage garage = Enter(100000);
+        RefitButton refit = garage.refitPanelControl.refitButton;
+        StandIn.Click(refit.gameObject);
+        StandIn.RunSeconds(1);
+        StandIn.Click(garage.gunControl.GetElement(1).gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(garage.refitBuyButton.cashBuyButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(refit.right.gameObject);
+        StandIn.RunSeconds(1.5f);
+        StandIn.Click(garage.sawControl.GetElement(2).gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(garage.refitBuyButton.cashBuyButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(garage.refitPanelControl.transform.Find("Close").gameObject);
+        StandIn.RunSeconds(1);
+
+        Play();
+        Assert.True(Main.Sington().coins < 100000);
+        Assert.StartsWith("ngun2", InGame.single.car.gun.name);
+        Saw saw = UnityEngine.Object.FindObjectOfType<Saw>();
+        Assert.StartsWith("saw3", saw.name);
+        Assert.True(saw.target.IsChildOf(InGame.single.car.transform));
+        Assert.DoesNotContain(StandIn.Log, l => l.StartsWith("[error]"));
+    }
+
+    /// <summary>
     /// The refit button's red dots follow what the player can buy for the shown car: none with no coins and no ad,
     /// the gun, saw and upgrade dots with plenty of coins.
     /// </summary>
