@@ -45,7 +45,12 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return parentT == null ? localPos : parentT.TransformPoint(localPos); }
-            set { localPos = parentT == null ? value : parentT.InverseTransformPoint(value); }
+            set
+            {
+                // As in Unity, a local axis that a zero scale above flattens keeps its local position.
+                Vector3 v = parentT == null ? value : parentT.InverseTransformPoint(value), s = parentT == null ? Vector3.one : parentT.lossyScale;
+                localPos = new Vector3(s.x == 0f ? localPos.x : v.x, s.y == 0f ? localPos.y : v.y, s.z == 0f ? localPos.z : v.z);
+            }
         }
 
         public Quaternion rotation
