@@ -45,8 +45,8 @@ public class RunJobsTests : StandInTest
 
     /// <summary>
     /// The worm's spit key sends an egg after the car: it breaks on the car and rolls to rest on the road. The worm then
-    /// catches the car left to itself; paying coins on the save-me panel revives the car ahead of the worm, and past the
-    /// worm's safe time it still runs upright in the run.
+    /// catches the car left to itself; paying coins on the save-me panel revives the car ahead of the worm, level, and past
+    /// the worm's safe time it still runs upright in the run.
     /// </summary>
     [Fact]
     public void TheWormsEggBreaksOnTheCarThenSaveMeRevivesTheCaughtCarAheadOfTheWorm()
@@ -71,8 +71,11 @@ public class RunJobsTests : StandInTest
         int money = Main.Sington().coins;
         StandIn.Click(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel).GetComponent<SaveMePanel>().coinButton.gameObject);
         Assert.True(Main.Sington().coins < money);
-        StandIn.RunSeconds(4);
+        // With its wheels where they were, the revived car drops level.
+        StandIn.RunSeconds(0.5f);
         Car car = InGame.single.car;
+        Assert.InRange(Mathf.DeltaAngle(0f, car.transform.eulerAngles.z), -1f, 1f);
+        StandIn.RunSeconds(3.5f);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(car.transform.up.y > 0.7f && car.rigid.velocity.x > 1f);
         Assert.True(car.transform.position.x > InGame.single.worm.followPoint.position.x);
