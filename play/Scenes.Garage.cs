@@ -55,7 +55,8 @@ public static partial class Scenes
     /// <summary>
     /// The garage's pieces that the code drives: the car list scrolls sideways (a ScrollRect moving its content,
     /// whose drag end selects the car in the middle); one garage UI (the in-game port uses the garage's), whose root
-    /// the game hides during a run holds the play, ad and menu buttons; the ad card switches between ad and car info;
+    /// the game hides during a run holds the play, ad and menu buttons, the menu's one step scaling its six buttons
+    /// in and out; the ad card switches between ad and car info;
     /// the refit panel closes; levels are drawn; a watched ad buys the shown car.
     /// </summary>
     static void BuildGarage(Garage garage)
@@ -78,8 +79,19 @@ public static partial class Scenes
         garage.playButton.gameObject.AddComponent<Image>();
         ADButton ad = Child<ADButton>(root, "ADButton", false);
         ad.adButton = ThreeState(ad, "Button");
+        ui.adButton = ad.adButton;
         garageMenu = Child<MenuButton>(root, "MenuButton", false);
         garageMenu.threeStateButton = ThreeState(garageMenu, "Button");
+        Transform menu = Child<Transform>(garageMenu, "Items", false);
+        AddTween(menu.gameObject, "Menu");
+        garageMenu.animtionSequence = garageMenu.gameObject.AddComponent<AnimtionSequence>();
+        garageMenu.animtionSequence.steps.Add(new AnimSequenceItems { animSequenceItem = new List<AnimSequenceItem> { new AnimSequenceItem { tween = menu.GetComponent<UITween>() } } });
+        ui.settingButton = Child<Image>(menu, "Setting", false).gameObject.AddComponent<Button>();
+        ui.dailyMissionButton = Child<Image>(menu, "DailyMission", false).gameObject.AddComponent<Button>();
+        ui.dailyBonusButton = Child<Image>(menu, "DailyBonus", false).gameObject.AddComponent<Button>();
+        ui.achievementButton = Child<Image>(menu, "Achievement", false).gameObject.AddComponent<Button>();
+        ui.highScoreButton = Child<Image>(menu, "HighScore", false).gameObject.AddComponent<Button>();
+        ui.firstPurchaseButton = Child<Image>(menu, "FirstPurchase", false).gameObject.AddComponent<Button>();
         garage.GarageADCard = Child<GarageAD>(garage, "GarageADCard");
         garage.GarageADCard.adStateItems = ScaleToggle(garage.GarageADCard, "Ad");
         garage.GarageADCard.carInfoStateItems = ScaleToggle(garage.GarageADCard, "CarInfo");
@@ -110,7 +122,10 @@ public static partial class Scenes
         check.checkGunBuyEnough = check.checkSawBuyEnough = true;
     }
 
-    /// <summary>What the tutorials' finish events lead on to: the customisation views and the fold-out menu.</summary>
+    /// <summary>
+    /// What the tutorials' finish events lead on to: the customisation views, and the fold-out menu, which then folds
+    /// by itself, and the achievement button's tutorial.
+    /// </summary>
     static Dictionary<InGameTutorial.TutorialTarget, UnityEngine.Events.UnityAction> TutorialLeads(Garage garage)
     {
         return new Dictionary<InGameTutorial.TutorialTarget, UnityEngine.Events.UnityAction>
@@ -118,7 +133,7 @@ public static partial class Scenes
             { InGameTutorial.TutorialTarget.ChangeGunCustom, garage.OpenGunCustomView },
             { InGameTutorial.TutorialTarget.ChangeSawCustom, garage.OpenSawCustomView },
             { InGameTutorial.TutorialTarget.ChangeUpgradeCustom, garage.OpenUpgradeCustomView },
-            { InGameTutorial.TutorialTarget.MenuButton, () => garageMenu.OpenForTutorail() },
+            { InGameTutorial.TutorialTarget.MenuButton, () => { garageMenu.OpenForTutorail(); garageMenu.SetFinishTutorialFlag(); garage.CheckAndShowAchievementButtonTutorial(); } },
         };
     }
 

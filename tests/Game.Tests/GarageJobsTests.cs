@@ -143,7 +143,7 @@ public class GarageJobsTests : StandInTest
 
     /// <summary>
     /// The garage's menu: the ad button turns the ad card from car info to the ad and back; the fold-out menu opens
-    /// and folds on a click.
+    /// and folds on a click, its buttons showing only while it is open; in a run none of them is there to click.
     /// </summary>
     [Fact]
     public void AdButtonTurnsTheCardAndTheFoldOutMenuOpensAndFolds()
@@ -164,17 +164,27 @@ public class GarageJobsTests : StandInTest
         Assert.False(adButton.selectedObj.activeSelf);
 
         MenuButton menu = UnityEngine.Object.FindObjectOfType<MenuButton>();
+        GarageUIShowHideManage ui = garage.uiManager;
+        var items = new[] { ui.settingButton, ui.dailyMissionButton, ui.dailyBonusButton, ui.achievementButton, ui.highScoreButton, ui.firstPurchaseButton };
+        Assert.All(items, b => Assert.Equal(0f, b.transform.lossyScale.x));
         StandIn.Click(menu.threeStateButton._button.gameObject);
         StandIn.RunSeconds(0.5f);
         Assert.True(menu.isOpen && menu.threeStateButton.selectedObj.activeSelf);
+        Assert.All(items, b => Assert.True(b.gameObject.activeInHierarchy && b.transform.lossyScale.x > 0f));
         StandIn.Click(menu.threeStateButton._button.gameObject);
         StandIn.RunSeconds(0.5f);
         Assert.False(menu.isOpen || menu.threeStateButton.selectedObj.activeSelf);
+        Assert.All(items, b => Assert.Equal(0f, b.transform.lossyScale.x));
+
+        StandIn.Click(menu.threeStateButton._button.gameObject);
+        Play();
+        Assert.All(items, b => Assert.False(b.gameObject.activeInHierarchy));
     }
 
     /// <summary>
     /// The cover leaves on a tap and the garage goes on as with no cover on top: with an achievement to claim the
-    /// menu tutorial shows, and its hint opens the fold-out menu; else the daily bonus opens by itself.
+    /// menu tutorial shows, and its hint opens the fold-out menu, which folds by itself, and the achievement button's
+    /// tutorial follows; else the daily bonus opens by itself, but not over a customisation hint waiting under the cover.
     /// </summary>
     [Fact]
     public void ATapTakesTheCoverOffAndTheGarageGoesOnToTheMenuTutorialOrTheDailyBonus()
@@ -187,8 +197,16 @@ public class GarageJobsTests : StandInTest
         Assert.NotNull(Open(WidgetName.DailyBonusPanel));
 
         StandIn.Reset();
+        Enter(1000, InGameTutorial.TutorialTarget.ChangeGunCustom);
+        StandIn.RunSeconds(1);
+        TapCover();
+        StandIn.RunSeconds(2);
+        Assert.True(Hint(InGameTutorial.TutorialTarget.ChangeGunCustom).activeSelf);
+        Assert.Null(Open(WidgetName.DailyBonusPanel));
+
+        StandIn.Reset();
         GameDataEditor.GDEDataManager.SetBool("archimentMission1_isUnlock", true);
-        Enter(1000, InGameTutorial.TutorialTarget.MenuButton);
+        Enter(1000, InGameTutorial.TutorialTarget.MenuButton, InGameTutorial.TutorialTarget.AchievementButton);
         TapCover();
         StandIn.RunSeconds(2);
         GameObject hint = Hint(InGameTutorial.TutorialTarget.MenuButton);
@@ -197,6 +215,9 @@ public class GarageJobsTests : StandInTest
         StandIn.RunSeconds(0.5f);
         MenuButton menu = UnityEngine.Object.FindObjectOfType<MenuButton>();
         Assert.True(menu.isOpen);
+        StandIn.RunSeconds(menu.delayFoldSecond);
+        Assert.False(menu.isOpen);
+        Assert.True(Hint(InGameTutorial.TutorialTarget.AchievementButton).activeSelf);
     }
 
     /// <summary>

@@ -69,6 +69,7 @@ public class OfferAndScreenJobsTests : StandInTest
     public void FirstPurchaseButtonOpensItsPanelAndGoesAwayOnlyAfterAPaidPurchase()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         GameObject button = Garage.single.uiManager.firstPurchaseButton.gameObject;
         Assert.True(button.activeSelf);
         StandIn.Click(button);
@@ -95,6 +96,7 @@ public class OfferAndScreenJobsTests : StandInTest
     public void SettingPanelSwitchesMusicSoundAndLanguage()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         StandIn.Click(Garage.single.uiManager.settingButton.gameObject);
         StandIn.RunSeconds(1);
         Widget panel = WidgetManager.Instance.GetWidget(WidgetName.SettingPanel);

@@ -39,6 +39,7 @@ public class PanelJobsTests : StandInTest
             (ui.firstPurchaseButton, WidgetName.FirstPurchasePanel, Close),
         };
         int stack = WidgetManager.Instance.nowStackSize;
+        OpenTheGarageMenu();
         foreach (var (open, id, close) in panels)
         {
             StandIn.Click(open.gameObject);
@@ -71,6 +72,7 @@ public class PanelJobsTests : StandInTest
     public void TopTenFromTheGarageShowsTheTableAndAfterAHighScoreRunTheForm()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         StandIn.Click(Garage.single.uiManager.highScoreButton.gameObject);
         StandIn.RunSeconds(0.5f);
         var rank = (Top10PanelW)Open(WidgetName.RankPanel);

@@ -49,6 +49,7 @@ public class StandInJobsTests : StandInTest
     public void DailyBonusHiddenAdButtonTakesNoClick()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         StandIn.Click(UnityEngine.Object.FindObjectOfType<GarageUIShowHideManage>().dailyBonusButton.gameObject);
         StandIn.RunSeconds(1);
         DailyBonusControl bonus = WidgetManager.Instance.GetWidget(WidgetName.DailyBonusPanel).GetComponent<DailyBonusControl>();

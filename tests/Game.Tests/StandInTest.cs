@@ -45,6 +45,13 @@ public abstract class StandInTest : IDisposable
         StandIn.RunSeconds(3);
     }
 
+    /// <summary>The garage's fold-out menu button, then wait for the menu's buttons to show.</summary>
+    protected static void OpenTheGarageMenu()
+    {
+        StandIn.Click(UnityEngine.Object.FindObjectOfType<BRAVONIA.UI.MenuButton>().threeStateButton._button.gameObject);
+        StandIn.RunSeconds(0.5f);
+    }
+
     /// <summary>The garage's play button, then go on the pet panel.</summary>
     protected static void PlayFromTheGarage()
     {
