@@ -96,6 +96,12 @@ public static class Filler
             {
                 f.SetValue(target, filled);
             }
+            // A text the code shows a term on (Localize.SetText, caching its Localize in the field named after the
+            // text) carries that Localize, so it follows a change of language.
+            if (filled is UnityEngine.UI.Text text && f.DeclaringType.GetField(f.Name + "Localize", BindingFlags.Instance | BindingFlags.NonPublic) != null && text.GetComponent<I2.Loc.Localize>() == null)
+            {
+                text.gameObject.AddComponent<I2.Loc.Localize>();
+            }
         }
     }
 

@@ -91,7 +91,10 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.False(button.activeSelf);
     }
 
-    /// <summary>The setting panel's toggles mute music and sound, and its language buttons switch the language.</summary>
+    /// <summary>
+    /// The setting panel's toggles mute music and sound, and its language buttons switch the language, which the
+    /// garage's name follows.
+    /// </summary>
     [Fact]
     public void SettingPanelSwitchesMusicSoundAndLanguage()
     {
@@ -113,6 +116,8 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal(languages[1]._Language, I2.Loc.LocalizationManager.CurrentLanguage);
         Assert.True(Find(languages[1], "Selected").activeSelf);
         Assert.False(Find(languages[0], "Selected").activeSelf);
+        Assert.Equal(I2.Loc.LocalizationManager.GetTranslation("C Garage"), Garage.single.garageNameText.text);
+        Assert.NotEqual("C Garage", Garage.single.garageNameText.text);
     }
 
     /// <summary>
