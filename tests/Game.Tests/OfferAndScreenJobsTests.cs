@@ -69,6 +69,7 @@ public class OfferAndScreenJobsTests : StandInTest
     public void FirstPurchaseButtonOpensItsPanelAndGoesAwayOnlyAfterAPaidPurchase()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         GameObject button = Garage.single.uiManager.firstPurchaseButton.gameObject;
         Assert.True(button.activeSelf);
         StandIn.Click(button);
@@ -90,11 +91,15 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.False(button.activeSelf);
     }
 
-    /// <summary>The setting panel's toggles mute music and sound, and its language buttons switch the language.</summary>
+    /// <summary>
+    /// The setting panel's toggles mute music and sound, and its language buttons switch the language, which the
+    /// garage's name follows.
+    /// </summary>
     [Fact]
     public void SettingPanelSwitchesMusicSoundAndLanguage()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         StandIn.Click(Garage.single.uiManager.settingButton.gameObject);
         StandIn.RunSeconds(1);
         Widget panel = WidgetManager.Instance.GetWidget(WidgetName.SettingPanel);
@@ -111,6 +116,8 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal(languages[1]._Language, I2.Loc.LocalizationManager.CurrentLanguage);
         Assert.True(Find(languages[1], "Selected").activeSelf);
         Assert.False(Find(languages[0], "Selected").activeSelf);
+        Assert.Equal(I2.Loc.LocalizationManager.GetTranslation("C Garage"), Garage.single.garageNameText.text);
+        Assert.NotEqual("C Garage", Garage.single.garageNameText.text);
     }
 
     /// <summary>
