@@ -38,6 +38,18 @@ public static partial class Prefabs
     }
 
     /// <summary>
+    /// The daily bonus example's canvas: the daily bonus panel, built as the garage's daily bonus widget holds it.
+    /// </summary>
+    static Canvas NewDailyBonusCanvas()
+    {
+        Canvas canvas = New<Canvas>("DailyBonusCanvas");
+        GameObject panel = New<RectTransform>("DailyBonusPanel", canvas.transform).gameObject;
+        NewDailyBonus(panel);
+        NewDayRow(panel);
+        return canvas;
+    }
+
+    /// <summary>
     /// One unlock panel per item, in the data's list order: its real-money button buys the item, and a paid
     /// purchase grants it (FirstPurchaseControl.RewardItem, its stock counted down).
     /// </summary>

@@ -121,7 +121,7 @@ public static partial class Prefabs
             hull.gameObject.AddComponent(bonuses[(int.Parse(key.Substring("carHull".Length)) - 1) % bonuses.Length]);
         }
         Register("line", New<Transform>("line"));
-        Register("DailyBonusCanvas", New<Canvas>("DailyBonusCanvas"));
+        Register("DailyBonusCanvas", NewDailyBonusCanvas());
         RegisterWidgets();
         GameObject coin = New("coin");
         coin.layer = ItemLayer;

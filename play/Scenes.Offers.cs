@@ -186,7 +186,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The daily bonus example: a button opening the daily bonus canvas, one moving the stored day back.
+    /// The daily bonus example: a button opening the daily bonus canvas, one moving the stored day back, and the
+    /// coin flight that the canvas's claims pay through.
     /// </summary>
     static void BuildDailyBonusExample()
     {
@@ -195,6 +196,8 @@ public static partial class Scenes
         DailyBonusExample example = Root<DailyBonusExample>("DailyBonusExample", typeof(Canvas));
         NewButton(example, "Open", example.OnOpen);
         NewButton(example, "OneDayLater", example.OneDayLater);
+        FlyingMoneyManage flying = Root<FlyingMoneyManage>("FlyingMoneyManage");
+        flying.paths.Add(new FlyingMoneyManage.FlyPath { type = FlyPathType.Coin, target = Child<Transform>(example, "Money", false) });
         Activate("DailyBonusExample");
     }
 

@@ -144,7 +144,8 @@ public class OfferAndScreenJobsTests : StandInTest
 
     /// <summary>
     /// The ads test screen and the daily bonus example start as scenes of their own: the ads screen's buttons log into
-    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas and moves the stored day back.
+    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas, whose claim pays day 1,
+    /// after the stored day is moved back one pays day 2 (more), and after missed days pays day 1 again.
     /// </summary>
     [Fact]
     public void ScreensOfTheirOwnStartByNameAndTheirButtonsWork()
@@ -165,13 +166,22 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(0.5f);
         Assert.Null(UnityEngine.Object.FindObjectOfType<AdsTestDemo>());
         DailyBonusExample example = UnityEngine.Object.FindObjectOfType<DailyBonusExample>();
-        PlayerPrefs.SetInt(DailyBonusControl.HasGotRewardPrefsKey, 1);
+        int coins = Main.Sington().coins;
+        Func<int> claimToday = () =>
+        {
+            StandIn.Click(Find(example, "Open"));
+            StandIn.RunFrames(1);
+            StandIn.Click(UnityEngine.Object.FindObjectsOfType<DailyBonusControl>().Last().getRewardButton.gameObject);
+            StandIn.RunSeconds(3.5f);
+            return Main.Sington().coins - coins;
+        };
+        Assert.Equal(100, claimToday());
         StandIn.Click(Find(example, "OneDayLater"));
         Assert.Equal(DateTime.Now.AddDays(-1).DayOfYear, PlayerPrefs.GetInt(DailyBonusControl.NowDayPrefsKey));
         Assert.False(DailyBonusControl.hasGot_NomalReward);
-        StandIn.Click(Find(example, "Open"));
-        StandIn.RunFrames(1);
-        Assert.NotNull(GameObject.Find("DailyBonusCanvas(Clone)"));
+        Assert.Equal(300, claimToday());
+        PlayerPrefs.SetInt(DailyBonusControl.NowDayPrefsKey, DateTime.Now.AddDays(-2).DayOfYear);
+        Assert.Equal(400, claimToday());
     }
 
     /// <summary>
