@@ -118,7 +118,37 @@ public static partial class Scenes
         }
         NewButton(window, "Hide", window.Hide);
         NewButton(ui, "WormConfigureButton", window.Show);
+        // The designer's test buttons: a kill's and a revive's small boost, a kill's and a full bar's boost charge.
+        foreach (int value in new[] { 1, 7 })
+        {
+            NewButton(window, "CarSmallBoost" + value, () => window.CarSmallBoost(value));
+        }
+        foreach (int value in new[] { 1, 10 })
+        {
+            NewButton(window, "AddCarBoost" + value, () => window.AddCarBoost(value));
+        }
+        NewButton(window, "TestSaveMe", window.TestSaveMe);
+        NewButton(window, "TestRestart", window.TestRestart);
+        NewButton(window.speedConfigureWindow, "AddAfter", window.speedConfigureWindow.AddAfterElement);
+        NewButton(window.speedConfigureWindow, "InsertBefore", window.speedConfigureWindow.InsertBeforeElement);
+        NewButton(window.speedConfigureWindow, "Delete", window.speedConfigureWindow.DeleteElement);
+        NewButton(window.distanceConfigureWindow, "AddAfter", window.distanceConfigureWindow.AddAfterElement);
+        NewButton(window.distanceConfigureWindow, "InsertBefore", window.distanceConfigureWindow.InsertBeforeElement);
+        NewButton(window.distanceConfigureWindow, "Delete", window.distanceConfigureWindow.DeleteElement);
         built.Add(window.gameObject);
+
+        // The live values, beside the window so that they show while it is scaled away and the game runs.
+        window.infoRoot = Child<Transform>(ui, "WormConfigureInfo", false);
+        window.playerFullSpeedText = Child<InputField>(window.infoRoot, "PlayerFullSpeed", false);
+        window.playerSpeedText = Child<InputField>(window.infoRoot, "PlayerSpeed", false);
+        window.bossLimitSpeedText = Child<InputField>(window.infoRoot, "BossLimitSpeed", false);
+        window.bossSpeedText = Child<InputField>(window.infoRoot, "BossSpeed", false);
+        window.distanceOffsetText = Child<InputField>(window.infoRoot, "DistanceOffset", false);
+        window.gameTimeText = Child<InputField>(window.infoRoot, "GameTime", false);
+        window.distanceText = Child<InputField>(window.infoRoot, "Distance", false);
+        window.speedIndexText = Child<InputField>(window.infoRoot, "SpeedIndex", false);
+        window.stationIndexText = Child<InputField>(window.infoRoot, "StationIndex", false);
+        built.Add(window.infoRoot.gameObject);
 
         foreach (GameObject go in built)
         {

@@ -185,8 +185,9 @@ public class OfferAndScreenJobsTests : StandInTest
     }
 
     /// <summary>
-    /// The designer's tuning window stays scaled away until its button shows it (pausing the game), switches tabs,
-    /// and its hide button closes it and resumes the game.
+    /// The designer's tuning window stays scaled away until its button shows it (pausing the game), adds a worm speed
+    /// stage by its button, takes a typed value into it, switches tabs, and its hide button closes it and resumes the
+    /// game; in the run the worm uses the typed stage, and the live field beside the window shows its speed limit.
     /// </summary>
     [Fact]
     public void TuningWindowOpensFromItsButtonPausesAndCloses()
@@ -198,7 +199,13 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(1);
         Assert.Equal(Vector3.one, window.transform.localScale);
         Assert.Equal(0f, TimeManager.scale);
-        Assert.Equal(InGame.single.worm.speedPerformanceList, window.speedConfigureWindow.elementList);
+        Worm worm = InGame.single.worm;
+        Assert.Equal(worm.speedPerformanceList, window.speedConfigureWindow.elementList);
+        StandIn.Click(Find(window.speedConfigureWindow, "AddAfter"));
+        Assert.Equal(3, worm.speedPerformanceList.Count);
+        InputField typed = window.speedConfigureWindow.speedPercentInputField;
+        typed.text = "0.2";
+        typed.onEndEdit.Invoke(typed.text);
         StandIn.Click(Find(window, "DistanceWindowTab"));
         Assert.Equal(window.transform.childCount - 1, window.distanceConfigureWindow.transform.GetSiblingIndex());
 
@@ -206,5 +213,10 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(1);
         Assert.Equal(Vector3.zero, window.transform.localScale);
         Assert.Equal(1f, TimeManager.scale);
+        PlayFromTheGarage();
+        StandIn.RunSeconds(2);
+        Assert.Equal(1, worm.speedPerformanceIndex);
+        Assert.Equal(Vector3.one, window.bossLimitSpeedText.transform.lossyScale);
+        Assert.Equal((0.2f * InGame.single.car.carSpeed + worm.speedLimitCurrentAdjustValue).ToString("f2"), window.bossLimitSpeedText.text);
     }
 }
