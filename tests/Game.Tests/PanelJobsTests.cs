@@ -103,6 +103,28 @@ public class PanelJobsTests : StandInTest
     }
 
     /// <summary>
+    /// A player who reached the first game-time goal claims it from the achievement panel: it pays once, the claim is
+    /// saved, and the bar shows the next goal.
+    /// </summary>
+    [Fact]
+    public void AReachedAchievementIsClaimedOnceAndTheNextGoalShows()
+    {
+        GDEDataManager.SetFloat("archimentMission9_currentValue", 12);
+        GDEDataManager.SetBool("archimentMission9_isUnlock", true);
+        StartInTheGarage();
+        int money = Main.Sington().coins;
+        StandIn.Click(Garage.single.uiManager.achievementButton.gameObject);
+        StandIn.RunSeconds(2);
+        MissionBar bar = Array.Find(Open(WidgetName.AchievementPanel).GetComponentsInChildren<MissionBar>(), b => b.missionData[0].Key == "archimentMission9");
+        StandIn.Click(bar.claimButton.gameObject);
+        StandIn.RunSeconds(1);
+        StandIn.Click(bar.claimButton.gameObject);
+        Assert.Equal(money + 500, Main.Sington().coins);
+        Assert.True(GDEDataManager.GetBool("archimentMission9_isReward", false));
+        Assert.Equal("0/60", bar.goal.text);
+    }
+
+    /// <summary>
     /// The prize wheel (opened by the designer's PushTest) spun with a ticket pays its prize into the balance
     /// even when the player closes it as soon as Close shows again.
     /// </summary>
