@@ -544,6 +544,46 @@ public class DesignerToolsTests : StandInTest
     }
 
     [Fact]
+    public void RoadAndBgCtrlMenus_SortADesignersRoadIntoSlopesAndFlyItemsIntoChanceBands()
+    {
+        var road = new GameObject("Hill").AddComponent<Road>();
+        road.path = road.gameObject.AddComponent<Ferr2D_Path>();
+        road.path.pathVerts = new List<Vector2> { new Vector2(0, 0), new Vector2(10, 0), new Vector2(12, 3), new Vector2(14, 0), new Vector2(24, 7), new Vector2(34, 7) };
+        road.terrain = road.gameObject.AddComponent<Ferr2DT_PathTerrain>();
+
+        road.CaculateSegmentState();
+
+        Assert.Equal("(0,10,Flat)(10,12,abruptSlopeUp)(12,14,abruptSlopeDown)(14,24,SmoothSlope)(24,34,Flat)", string.Concat(road.roadSegmentState.ConvertAll(r => r.ToString())));
+        Assert.Equal("(0,10,Flat)(14,34,SmoothSlope)", string.Concat(road.smoothSegments.ConvertAll(r => r.ToString())));
+
+        var bg = new GameObject("BgCtrl").AddComponent<BgCtrl>();
+        bg.flyItemPrefabs = new[] { StandIn.NewPrefab("Nos"), StandIn.NewPrefab("Gun") };
+        bg.flyItemPrefabs[0].AddComponent<FlyItem>().change = 1;
+        bg.flyItemPrefabs[1].AddComponent<FlyItem>().change = 3;
+        System.Func<int> gunsIn1000 = () =>
+        {
+            int guns = 0;
+            for (int i = 0; i < 1000; i++)
+            {
+                guns += bg.GetItem() == bg.flyItemPrefabs[1] ? 1 : 0;
+            }
+            return guns;
+        };
+
+        bg.CaculateItemChange();
+        Assert.Equal(new List<float> { 1, 3 }, bg.flyItemChanceList);
+        Assert.InRange(gunsIn1000(), 700, 800);
+
+        bg.flyItemChanceList[0] = 0.2f;
+        bg.flyItemChanceList[1] = 0.3f;
+        bg.CaculateItemChange();
+        Assert.InRange(gunsIn1000(), 250, 350);
+        bg.recaculateFlyItemChange = true;
+        bg.CaculateItemChange();
+        Assert.InRange(gunsIn1000(), 550, 650);
+    }
+
+    [Fact]
     public void InvokeRepeatingEvent_FiresAfterDelayThenEveryIntervalAndLogsErrors()
     {
         var repeat = new GameObject("Spawner").AddComponent<InvokeRepeatingEvent>();
