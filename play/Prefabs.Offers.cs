@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The contents of the shop, first-purchase, setting and cover widgets.
+/// The contents of the shop, first-purchase, setting and cover widgets, and the daily bonus example's canvas.
 /// </summary>
 public static partial class Prefabs
 {
