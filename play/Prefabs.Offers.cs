@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The contents of the shop, first-purchase, setting and cover widgets.
+/// The contents of the shop, first-purchase, setting and cover widgets, and the daily bonus example's canvas.
 /// </summary>
 public static partial class Prefabs
 {
@@ -35,6 +35,18 @@ public static partial class Prefabs
         UnlockItems(Widget(WidgetName.FirstPurchasePanel), firstPurchase, "FirstPurchase");
         NewSettings(Widget(WidgetName.SettingPanel));
         NewMoreGames(Widget(WidgetName.Cover));
+    }
+
+    /// <summary>
+    /// The daily bonus example's canvas: the daily bonus panel, built as the garage's daily bonus widget holds it.
+    /// </summary>
+    static Canvas NewDailyBonusCanvas()
+    {
+        Canvas canvas = New<Canvas>("DailyBonusCanvas");
+        GameObject panel = New<RectTransform>("DailyBonusPanel", canvas.transform).gameObject;
+        NewDailyBonus(panel);
+        NewDayRow(panel);
+        return canvas;
     }
 
     /// <summary>

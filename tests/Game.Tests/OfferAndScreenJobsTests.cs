@@ -151,7 +151,8 @@ public class OfferAndScreenJobsTests : StandInTest
 
     /// <summary>
     /// The ads test screen and the daily bonus example start as scenes of their own: the ads screen's buttons log into
-    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas and moves the stored day back.
+    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas, whose claim pays day 1,
+    /// after the stored day is moved back one pays day 2 (more), and after missed days pays day 1 again.
     /// </summary>
     [Fact]
     public void ScreensOfTheirOwnStartByNameAndTheirButtonsWork()
@@ -172,18 +173,28 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(0.5f);
         Assert.Null(UnityEngine.Object.FindObjectOfType<AdsTestDemo>());
         DailyBonusExample example = UnityEngine.Object.FindObjectOfType<DailyBonusExample>();
-        PlayerPrefs.SetInt(DailyBonusControl.HasGotRewardPrefsKey, 1);
+        int coins = Main.Sington().coins;
+        Func<int> claimToday = () =>
+        {
+            StandIn.Click(Find(example, "Open"));
+            StandIn.RunFrames(1);
+            StandIn.Click(UnityEngine.Object.FindObjectsOfType<DailyBonusControl>().Last().getRewardButton.gameObject);
+            StandIn.RunSeconds(3.5f);
+            return Main.Sington().coins - coins;
+        };
+        Assert.Equal(100, claimToday());
         StandIn.Click(Find(example, "OneDayLater"));
         Assert.Equal(DateTime.Now.AddDays(-1).DayOfYear, PlayerPrefs.GetInt(DailyBonusControl.NowDayPrefsKey));
         Assert.False(DailyBonusControl.hasGot_NomalReward);
-        StandIn.Click(Find(example, "Open"));
-        StandIn.RunFrames(1);
-        Assert.NotNull(GameObject.Find("DailyBonusCanvas(Clone)"));
+        Assert.Equal(300, claimToday());
+        PlayerPrefs.SetInt(DailyBonusControl.NowDayPrefsKey, DateTime.Now.AddDays(-2).DayOfYear);
+        Assert.Equal(400, claimToday());
     }
 
     /// <summary>
-    /// The designer's tuning window stays scaled away until its button shows it (pausing the game), switches tabs,
-    /// and its hide button closes it and resumes the game.
+    /// The designer's tuning window stays scaled away until its button shows it (pausing the game), adds a worm speed
+    /// stage by its button, takes a typed value into it, switches tabs, and its hide button closes it and resumes the
+    /// game; in the run the worm uses the typed stage, and the live field beside the window shows its speed limit.
     /// </summary>
     [Fact]
     public void TuningWindowOpensFromItsButtonPausesAndCloses()
@@ -195,7 +206,13 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(1);
         Assert.Equal(Vector3.one, window.transform.localScale);
         Assert.Equal(0f, TimeManager.scale);
-        Assert.Equal(InGame.single.worm.speedPerformanceList, window.speedConfigureWindow.elementList);
+        Worm worm = InGame.single.worm;
+        Assert.Equal(worm.speedPerformanceList, window.speedConfigureWindow.elementList);
+        StandIn.Click(Find(window.speedConfigureWindow, "AddAfter"));
+        Assert.Equal(3, worm.speedPerformanceList.Count);
+        InputField typed = window.speedConfigureWindow.speedPercentInputField;
+        typed.text = "0.2";
+        typed.onEndEdit.Invoke(typed.text);
         StandIn.Click(Find(window, "DistanceWindowTab"));
         Assert.Equal(window.transform.childCount - 1, window.distanceConfigureWindow.transform.GetSiblingIndex());
 
@@ -203,5 +220,10 @@ public class OfferAndScreenJobsTests : StandInTest
         StandIn.RunSeconds(1);
         Assert.Equal(Vector3.zero, window.transform.localScale);
         Assert.Equal(1f, TimeManager.scale);
+        PlayFromTheGarage();
+        StandIn.RunSeconds(2);
+        Assert.Equal(1, worm.speedPerformanceIndex);
+        Assert.Equal(Vector3.one, window.bossLimitSpeedText.transform.lossyScale);
+        Assert.Equal((0.2f * InGame.single.car.carSpeed + worm.speedLimitCurrentAdjustValue).ToString("f2"), window.bossLimitSpeedText.text);
     }
 }
