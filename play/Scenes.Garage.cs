@@ -123,8 +123,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// What the tutorials' finish events lead on to: the customisation views, and the fold-out menu, which then folds
-    /// by itself, and the achievement button's tutorial.
+    /// What the tutorials' finish events lead on to: the customisation views; the fold-out menu, held open for the
+    /// achievement button's tutorial, after which it folds by itself again.
     /// </summary>
     static Dictionary<InGameTutorial.TutorialTarget, UnityEngine.Events.UnityAction> TutorialLeads(Garage garage)
     {
@@ -133,7 +133,8 @@ public static partial class Scenes
             { InGameTutorial.TutorialTarget.ChangeGunCustom, garage.OpenGunCustomView },
             { InGameTutorial.TutorialTarget.ChangeSawCustom, garage.OpenSawCustomView },
             { InGameTutorial.TutorialTarget.ChangeUpgradeCustom, garage.OpenUpgradeCustomView },
-            { InGameTutorial.TutorialTarget.MenuButton, () => { garageMenu.OpenForTutorail(); garageMenu.SetFinishTutorialFlag(); garage.CheckAndShowAchievementButtonTutorial(); } },
+            { InGameTutorial.TutorialTarget.MenuButton, () => { garageMenu.OpenForTutorail(); garage.CheckAndShowAchievementButtonTutorial(); } },
+            { InGameTutorial.TutorialTarget.AchievementButton, () => garageMenu.SetFinishTutorialFlag() },
         };
     }
 

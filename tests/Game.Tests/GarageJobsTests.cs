@@ -216,8 +216,8 @@ public class GarageJobsTests : StandInTest
 
     /// <summary>
     /// The cover leaves on a tap and the garage goes on as with no cover on top: with an achievement to claim the
-    /// menu tutorial shows, and its hint opens the fold-out menu, which folds by itself, and the achievement button's
-    /// tutorial follows; else the daily bonus opens by itself, but not over a customisation hint waiting under the cover.
+    /// menu tutorial shows, and its hint opens the fold-out menu, held open for the achievement button's tutorial that
+    /// follows, after which it folds by itself; else the daily bonus opens by itself, but not over a customisation hint waiting under the cover.
     /// </summary>
     [Fact]
     public void ATapTakesTheCoverOffAndTheGarageGoesOnToTheMenuTutorialOrTheDailyBonus()
@@ -247,10 +247,13 @@ public class GarageJobsTests : StandInTest
         StandIn.Click(hint);
         StandIn.RunSeconds(0.5f);
         MenuButton menu = UnityEngine.Object.FindObjectOfType<MenuButton>();
+        StandIn.RunSeconds(menu.delayFoldSecond);
         Assert.True(menu.isOpen);
+        hint = Hint(InGameTutorial.TutorialTarget.AchievementButton);
+        Assert.True(hint.activeSelf);
+        StandIn.Click(hint);
         StandIn.RunSeconds(menu.delayFoldSecond);
         Assert.False(menu.isOpen);
-        Assert.True(Hint(InGameTutorial.TutorialTarget.AchievementButton).activeSelf);
     }
 
     /// <summary>
