@@ -169,12 +169,22 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The HUD's steering buttons and distance format, and the results' reward comparison: the watched ad
-    /// takes the extra reward, "no thanks" keeps the normal one; either closes the comparison.
+    /// The HUD, under the run's root that the game shows and hides with the run: the pause, fire and NOS buttons,
+    /// the steering buttons, the boost bar and the coin counter that flip coins fly to; the distance format, and the
+    /// results' reward comparison: the watched ad takes the extra reward, "no thanks" keeps the normal one; either
+    /// closes the comparison.
     /// </summary>
     static void BuildHud(GameUI ui)
     {
-        ui.balanceButtons = new List<GameObject> { Held(ui, "Left", ui.OnLeftDown, ui.OnLeftUp), Held(ui, "Right", ui.OnRightDown, ui.OnRightUp) };
+        ui.gameRun = Child<ScaleHideAndShow>(ui, "GameRun", false);
+        GameObject hud = ui.gameRun.itemRoot = Child<Transform>(ui.gameRun, "Items", false).gameObject;
+        ui.pauseButton = PanelButton(hud, "PauseButton");
+        ui.fireButton = PanelButton(hud, "FireButton");
+        ui.nosButton = PanelButton(hud, "NosButton");
+        ui.balanceButtons = new List<GameObject> { Held(hud.transform, "Left", ui.OnLeftDown, ui.OnLeftUp), Held(hud.transform, "Right", ui.OnRightDown, ui.OnRightUp) };
+        ui.boostBar = Child<UnityEngine.UI.Image>(hud.transform, "BoostBar", false);
+        ui.coinstxt = Child<UnityEngine.UI.Text>(hud.transform, "Coins", false);
+        ui.coinstxt.gameObject.AddComponent<FinalPosition>().positionType = FinalPosition.PositionType.Money;
         ui.distanceValueFormat = Child<UnityEngine.UI.Text>(ui, "DistanceFormat", false);
         ui.distanceValueFormat.text = "{0}m";
         AdditionResultReward compare = ui.additionResultReward = Child<AdditionResultReward>(ui, "ResultCompare");
@@ -285,11 +295,7 @@ public static partial class Scenes
         worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 0.35f, speedMinPercent = 0.25f });
         worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { timeStart = 60f, distanceStart = 100f, speedMaxPercent = 0.55f, speedMinPercent = 0.4f });
         Root<SoundSetting>("SoundSetting");
-        FlyingMoneyManage flying = Root<FlyingMoneyManage>("FlyingMoneyManage");
-        foreach (FlyPathType type in Enum.GetValues(typeof(FlyPathType)))
-        {
-            flying.paths.Add(new FlyingMoneyManage.FlyPath { type = type, target = Child<Transform>(flying, type.ToString(), false) });
-        }
+        Root<FlyingMoneyManage>("FlyingMoneyManage").paths.Add(new FlyingMoneyManage.FlyPath { type = FlyPathType.BoostUse, target = ui.boostBar.transform });
         BuildRedDots(Root<GarageUnlockCheck>("GarageUnlockCheck"), garage);
         Root<UIParticlesManage>("UIParticlesManage");
         Root<InfoWindowsCtrl>("InfoWindowsCtrl");

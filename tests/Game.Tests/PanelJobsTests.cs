@@ -82,7 +82,7 @@ public class PanelJobsTests : StandInTest
         StandIn.RunSeconds(0.5f);
 
         PlayFromTheGarage();
-        StandIn.RunSeconds(3);
+        StandIn.RunSeconds(7);
         StandIn.Click(InGame.single.ui.pauseButton.gameObject);
         StandIn.RunSeconds(1);
         StandIn.Click(InGame.single.ui.exitGame_Pause.gameObject);
@@ -153,5 +153,30 @@ public class PanelJobsTests : StandInTest
         Assert.InRange(int.Parse(money.text), 1001, Main.Sington().coins);
         StandIn.Click(Garage.single.BuyCarLock.cashBuyCarButton.gameObject);
         Assert.True(Main.Sington().GetCarDataList()[4].isUnlock);
+    }
+
+    /// <summary>
+    /// The daily bonus claim's coin flies from the panel up to the garage's balance, which takes the day's coins as
+    /// it lands.
+    /// </summary>
+    [Fact]
+    public void DailyBonusCoinFliesToTheBalance()
+    {
+        StartInTheGarage();
+        StandIn.Click(Garage.single.uiManager.dailyBonusButton.gameObject);
+        StandIn.RunSeconds(0.5f);
+        Widget bonus = Open(WidgetName.DailyBonusPanel);
+        StandIn.Click(bonus.GetComponent<DailyBonusControl>().getRewardButton.gameObject);
+        StandIn.RunFrames(1);
+        Transform coin = bonus.transform.Find("cashIcon(Clone)");
+        Vector3 last = coin.position;
+        while (coin != null)
+        {
+            last = coin.position;
+            StandIn.RunFrames(1);
+        }
+        Vector3 balance = Garage.single.uiManager.garageRoot.itemRoot.transform.Find("MoneyShow").position;
+        Assert.True(Vector3.Distance(balance, last) < 1f, "coin ends at " + last + ", balance at " + balance);
+        Assert.Equal(1100, Main.Sington().coins);
     }
 }

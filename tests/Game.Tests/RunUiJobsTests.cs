@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using BRAVONIA.UI;
-using milaTor.Widget;
 using UnityEngine;
 using Xunit;
 using Target = InGameTutorial.TutorialTarget;
@@ -114,9 +113,9 @@ public class RunUiJobsTests : StandInTest
     }
 
     /// <summary>
-    /// Pause: its buttons show only on the pause panel; the run stands still until Continue. Pausing as the worm
-    /// catches the car and going to the garage throws the run away: no save-me over the garage. Exiting the next run
-    /// from pause shows the results with the exit's items.
+    /// Pause, once the worm's intro is over: its buttons show only on the pause panel; the run stands still until
+    /// Continue. Exiting from pause shows the results with the exit's items. In the next run, once the worm has
+    /// caught the car, the pause button is gone with the rest of the HUD: a tap on it pauses nothing.
     /// </summary>
     [Fact]
     public void PauseResumesGoesToTheGarageOrExitsTheRun()
@@ -124,7 +123,7 @@ public class RunUiJobsTests : StandInTest
         PlayAsPlayerWhoHasNotSeen();
         InGame game = InGame.single;
         GameUI ui = game.ui;
-        StandIn.RunSeconds(3);
+        Assert.True(RunUntil(() => game.gameCamera.cameraState == GameCamera.CameraState.CarRuning, 10));
         Assert.Equal(InGame.GameState.Run, game.gamestate);
         Assert.False(ui.continue_Pause.gameObject.activeInHierarchy || ui.garage_Pause.gameObject.activeInHierarchy);
 
@@ -139,23 +138,21 @@ public class RunUiJobsTests : StandInTest
         Assert.False(ui.pause.activeSelf);
         Assert.True(game.car.transform.position.x > x + 5);
 
-        game.worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 3f, speedMinPercent = 2f });
-        Assert.True(RunUntil(() => game.gamestate == InGame.GameState.GameOver, 40), Scenes.Status());
-        StandIn.Click(ui.pauseButton.gameObject);
-        StandIn.RunSeconds(1);
-        StandIn.Click(ui.garage_Pause.gameObject);
-        StandIn.RunSeconds(6);
-        Assert.Equal(InGame.GameState.InGarage, game.gamestate);
-        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel));
-        Assert.False(ui.pause.activeSelf || ui.gameOver.activeSelf);
-
-        PlayFromTheGarage();
-        StandIn.RunSeconds(2);
         StandIn.Click(ui.pauseButton.gameObject);
         StandIn.RunSeconds(1);
         StandIn.Click(ui.exitGame_Pause.gameObject);
         StandIn.RunSeconds(1);
         Assert.True(ui.gameOver.activeSelf && !ui.pause.activeSelf);
         Assert.True(ui.garageButton_Over_withoutAd.gameObject.activeSelf && !ui.restartButton_Over.gameObject.activeSelf);
+
+        StandIn.Click(ui.garageButton_Over_withoutAd.gameObject);
+        StandIn.RunSeconds(4);
+        PlayFromTheGarage();
+        Assert.True(RunUntil(() => game.gameCamera.cameraState == GameCamera.CameraState.CarRuning, 10));
+        game.worm.speedPerformanceList.Add(new Lastbullets.Ingames.Utils.WormSpeedConfigure { speedMaxPercent = 3f, speedMinPercent = 2f });
+        Assert.True(RunUntil(() => game.gamestate == InGame.GameState.GameOver, 40), Scenes.Status());
+        StandIn.Click(ui.pauseButton.gameObject);
+        StandIn.RunSeconds(1);
+        Assert.False(ui.pause.activeSelf);
     }
 }
