@@ -12,10 +12,11 @@ public static partial class Scenes
 {
     static void BuildRunUi(GameUI ui, GameCamera gameCamera, Worm worm, BgCtrl bgCtrl, Station station)
     {
-        // The intro camera looks ahead of the worm's head, so the worm and the car it chases are both in view;
+        // The intro camera looks ahead of the worm's head, so the worm and the car it chases are both in view, and
+        // stands as high over the road as the running view, so the fly items sent in below it cross above the road;
         // at the catch it centres on the worm.
         gameCamera.wormCameraPosition = Child<Transform>(worm, "CameraPoint", false);
-        gameCamera.wormCameraPosition.localPosition = new Vector3(9f, 2f, 0f);
+        gameCamera.wormCameraPosition.localPosition = new Vector3(9f, 6f, 0f);
         gameCamera.wormCenterPosition = Child<Transform>(worm, "CenterPoint", false);
         gameCamera.wormCenterPosition.localPosition = new Vector3(0f, 2f, 0f);
         for (int i = 1; i <= 3; i++)
