@@ -29,10 +29,14 @@ public class RunPickupTests : StandInTest
         Play();
         Item dropped = null;
         bool taken = false;
-        for (int i = 0; i < 240 && !taken && InGame.single.gamestate == InGame.GameState.Run; i++)
+        // The fire button four times a second; the boost is watched every frame, as one dropped on the car goes at once.
+        for (int i = 0; i < 3600 && !taken && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
-            StandIn.Click(InGame.single.ui.fireButton.gameObject);
-            StandIn.RunSeconds(0.25f);
+            if (i % 15 == 0)
+            {
+                StandIn.Click(InGame.single.ui.fireButton.gameObject);
+            }
+            StandIn.RunFrames(1);
             taken = dropped is object && dropped == null && InGame.single.car.nowSmallBoostTime > 0f;
             foreach (Item item in Object.FindObjectsOfType<Item>())
             {
