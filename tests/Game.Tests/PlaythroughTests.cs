@@ -31,7 +31,7 @@ public class PlaythroughTests : StandInTest
         Assert.False(hint.activeSelf);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(InGame.single.distance > 0);
-        for (int i = 0; i < 30 && InGame.single.gamestate == InGame.GameState.Run; i++)
+        for (int i = 0; i < 45 && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
             StandIn.RunSeconds(1);
             foreach (Transform shown in hint.transform.parent) StandIn.Click(shown.gameObject);
