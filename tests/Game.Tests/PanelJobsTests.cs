@@ -115,6 +115,7 @@ public class PanelJobsTests : StandInTest
         GDEDataManager.SetBool("archimentMission9_isUnlock", true);
         StartInTheGarage();
         int money = Main.Sington().coins;
+        OpenTheGarageMenu();
         StandIn.Click(Garage.single.uiManager.achievementButton.gameObject);
         StandIn.RunSeconds(2);
         MissionBar bar = Array.Find(Open(WidgetName.AchievementPanel).GetComponentsInChildren<MissionBar>(), b => b.missionData[0].Key == "archimentMission9");
@@ -187,6 +188,7 @@ public class PanelJobsTests : StandInTest
     public void DailyBonusCoinFliesToTheBalance()
     {
         StartInTheGarage();
+        OpenTheGarageMenu();
         StandIn.Click(Garage.single.uiManager.dailyBonusButton.gameObject);
         StandIn.RunSeconds(0.5f);
         Widget bonus = Open(WidgetName.DailyBonusPanel);
