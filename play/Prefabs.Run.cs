@@ -97,7 +97,13 @@ public static partial class Prefabs
         }
 
         NewFlyItem(flyItems[0].GetComponent<FlyItem>());
-        egg.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
+        // The whole egg hits the car; the broken one meets the road only.
+        egg.normalState = New("normalState", egg.transform);
+        egg.normalState.AddComponent<CircleCollider2D>().radius = 0.4f;
+        egg.breakState = New("breakState", egg.transform);
+        egg.breakState.layer = OnlyWithRoadLayer;
+        egg.breakState.AddComponent<CircleCollider2D>().radius = 0.4f;
+        egg.breakState.SetActive(false);
         GameObject shell = New("eggAnimatte", egg.transform);
         shell.layer = ZombieLayer;
         CircleCollider2D shellCollider = shell.AddComponent<CircleCollider2D>();

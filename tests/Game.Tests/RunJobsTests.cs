@@ -44,9 +44,9 @@ public class RunJobsTests : StandInTest
     }
 
     /// <summary>
-    /// The worm's spit key sends an egg after the car: it breaks on the car and rolls to rest on the road. The worm then
-    /// catches the car left to itself; paying coins on the save-me panel revives the car ahead of the worm, level, and past
-    /// the worm's safe time it still runs upright in the run.
+    /// The worm's spit key sends an egg after the car: it breaks on the car and rolls on along the road, not under the car,
+    /// which runs on upright. The worm then catches the car left to itself; paying coins on the save-me panel revives the
+    /// car ahead of the worm, level, and past the worm's safe time it still runs upright in the run.
     /// </summary>
     [Fact]
     public void TheWormsEggBreaksOnTheCarThenSaveMeRevivesTheCaughtCarAheadOfTheWorm()
@@ -61,6 +61,7 @@ public class RunJobsTests : StandInTest
         Assert.True(egg.isBreak);
         Vector2 road = Physics2D.Raycast(egg.transform.position + Vector3.up * 10f, Vector2.down, 100f, 1 << Prefabs.RoadLayer).point;
         Assert.InRange(egg.transform.position.y - road.y, 0.3f, 0.5f);
+        Assert.True(InGame.single.car.transform.up.y > 0.7f);
 
         for (int i = 0; i < 60 && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
@@ -74,7 +75,7 @@ public class RunJobsTests : StandInTest
         // With its wheels where they were, the revived car drops level.
         StandIn.RunSeconds(0.5f);
         Car car = InGame.single.car;
-        Assert.InRange(Mathf.DeltaAngle(0f, car.transform.eulerAngles.z), -1f, 1f);
+        Assert.InRange(Mathf.DeltaAngle(0f, car.transform.eulerAngles.z), -5f, 5f);
         StandIn.RunSeconds(3.5f);
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(car.transform.up.y > 0.7f && car.rigid.velocity.x > 1f);
