@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using BRAVONIA.UI;
+using milaTor.Widget;
 using UnityEngine;
 using Xunit;
 using Target = InGameTutorial.TutorialTarget;
@@ -114,8 +115,9 @@ public class RunUiJobsTests : StandInTest
 
     /// <summary>
     /// Pause, once the worm's intro is over: its buttons show only on the pause panel; the run stands still until
-    /// Continue. Exiting from pause shows the results with the exit's items. In the next run, once the worm has
-    /// caught the car, the pause button is gone with the rest of the HUD: a tap on it pauses nothing.
+    /// Continue. Going to the garage from pause throws the run away: no save-me or results over the garage. Exiting
+    /// the next run from pause shows the results with the exit's items. In the run after, once the worm has caught
+    /// the car, the pause button is gone with the rest of the HUD: a tap on it pauses nothing.
     /// </summary>
     [Fact]
     public void PauseResumesGoesToTheGarageOrExitsTheRun()
@@ -138,6 +140,16 @@ public class RunUiJobsTests : StandInTest
         Assert.False(ui.pause.activeSelf);
         Assert.True(game.car.transform.position.x > x + 5);
 
+        StandIn.Click(ui.pauseButton.gameObject);
+        StandIn.RunSeconds(1);
+        StandIn.Click(ui.garage_Pause.gameObject);
+        StandIn.RunSeconds(6);
+        Assert.Equal(InGame.GameState.InGarage, game.gamestate);
+        Assert.Null(WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel));
+        Assert.False(ui.pause.activeSelf || ui.gameOver.activeSelf);
+
+        PlayFromTheGarage();
+        Assert.True(RunUntil(() => game.gameCamera.cameraState == GameCamera.CameraState.CarRuning, 10));
         StandIn.Click(ui.pauseButton.gameObject);
         StandIn.RunSeconds(1);
         StandIn.Click(ui.exitGame_Pause.gameObject);
