@@ -123,8 +123,9 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// What the tutorials' finish events lead on to: the customisation views; the fold-out menu, held open for the
-    /// achievement button's tutorial, after which it folds by itself again.
+    /// What the tutorials' finish events lead on to: the customisation views; each upgrade tutorial to the next, the
+    /// last to the start hint, which plays; the fold-out menu, held open for the achievement button's tutorial, whose
+    /// finish opens the achievement panel and lets the menu fold by itself again.
     /// </summary>
     static Dictionary<InGameTutorial.TutorialTarget, UnityEngine.Events.UnityAction> TutorialLeads(Garage garage)
     {
@@ -134,7 +135,13 @@ public static partial class Scenes
             { InGameTutorial.TutorialTarget.ChangeSawCustom, garage.OpenSawCustomView },
             { InGameTutorial.TutorialTarget.ChangeUpgradeCustom, garage.OpenUpgradeCustomView },
             { InGameTutorial.TutorialTarget.MenuButton, () => { garageMenu.OpenForTutorail(); garage.CheckAndShowAchievementButtonTutorial(); } },
-            { InGameTutorial.TutorialTarget.AchievementButton, () => garageMenu.SetFinishTutorialFlag() },
+            { InGameTutorial.TutorialTarget.AchievementButton, () => { garageMenu.SetFinishTutorialFlag(); garage.uiManager.OnAchievementButton(); } },
+            { InGameTutorial.TutorialTarget.UpgradeWheel, garage.CheckInitShowUpgradeTutorial_Moto },
+            { InGameTutorial.TutorialTarget.UpgradeMoto, garage.CheckInitShowUpgradeTutorial_Nos },
+            { InGameTutorial.TutorialTarget.UpgradeNos, garage.CheckInitShowUpgradeTutorial_Rotation },
+            { InGameTutorial.TutorialTarget.UpgradeRotation, garage.CheckInitShowUpgradeTutorial_Luck },
+            { InGameTutorial.TutorialTarget.UpgradeLuck, garage.CheckAndShowGameStartAfterUpgradeTutorial },
+            { InGameTutorial.TutorialTarget.GameStartAfterUpgrade, garage.OnPlay },
         };
     }
 

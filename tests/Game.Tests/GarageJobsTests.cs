@@ -217,7 +217,7 @@ public class GarageJobsTests : StandInTest
     /// <summary>
     /// The cover leaves on a tap and the garage goes on as with no cover on top: with an achievement to claim the
     /// menu tutorial shows, and its hint opens the fold-out menu, held open for the achievement button's tutorial that
-    /// follows, after which it folds by itself; else the daily bonus opens by itself, but not over a customisation hint waiting under the cover.
+    /// follows, whose hint opens the achievement panel, after which the menu folds by itself; else the daily bonus opens by itself, but not over a customisation hint waiting under the cover.
     /// </summary>
     [Fact]
     public void ATapTakesTheCoverOffAndTheGarageGoesOnToTheMenuTutorialOrTheDailyBonus()
@@ -252,8 +252,38 @@ public class GarageJobsTests : StandInTest
         hint = Hint(InGameTutorial.TutorialTarget.AchievementButton);
         Assert.True(hint.activeSelf);
         StandIn.Click(hint);
+        Assert.NotNull(Open(WidgetName.AchievementPanel));
         StandIn.RunSeconds(menu.delayFoldSecond);
         Assert.False(menu.isOpen);
+    }
+
+    /// <summary>
+    /// The upgrade tutorials follow one another: each hint is taken with the refit's buy button, the next shows, and
+    /// after the last the start hint sets off the run, in which the flip tutorial may come.
+    /// </summary>
+    [Fact]
+    public void TheUpgradeHintsFollowOneAnotherIntoTheRun()
+    {
+        var upgrades = new[] { InGameTutorial.TutorialTarget.UpgradeWheel, InGameTutorial.TutorialTarget.UpgradeMoto, InGameTutorial.TutorialTarget.UpgradeNos, InGameTutorial.TutorialTarget.UpgradeRotation, InGameTutorial.TutorialTarget.UpgradeLuck };
+        Garage garage = Enter(1000, InGameTutorial.TutorialTarget.ChangeUpgradeCustom, InGameTutorial.TutorialTarget.GameStartAfterUpgrade,
+            upgrades[0], upgrades[1], upgrades[2], upgrades[3], upgrades[4]);
+        TapCover();
+        StandIn.RunSeconds(2);
+        StandIn.Click(Hint(InGameTutorial.TutorialTarget.ChangeUpgradeCustom));
+        foreach (InGameTutorial.TutorialTarget upgrade in upgrades)
+        {
+            StandIn.RunSeconds(2);
+            Assert.True(Hint(upgrade).activeSelf, upgrade.ToString());
+            StandIn.Click(garage.refitBuyButton.cashBuyButton.gameObject);
+        }
+        StandIn.RunSeconds(2);
+        Assert.All(garage.upgradePanel.upgradeButtons, b => Assert.Equal(5, b.NowLevel));
+        Assert.False(InGameTutorial.CheckTutorialTrigger(InGameTutorial.TutorialTarget.UpgradeRotation));
+        StandIn.Click(Hint(InGameTutorial.TutorialTarget.GameStartAfterUpgrade));
+        StandIn.RunSeconds(0.5f);
+        StandIn.Click(Open(WidgetName.PetBuyPanel).GetComponent<PetBuyPanel>().goButton.gameObject);
+        StandIn.RunSeconds(2);
+        Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
     }
 
     /// <summary>
