@@ -82,7 +82,8 @@ public class RunUiJobsTests : StandInTest
 
     /// <summary>
     /// The tutorials on the tutorial road: the steering stays hidden until the car flies off the first jump and the
-    /// balance tutorial shows it; holding Left then turns the car over backwards, a back flip on landing. On the next
+    /// balance tutorial shows it; holding Left then turns the car over backwards, a back flip on landing; a tap on Fire
+    /// meanwhile shoots, and Left's release still stops the turning. On the next
     /// jump the flip tutorial's hint leads to the left hint, which flips the car backwards, and higher up the right
     /// hint, which flips it forwards.
     /// </summary>
@@ -98,7 +99,9 @@ public class RunUiJobsTests : StandInTest
         ClickHint(Target.Blance);
         StandIn.PointerDown(game.ui.balanceButtons[0]);
         Assert.True(RunUntil(() => game.nowBackFilp > 0, 2));
+        StandIn.Click(game.ui.fireButton.gameObject);
         StandIn.PointerUp(game.ui.balanceButtons[0]);
+        Assert.True(RunUntil(() => game.car.gun.isInCD, 1) && game.ui.dir == 0);
         Assert.True(RunUntil(() => game.car.isground, 3));
         StandIn.RunSeconds(0.1f);
         Assert.Equal(1, Mission(m => m.nowBackFilp));

@@ -1,19 +1,21 @@
 // Stand-in for the Unity engine: the host's pointer input to the UI (what Unity's input module does).
 using System;
+using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
     public static partial class StandIn
     {
-        static PointerEventData s_Press;
+        // A press for each pressed object, as Unity keeps one for each pointer: a release reaches its own press.
+        static readonly Dictionary<GameObject, PointerEventData> s_Presses = new Dictionary<GameObject, PointerEventData>();
 
-        internal static bool UIPointerDown => s_Press != null;
+        internal static bool UIPointerDown => s_Presses.Count > 0;
 
         static partial void ResetUI()
         {
             EventSystem.current = null;
-            s_Press = null;
+            s_Presses.Clear();
         }
 
         // A press and release on go: PointerDown, PointerUp, then PointerClick if the same object takes both.
@@ -37,14 +39,12 @@ namespace UnityEngine
             data.rawPointerPress = go;
             GameObject pressed = ExecuteHierarchy<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d));
             data.pointerPress = pressed != null ? pressed : HandlerOf<IPointerClickHandler>(go);
-            s_Press = data;
+            s_Presses[go] = data;
         }
 
         public static void PointerUp(GameObject go)
         {
-            PointerEventData data = s_Press;
-            s_Press = null;
-            if (data == null || data.pointerPress == null)
+            if (go == null || !s_Presses.Remove(go, out PointerEventData data) || data.pointerPress == null)
             {
                 return;
             }
