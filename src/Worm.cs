@@ -12,7 +12,7 @@ public class Worm :GameDataInit {
 
     /// <summary>
     /// Snapshots each entry's freeEmergencyCount into freeEmergencyValues so SetExData can restore
-    /// them by index; the restore relies on speedPerformanceList keeping the same order and length.
+    /// them by index; the restore relies on speedPerformanceList keeping the same order, up to the shorter list's length.
     /// </summary>
     public override void GetExData() {
         base.GetExData ();
@@ -26,7 +26,7 @@ public class Worm :GameDataInit {
 
     public override void SetExData(List<EasyPrefabsStringData> list) {
         base.SetExData (list);
-        for (int i = 0; i < speedPerformanceList.Count; i++) {
+        for (int i = 0; i < speedPerformanceList.Count && i < freeEmergencyValues.Count; i++) {
             // Index i reads the value captured in GetExData, so GetExData must run before this.
             speedPerformanceList[i].freeEmergencyCount = freeEmergencyValues[i];
         }

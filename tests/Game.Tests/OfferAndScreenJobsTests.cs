@@ -194,7 +194,8 @@ public class OfferAndScreenJobsTests : StandInTest
     /// <summary>
     /// The designer's tuning window stays scaled away until its button shows it (pausing the game), adds a worm speed
     /// stage by its button, takes a typed value into it, switches tabs, and its hide button closes it and resumes the
-    /// game; in the run the worm uses the typed stage, and the live field beside the window shows its speed limit.
+    /// game; in the run the worm uses the typed stage, and the live field beside the window shows its speed limit; the
+    /// window's restart button then brings the garage back.
     /// </summary>
     [Fact]
     public void TuningWindowOpensFromItsButtonPausesAndCloses()
@@ -225,5 +226,11 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal(1, worm.speedPerformanceIndex);
         Assert.Equal(Vector3.one, window.bossLimitSpeedText.transform.lossyScale);
         Assert.Equal((0.2f * InGame.single.car.carSpeed + worm.speedLimitCurrentAdjustValue).ToString("f2"), window.bossLimitSpeedText.text);
+        StandIn.Click(Find(InGame.single.ui, "WormConfigureButton"));
+        StandIn.RunSeconds(1);
+        StandIn.Click(Find(window, "TestRestart"));
+        StandIn.Click(Find(window, "Hide"));
+        StandIn.RunSeconds(6);
+        Assert.Equal(InGame.GameState.InGarage, InGame.single.gamestate);
     }
 }
