@@ -23,6 +23,7 @@ public static partial class Scenes
         infinite.autoAddInterval = 1f;
         infinite.autoAddStepValue = 100000;
         LotterryCoinShow lottery = Child<LotterryCoinShow>(root, "LotteryCoinShow", false);
+        lottery.transform.localPosition = new UnityEngine.Vector3(-250f, 320f, 0f);
         lottery.gameObject.AddComponent<FinalPosition>().positionType = FinalPosition.PositionType.LotteryCoin;
         flying.paths.Add(new FlyingMoneyManage.FlyPath { type = FlyPathType.LotteryUse, target = lottery.transform });
         Filler.FillAll(money.gameObject);

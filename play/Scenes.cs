@@ -184,7 +184,11 @@ public static partial class Scenes
         ui.balanceButtons = new List<GameObject> { Held(hud.transform, "Left", ui.OnLeftDown, ui.OnLeftUp), Held(hud.transform, "Right", ui.OnRightDown, ui.OnRightUp) };
         ui.boostBar = Child<UnityEngine.UI.Image>(hud.transform, "BoostBar", false);
         ui.coinstxt = Child<UnityEngine.UI.Text>(hud.transform, "Coins", false);
+        // At the top of the screen, as the garage's balance.
+        ui.coinstxt.transform.localPosition = new Vector3(-500f, 320f, 0f);
         ui.coinstxt.gameObject.AddComponent<FinalPosition>().positionType = FinalPosition.PositionType.Money;
+        ui.coinFlyAni = Child<FlyingAni>(ui, "CoinFlyAni", false);
+        ui.coinFlyAni.target = ui.coinstxt.transform;
         ui.distanceValueFormat = Child<UnityEngine.UI.Text>(ui, "DistanceFormat", false);
         ui.distanceValueFormat.text = "{0}m";
         AdditionResultReward compare = ui.additionResultReward = Child<AdditionResultReward>(ui, "ResultCompare");

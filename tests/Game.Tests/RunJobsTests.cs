@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BRAVONIA.UI;
 using GameDataEditor;
 using milaTor.Widget;
@@ -18,7 +19,7 @@ public class RunJobsTests : StandInTest
     /// <summary>
     /// With a saw on the car and the fire button pressed, zombies die to the crash, the gun and the saw, fall apart
     /// bleeding, count for the kill missions and drop coins that land, are pulled to the car by
-    /// their magnet and collected.
+    /// their magnet and collected, their icons flying to the run's coin counter.
     /// </summary>
     [Fact]
     public void ZombiesDieToTheCarTheGunAndTheSawAndTheirCoinsComeToTheCar()
@@ -27,6 +28,7 @@ public class RunJobsTests : StandInTest
         Play();
         MissionSystem missions = MissionSystem.Sington();
         bool sawHit = false, pulled = false;
+        Vector3? iconEnd = null;
         for (int i = 0; i < 150 && InGame.single.gamestate == InGame.GameState.Run; i++)
         {
             StandIn.Click(InGame.single.ui.fireButton.gameObject);
@@ -36,11 +38,20 @@ public class RunJobsTests : StandInTest
             {
                 pulled |= coin.coinAutoCollectItem.enabled && coin.coinAutoCollectItem.preDistance > 0f;
             }
+            // A collected coin's icon, followed to the end of its flight.
+            GameObject template = InGame.single.ui.coinFlyAni.iconObj;
+            Transform icon = iconEnd.HasValue ? null : template.transform.parent.Cast<Transform>().FirstOrDefault(t => t.name == template.name + "(Clone)");
+            for (; icon != null; StandIn.RunFrames(1))
+            {
+                iconEnd = icon.position;
+            }
         }
         Assert.True(missions[missions.nowCrashKill] > 0 && missions[missions.nowShotKill] > 0 && sawHit);
         Assert.True(missions[missions.nowKill] >= missions[missions.nowCrashKill] + missions[missions.nowShotKill]);
         Assert.NotEmpty(Object.FindObjectsOfType<Blood>());
         Assert.True(pulled);
+        Vector3 counter = InGame.single.ui.coinstxt.transform.position;
+        Assert.True(iconEnd.HasValue && Vector3.Distance(counter, iconEnd.Value) < 5f, "coin icon ends at " + iconEnd + ", coin counter at " + counter);
     }
 
     /// <summary>
