@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using BRAVONIA.UI;
 using GameDataEditor;
 using milaTor.Widget;
@@ -40,7 +39,7 @@ public class RunJobsTests : StandInTest
             }
             // A collected coin's icon, followed to the end of its flight.
             GameObject template = InGame.single.ui.coinFlyAni.iconObj;
-            Transform icon = iconEnd.HasValue ? null : template.transform.parent.Cast<Transform>().FirstOrDefault(t => t.name == template.name + "(Clone)");
+            Transform icon = iconEnd.HasValue ? null : template.transform.parent.Find(template.name + "(Clone)");
             for (int f = 0; icon != null && f < 600; f++, StandIn.RunFrames(1))
             {
                 iconEnd = icon.position;
