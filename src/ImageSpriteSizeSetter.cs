@@ -60,8 +60,12 @@ public class ImageSpriteSizeSetter : MonoBehaviour
 
     public void OnEnable()
     {
-        preSprite = view.sprite;
-
+        // Only the first enable takes the sprite as already fitted; a sprite set while disabled
+        // is still fitted by Update.
+        if (preSprite == null)
+        {
+            preSprite = view.sprite;
+        }
     }
     void Awake()
     {

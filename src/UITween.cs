@@ -111,14 +111,13 @@ public class UITween : MonoBehaviour
     }
 
     /// <summary>
-    /// Cached in Awake. SetTarget and SetHide use this field directly for uiPosition, not
-    /// GetRectTrandform().
+    /// Cached in Awake; null on an object without a RectTransform.
     /// </summary>
     private RectTransform rectTransform;
     private Graphic image;
     /// <summary>
-    /// Holds only the most recent tweener from Show or Hide, so OnDestroy can kill it. An earlier
-    /// tween that is replaced is no longer tracked here.
+    /// Holds the most recent tweener from Show or Hide, so the next Show or Hide and OnDestroy can
+    /// kill it.
     /// </summary>
     private Tweener waitForDestroyTweener;
 
@@ -207,6 +206,11 @@ public class UITween : MonoBehaviour
         {
             isShow = true;
             isHide = false;
+            // A Hide still running would drive the same property and end the show early.
+            if (waitForDestroyTweener != null)
+            {
+                waitForDestroyTweener.Kill();
+            }
 
             // Uses the same delay and time mode as the tween, so receivers get the message when
             // the motion actually begins, not when Show is called.
@@ -355,9 +359,9 @@ public class UITween : MonoBehaviour
             }
             waitForDestroyTweener = innerTweener;
         }
-        catch (Exception)
+        catch (Exception e)
         {
-            //不做出任何反应
+            Debug.LogException(e);
         }
     }
 
@@ -370,6 +374,12 @@ public class UITween : MonoBehaviour
     {
         isShow = false;
         isHide = true;
+        // A Show still running would drive the same property, and its completion would start the
+        // hide chain early.
+        if (waitForDestroyTweener != null)
+        {
+            waitForDestroyTweener.Kill();
+        }
 
         DOVirtual.DelayedCall(hideDelayTime, SendUIHideMessage, ignoreTimeScale);
 
@@ -582,7 +592,7 @@ public class UITween : MonoBehaviour
         switch (tweenType)
         {
             case UITweenType.uiPosition:
-                rectTransform.DOKill();
+                transform.DOKill();
                 if (!isTransfromPosition)
                 {
                     GetRectTrandform().anchoredPosition3D = showTargetPosition;
@@ -640,7 +650,7 @@ public class UITween : MonoBehaviour
         switch (tweenType)
         {
             case UITweenType.uiPosition:
-                rectTransform.DOKill();
+                transform.DOKill();
                 if (!isTransfromPosition)
                 {
                     GetRectTrandform().anchoredPosition3D = hidePosition;

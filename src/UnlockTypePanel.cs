@@ -714,11 +714,12 @@ public class UnlockTypePanel : SDKComponent
         return value;
     }
     /// <summary>
-    /// Strips "$" and spaces before parsing, and parses with the current culture.
+    /// Strips "$" and spaces before parsing, and parses with a dot as the decimal point, as the
+    /// prices are stored, whatever the device's culture.
     /// </summary>
     public static bool GetUsdPriceValue(string usd, out float priceValue)
     {
-        return float.TryParse(usd.Replace(usdPriceSigner, "").Replace(" ", ""), out priceValue);
+        return float.TryParse(usd.Replace(usdPriceSigner, "").Replace(" ", ""), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out priceValue);
     }
     #endregion
 

@@ -327,6 +327,14 @@ public class DesignerToolsTests : StandInTest
         setter.SetSprite(Sprite.Create(new Texture2D(200, 100), new Rect(0, 0, 200, 100), Vector2.one * 0.5f));
 
         Assert.Equal(new Vector2(96, 48), go.GetComponent<RectTransform>().rect.size);
+
+        // A sprite set while the setter is disabled is fitted once it is enabled again.
+        StandIn.RunFrames(1);
+        setter.enabled = false;
+        setter.SetSprite(Sprite.Create(new Texture2D(100, 200), new Rect(0, 0, 100, 200), Vector2.one * 0.5f));
+        setter.enabled = true;
+        StandIn.RunFrames(1);
+        Assert.Equal(new Vector2(48, 96), go.GetComponent<RectTransform>().rect.size);
     }
 
     [Fact]

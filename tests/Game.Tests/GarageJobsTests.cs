@@ -306,6 +306,27 @@ public class GarageJobsTests : StandInTest
     }
 
     /// <summary>
+    /// A car without a gun, with every gun bought: the gun customisation hint opens the gun list, whose tutorial picks
+    /// the first gun, and the arm mounts it on the car.
+    /// </summary>
+    [Fact]
+    public void TheGunTutorialMountsTheFirstGunOnACarWithoutOne()
+    {
+        GameDataEditor.GDEDataManager.SetString("carbody1_nowGun", "");
+        for (int i = 1; i <= 27; i++)
+        {
+            GameDataEditor.GDEDataManager.SetBool("ngun" + i + "_isUnlock", true);
+        }
+        Garage garage = Enter(1000, InGameTutorial.TutorialTarget.ChangeGunCustom, InGameTutorial.TutorialTarget.ChangeGun);
+        Assert.Null(InGame.single.car.gun);
+        StandIn.RunSeconds(1);
+        StandIn.Click(Hint(InGameTutorial.TutorialTarget.ChangeGunCustom));
+        StandIn.RunSeconds(4);
+        Assert.StartsWith("ngun1", InGame.single.car.gun.name);
+        Assert.Equal("ngun1", garage.nowGunName_InCustom);
+    }
+
+    /// <summary>
     /// The garage shows its level (name, station background); the in-game port drives the garage's one menu, and
     /// play hides it with its play button, so the button cannot be clicked during the run or at game over.
     /// </summary>

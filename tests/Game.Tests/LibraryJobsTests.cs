@@ -45,6 +45,27 @@ public class LibraryJobsTests : StandInTest
         UITween.HideTween("Pause");
         StandIn.RunSeconds(0.6f);
         Assert.Equal(Vector3.zero, a.transform.localScale);
+
+        // A hide while the show still runs: the show stops, so the hide plays on to its end.
+        UITween.ShowTween("Pause");
+        StandIn.RunSeconds(0.25f);
+        UITween.HideTween("Pause");
+        StandIn.RunSeconds(0.3f);
+        Assert.True(UITween.GetIsTweening("Pause"));
+        StandIn.RunSeconds(0.3f);
+        Assert.Equal(Vector3.zero, a.transform.localScale);
+
+        // SetHide on a move of a plain transform stops the move where SetHide puts it.
+        UITween c = new GameObject("Marker").AddComponent<UITween>();
+        c.tweenType = UITween.UITweenType.uiPosition;
+        c.isTransfromPosition = true;
+        c.showTargetPosition = new Vector3(0, 500, 0);
+        StandIn.RunFrames(1);
+        c.Show();
+        StandIn.RunSeconds(0.25f);
+        c.SetHide();
+        StandIn.RunSeconds(0.5f);
+        Assert.Equal(Vector3.zero, c.transform.localPosition);
     }
 
     [Fact]

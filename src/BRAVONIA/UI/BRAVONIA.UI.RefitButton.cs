@@ -95,8 +95,9 @@ namespace BRAVONIA.UI
                         }
                     }
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    Debug.LogException(e);
                 }
             }
         }

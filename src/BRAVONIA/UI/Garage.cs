@@ -449,7 +449,7 @@ namespace BRAVONIA.UI {
 			Debug.LogError("old Index " + index);
 			// The scan starts one past the current item and wraps with modulo, so every item is
 			// visited once and the current item is checked last. If nothing qualifies, index stays
-			// at the current item, or at -1 if the current key is not in the list.
+			// at the current item, or goes to the first item if the current key is not in the list.
 			for (int i = 1; i <= list.Count; i++) {
 				GDEItemData itemData = list[(i + index) % list.Count];
 				if (!itemData.isUnlock) {
@@ -467,6 +467,9 @@ namespace BRAVONIA.UI {
 						break;
 					}
 				}
+			}
+			if (index < 0) {
+				index = 0;
 			}
 			// In a tutorial the player's money is raised to the unlock price when it falls short,
 			// so the guided purchase can always go through.
@@ -698,6 +701,11 @@ namespace BRAVONIA.UI {
 				station.changeGunHand.SetTargetRootPosition();
 				station.changeGunHand.PlayTakeIn(!string.IsNullOrEmpty(nowGunName_InCustom));
 				isChangeGun = true;
+			} else if (oldNowGunName != nowGunName_InCustom) {
+				isChangeGun = true;
+				// Without a gun on the car there is nothing to take in, so ChangeParts builds the
+				// new gun at once, as for a missing saw.
+				station.changeGunHand.TakeInOver();
 			} else if (oldNowSawName != nowSawName_InCustom) {
 				if (saw != null) {
 					isChangeSaw = true;

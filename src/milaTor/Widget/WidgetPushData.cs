@@ -31,9 +31,9 @@ namespace milaTor.Widget
             return wSingleton<WidgetManager>.Instance.Push(compositieId, id, isPlayHideTween, lastActive, lastInteractive, firstChild, isPlayShowTween);
         }
 
-        public string ToString()
+        public override string ToString()
         {
-            return string.Format("{0}, {1}, {2}, {3}, {4}", compositieId, id, isPlayHideTween, lastActive, lastInteractive, firstChild);
+            return string.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}", compositieId, id, isPlayHideTween, lastActive, lastInteractive, firstChild, isPlayShowTween);
         }
     }
 }
