@@ -339,8 +339,8 @@ public class BgCtrl : GameDataInit
         for (int i = 0; i < sceneZombieList.Count; i++)
         {
             var d = sceneZombieList[i].transform.position.x - cameraTarget.transform.position.x;
-            // Only zombies ahead of the camera count.
-            if (d > 0 && d < nearestDistance)
+            // Only zombies ahead of the camera count, and not those already despawned to the pool.
+            if (sceneZombieList[i].activeSelf && d > 0 && d < nearestDistance)
             {
                 result = sceneZombieList[i];
                 nearestDistance = d;
@@ -400,9 +400,9 @@ public class BgCtrl : GameDataInit
                 return flyItemPrefabs[i].gameObject;
             }
         }
-        // Fallback when rounding leaves the value outside every band. Random.Range with int
-        // arguments excludes the upper bound, so the last prefab is never picked here.
-        return flyItemPrefabs[Random.Range(0, flyItemPrefabs.Length - 1)].gameObject;
+        // Fallback when the value falls outside every band: any prefab, the last included, since
+        // Random.Range with int arguments excludes the upper bound.
+        return flyItemPrefabs[Random.Range(0, flyItemPrefabs.Length)].gameObject;
     }
     public void AdjustItemChange(float chanceAdjustValue, ItemType targetType)
     {

@@ -206,9 +206,10 @@ public class Bullet : MonoBehaviour
             }
             transform.Translate(speed * Time.deltaTime, 0, 0);
         }
-        else
+        else if (fixTarget != null)
         {
-            // A TLS bullet follows fixTarget and stretches along z to reach connectTarget.
+            // A TLS bullet follows fixTarget and stretches along z to reach connectTarget. A
+            // target destroyed meanwhile leaves the bullet where it is until TimeToKill.
             transform.position = fixTarget.transform.position;
             transform.LookAt(connectTarget);
             transform.localScale = new Vector3(1, 1, Vector3.Distance(transform.position, connectTarget.position));
@@ -236,9 +237,13 @@ public class Bullet : MonoBehaviour
 
     private void TimeToKill()
     {
-        // The hit is delivered after killTime, and the bullet is then destroyed without Dispose,
-        // so neither the miss effect nor child bullets appear.
-        fixTarget.SendMessageUpwards("OnBulletHit", gameObject, SendMessageOptions.DontRequireReceiver);
+        // The hit is delivered after killTime, unless the target was destroyed meanwhile, and the
+        // bullet is then destroyed without Dispose, so neither the miss effect nor child bullets
+        // appear.
+        if (fixTarget != null)
+        {
+            fixTarget.SendMessageUpwards("OnBulletHit", gameObject, SendMessageOptions.DontRequireReceiver);
+        }
         Destroy(gameObject);
     }
 

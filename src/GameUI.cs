@@ -446,12 +446,13 @@ public class GameUI : GameDataInit {
     {
         // Price scales with distance; e.g. distance 500 with ratio 0.2 costs 100. The rescue offer
         // appears only when a rewarded ad is ready or the multiplied coins are strictly more than
-        // the price. Otherwise the callback runs at once so the game still ends.
+        // the price; the coins already hold the VIP ratio. Otherwise the callback runs at once so
+        // the game still ends.
         int price = (int)(_distance * inGame.savemeDistancePriceRatio);
         // 没有金币也没有广告资源时，不显示金币救赎界面
         if (inGame.CheckSavmeDistance())
         {
-            if (SDKManager.Instance().IsRewardAdReady() || inGame.coin * inGame.totalCoinMulti > price)
+            if (SDKManager.Instance().IsRewardAdReady() || inGame.coin * inGame.coinMulti > price)
             {
                 WidgetManager.Instance.Push(WidgetName.SaveMePanel, true, true, false, false, true);
                 SaveMePanelW widget = (SaveMePanelW)WidgetManager.Instance.GetWidget(WidgetName.SaveMePanel);

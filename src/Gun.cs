@@ -200,8 +200,8 @@ public class Gun : MonoBehaviour {
 
     private void OnDestroy() {
         if (isTLS) {
-            // Reparents the detached detector so it is destroyed with the gun.
-            detect.transform.SetParent(transform);
+            // The detached detector goes with the gun; a gun being destroyed takes no new child.
+            Destroy(detect.gameObject);
         }
     }
 }

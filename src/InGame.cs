@@ -688,9 +688,9 @@ public class InGame:GameDataInit
     /// <param name="targetValue">Target value.</param>
     public bool CheckEnoughMoney(int targetValue)
     {
-        // Compares the multiplied total, so with coin 40, coinMulti 2 and a VIP ratio of 1, a cost
-        // of 80 is affordable.
-        return coin*totalCoinMulti >= targetValue;
+        // Compares the multiplied total, so with coin 40 and coinMulti 2 a cost of 80 is
+        // affordable; coin already holds the VIP ratio, which GainCoin applies.
+        return coin*coinMulti >= targetValue;
     }
     /// <summary>
     /// 增加金币
@@ -791,7 +791,8 @@ public class InGame:GameDataInit
         {
             result += AddTriplekill(worldPosition);
             // The chain resets after a triple, so a fourth quick kill starts a new chain instead
-            // of counting as a quadruple.
+            // of counting as a quadruple; the old chain's timer goes with it.
+            CancelInvoke("KillTimeLimit");
             nowkill = 0;
         }
         return result;

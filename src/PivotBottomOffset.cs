@@ -39,8 +39,8 @@ public class PivotBottomOffset : MonoBehaviour
             }
         }
         // The minimum is taken over raw mesh-space vertices, so scale and rotation are not
-        // applied. Example: pivot at y 2 with lowest vertex y -0.5 gives offset 2.5.
-        offset = gameObject.transform.position.y - lowest;
+        // applied. Example: lowest vertex y -0.5 gives offset 0.5, wherever the object stands.
+        offset = -lowest;
     }
 
     [ContextMenu("MoveOffset")]

@@ -24,6 +24,7 @@ public class RealTimeParticle : MonoBehaviour
         {
             GetRequireComponent();
         }
+        _timeAtLastFrame = Time.realtimeSinceStartup;
 
     }
 
@@ -46,8 +47,7 @@ public class RealTimeParticle : MonoBehaviour
         }
         else
         {
-            // This path measures its own real-time step. On the first frame _timeAtLastFrame is 0,
-            // so the step equals the whole time since startup.
+            // This path measures its own real-time step, from Awake on the first frame.
             _deltaTime = (Time.realtimeSinceStartup - _timeAtLastFrame);
             _timeAtLastFrame = Time.realtimeSinceStartup;
         }

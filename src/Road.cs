@@ -234,10 +234,12 @@ public class Road : UnityEngine.MonoBehaviour
             segment.startOffset = roadSegmentState[num].endOffset;
             return;
         }
+        // The first stretch that ends at or past the offset holds it, or lies just after it; the
+        // last stretch always qualifies here.
         int num2 = -1;
         for (int i = 0; i < roadSegmentState.Count; i++)
         {
-            if (roadSegmentState[i].endOffset <= offset)
+            if (roadSegmentState[i].endOffset >= offset)
             {
                 num2 = i;
                 break;
@@ -311,7 +313,7 @@ public class Road : UnityEngine.MonoBehaviour
         {
             return result;
         }
-        Vector3 v2 = transform.InverseTransformPoint(minOffset, 0f, 0f);
+        Vector3 v2 = transform.InverseTransformVector(minOffset, 0f, 0f);
         for (int i = 0; i < roadSegmentState.Count; i++)
         {
             if (roadSegmentState[i].IsInRange(v.x) && (roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.Flat || roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.SmoothSlope))
@@ -387,11 +389,17 @@ public class Road : UnityEngine.MonoBehaviour
         }
         // Taking the modulo of a wider random range still yields an index in [0, list.Count).
         RoadSegmentState roadSegmentState = list[UnityEngine.Random.Range(0, list.Count * 100) % list.Count];
-        Vector3 vector2 = new Vector3(UnityEngine.Random.Range(roadSegmentState.startOffset, roadSegmentState.endOffset - vector.x), 0f, 0f);
+        // The line starts early enough that all coinCount coins stay on the stretch.
+        Vector3 vector2 = new Vector3(UnityEngine.Random.Range(roadSegmentState.startOffset, roadSegmentState.endOffset - vector.x * (float)(coinCount - 1)), 0f, 0f);
         Vector2 vector3;
         for (int j = 0; j < coinCount; j++)
         {
             vector3 = Raycast(vector2 + vector * (float)j);
+            // No road under this sample: the coin is left out rather than put at the origin.
+            if (vector3 == Vector2.zero)
+            {
+                continue;
+            }
             Vector3 position = new Vector3(vector3.x, vector3.y) + Vector3.up * coinOffset.y;
             GameObject gameObject = UnityEngine.Object.Instantiate(coinPrefab, position, Quaternion.identity);
             itemsList.Add(gameObject);

@@ -79,6 +79,11 @@ public class SceneData : MonoBehaviour
 			// 0), so the pooled instance keeps that change.
 			component.path.pathVerts[component.path.pathVerts.Count - 1] = new Vector2(flatLength, 0f);
 		}
+		else
+		{
+			// A pooled instance that was a flat road before gets its prefab's last vert back.
+			component.path.pathVerts[component.path.pathVerts.Count - 1] = roadPrefab.GetComponent<Road>().path.pathVerts[component.path.pathVerts.Count - 1];
+		}
 		component.terrain.SetMaterial(roadSkin);
 		bgctrl.road.Add(component);
 		bgctrl.totalRoadCount++;

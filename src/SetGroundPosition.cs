@@ -126,7 +126,9 @@ internal class SetGroundPosition : MonoBehaviour
 
     public static Vector3 GetGroundPosition(Vector3 sourcePosition, GroundPositionType targetPositionType = GroundPositionType.Both)
     {
-        float distanceValue = float.MaxValue;
+        // The ray runs from 1000 above the point to 1000 below it, as Road.Raycast casts; with
+        // float.MaxValue the start would lose the point's height and the length overflow.
+        float distanceValue = 1000f;
         // A mask of -1 is not above zero, so the cast ignores layers.
         int layerMask = -1;
         Collider collider;
@@ -136,7 +138,7 @@ internal class SetGroundPosition : MonoBehaviour
 
     public static Vector3 GetGroundPosition(Vector3 sourcePosition, int layerMask, GroundPositionType targetPositionType = GroundPositionType.Both)
     {
-        float distanceValue = float.MaxValue;
+        float distanceValue = 1000f;
         Collider collider;
         return GetGroundPosition(sourcePosition, distanceValue, layerMask, out collider, targetPositionType);
     }

@@ -46,10 +46,10 @@ public class SkyBoxRotationControl : MonoBehaviour
     public void OnDestroy()
     {
 
-        if (skybox)
+        if (skybox && oldValue >= 0)
         {
             // The material asset is shared, so without this restore the rotation would stay
-            // changed after play ends.
+            // changed after play ends; a rotation never captured was never changed.
             skybox.SetFloat("_Rotation", oldValue);
         }
 
@@ -59,7 +59,7 @@ public class SkyBoxRotationControl : MonoBehaviour
     {
         if (targetSkyBox != skybox)
         {
-            if (skybox != null)
+            if (skybox != null && oldValue >= 0)
                 skybox.SetFloat("_Rotation", oldValue);
             // Resetting to -1 makes the next update capture the new skybox's starting rotation.
             oldValue = -1;

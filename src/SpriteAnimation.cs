@@ -57,7 +57,7 @@ public class SpriteAnimation : MonoBehaviour
     /// stopping.
     /// </summary>
     public int loop = -1;
-    [SerializeField]
+    [field: SerializeField]
     public bool playing { get; private set; }  
     public bool ignoreTimeScale = true;
     [Range(-2, 2)]

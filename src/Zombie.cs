@@ -117,9 +117,9 @@ public class Zombie : MonoBehaviour
                     {
                         // t1 is the time to close the horizontal gap, e.g. a gap of 10 at
                         // walkSpeed 2 gives t1 = 5; a height gap of 4 with scale 1 then gives a
-                        // vertical speed of 0.8 toward the target. When the x positions are equal,
-                        // t1 is zero.
-                        float t1 = (this.transform.position.x - target.position.x) / (walkSpeed);
+                        // vertical speed of 0.8 toward the target. A flyer behind the target steers
+                        // the same way, and at the target's x the gap is closed in one step.
+                        float t1 = Mathf.Max(Mathf.Abs(this.transform.position.x - target.position.x) / (walkSpeed), Time.fixedDeltaTime);
                         var v1 = (this.transform.position.y - target.position.y) / (t1 * heightWalkDurationScale);
                         // Matching the car's x velocity minus walkSpeed makes the flyer close in
                         // at walkSpeed relative to the moving car.

@@ -48,6 +48,9 @@ public class ZombieCoin : MonoBehaviour
     }
     void Dispose()
     {
+        // Destroy takes effect at the end of the frame, so a second car collider in the same step
+        // must not collect the coin again.
+        isCanEat = false;
         InGame.single.ShowCoinWorldAnimation(isLotteryCoin, coinCount, transform.position);
 
         Destroy(this.gameObject);

@@ -107,7 +107,7 @@ public class DesignerToolsTests : StandInTest
         pivot.SetGroudPosition();
 
         Assert.Equal(-0.5f, pivot.lowest);
-        Assert.Equal(2.5f, pivot.offset);
+        Assert.Equal(0.5f, pivot.offset);
         Near(new Vector3(1, 0.5f, 0), go.transform.position);
     }
 
@@ -564,6 +564,11 @@ public class DesignerToolsTests : StandInTest
         Assert.Equal("(0,10,Flat)(10,12,abruptSlopeUp)(12,14,abruptSlopeDown)(14,24,SmoothSlope)(24,34,Flat)", string.Concat(road.roadSegmentState.ConvertAll(r => r.ToString())));
         Assert.Equal("(0,10,Flat)(14,34,SmoothSlope)", string.Concat(road.smoothSegments.ConvertAll(r => r.ToString())));
 
+        // A path that steps back over its flat run: the vert falls inside the first stretch.
+        road.path.pathVerts = new List<Vector2> { new Vector2(0, 0), new Vector2(20, 0), new Vector2(15, 3), new Vector2(30, 3) };
+        road.CaculateSegmentState();
+        Assert.Equal("(0,30,Flat)", string.Concat(road.roadSegmentState.ConvertAll(r => r.ToString())));
+
         var bg = new GameObject("BgCtrl").AddComponent<BgCtrl>();
         bg.flyItemPrefabs = new[] { StandIn.NewPrefab("Nos"), StandIn.NewPrefab("Gun") };
         bg.flyItemPrefabs[0].AddComponent<FlyItem>().change = 1;
@@ -582,10 +587,11 @@ public class DesignerToolsTests : StandInTest
         Assert.Equal(new List<float> { 1, 3 }, bg.flyItemChanceList);
         Assert.InRange(gunsIn1000(), 700, 800);
 
+        // Chances short of one: the rest falls to either prefab, the last one too.
         bg.flyItemChanceList[0] = 0.2f;
         bg.flyItemChanceList[1] = 0.3f;
         bg.CaculateItemChange();
-        Assert.InRange(gunsIn1000(), 250, 350);
+        Assert.InRange(gunsIn1000(), 500, 600);
         bg.recaculateFlyItemChange = true;
         bg.CaculateItemChange();
         Assert.InRange(gunsIn1000(), 550, 650);

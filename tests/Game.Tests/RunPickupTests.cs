@@ -61,6 +61,43 @@ public class RunPickupTests : StandInTest
         Assert.True(PlayerPrefs.GetInt("UserData_lotteryCoin") > 0);
     }
 
+    /// <summary>
+    /// A flying zombie steers down to the car's height from where it meets the car, over it or behind it.
+    /// </summary>
+    [Fact]
+    public void AFlyingZombieSteersDownToTheCarFromOverItAndBehindIt()
+    {
+        Play();
+        StandIn.RunSeconds(2);
+        GameObject flyer = Array.Find(Prefabs.zombies, z => z.GetComponent<Zombie>().type == Zombie.ZombieType.fly);
+        foreach (float behind in new[] { 0f, 5f })
+        {
+            Transform car = InGame.single.car.transform;
+            Transform zombie = PathologicalGames.PoolManager.Pools["Pool"].Spawn(flyer, car.position + new Vector3(-behind, 20f, 0f), Quaternion.identity);
+            zombie.position = new Vector3(car.position.x - behind, zombie.position.y, 0f);
+            StandIn.RunFrames(2);
+            float speed = zombie.GetComponent<Rigidbody2D>().velocity.y;
+            // Over the car the height is closed in one step; from behind, over the time to close the gap.
+            Assert.True(float.IsFinite(speed) && speed < 0f && (behind == 0f || speed > -5f), "vertical speed " + speed + " from " + behind + " behind");
+            PathologicalGames.PoolManager.Pools["Pool"].Despawn(zombie);
+        }
+    }
+
+    /// <summary>A coin that the car's body and a wheel reach in the same step is collected once.</summary>
+    [Fact]
+    public void ACoinTouchedByTheCarsBodyAndWheelAtOnceCountsOnce()
+    {
+        Play();
+        StandIn.RunSeconds(2);
+        int coins = InGame.single.coin;
+        Transform car = InGame.single.car.transform;
+        GameObject coin = Object.Instantiate(Prefabs.zombies[0].GetComponent<Zombie>().coins, car.TransformPoint(1f, -0.4f, 0f), Quaternion.identity);
+        coin.GetComponent<ZombieCoin>().ChangeToCoinLine();
+        StandIn.RunSeconds(0.1f);
+        Assert.True(coin == null, "coin at " + coin?.transform.position + ", car at " + car.position);
+        Assert.Equal(coins + 1, InGame.single.coin);
+    }
+
     /// <summary>The worm that closes in on a car left to itself comes into view and spits an egg after it.</summary>
     [Fact]
     public void TheWormSpitsAnEggInNormalPlay()
