@@ -46,10 +46,11 @@ public class BannerChecker : MonoBehaviour
     public GarageUIShowHideManage garageUIManager;
     void OnEnable()
     {
-        // Both banners start hidden. The first Update then loads whichever banner fits the current
-        // state.
+        // Both banners start hidden and none counts as shown. The first Update then loads
+        // whichever banner fits the current state.
         UnlockTypePanel.ToggleOjectActive(garageBannerItem, false);
         UnlockTypePanel.ToggleOjectActive(gameRuningBannerItem, false);
+        preShowItem = null;
     }
     void Start()
     {

@@ -278,8 +278,8 @@ public class DailyBonusControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns true only on the first call each calendar day, and also clears both reward flags.
-    /// Calling it therefore changes state.
+    /// Returns true only on the first call each calendar day, and also clears both reward flags
+    /// unless a reward was already taken today. Calling it therefore changes state.
     /// </summary>
     public static bool TodayIsFirstEnterGame()
     {
@@ -287,8 +287,11 @@ public class DailyBonusControl : MonoBehaviour
         if (System.DateTime.Now.DayOfYear != lastDay)
         {
             PlayerPrefs.SetInt(IsFirstEnterDayPrefsKey, System.DateTime.Now.DayOfYear);
-            hasGot_NomalReward = false;
-            hasGot_ADsReward = false;
+            if (PlayerPrefs.GetInt(NowDayPrefsKey, -1) != System.DateTime.Now.DayOfYear)
+            {
+                hasGot_NomalReward = false;
+                hasGot_ADsReward = false;
+            }
             return true;
         }
         return false;
@@ -296,8 +299,8 @@ public class DailyBonusControl : MonoBehaviour
 
     public static bool CheckRewardNotice(bool checkAdReward = true)
     {
-        // The first-enter check runs first and can clear both flags. The check then falls through
-        // to flags that are now false.
+        // The first-enter check runs first and can clear both flags of a day not yet started. The
+        // check then falls through to flags that are now false.
         if (TodayIsFirstEnterGame() || (!hasGot_NomalReward) 
             || (checkAdReward && !hasGot_ADsReward && SDKManager.Instance().IsRewardAdReady()))
         {

@@ -231,8 +231,9 @@ public class Data<T> where T : IGDEData, IGDEPropertyIsReward, IGDEPropertyIsUnl
         {
             return PlayerPrefs.GetFloat(MissionPrefsKey(), 0);
         }
-        // Starts from the worst possible value, so the first mission always replaces it.
-        var returnValue = missionTypeData.isForwardCounter ? float.MinValue : float.MaxValue;
+        // Starts from the worst possible value for a forward counter, and from 0, which counts as
+        // unset, for a backward one, so the first mission with progress replaces it.
+        var returnValue = missionTypeData.isForwardCounter ? float.MinValue : 0f;
         for (int i = 0; i < missionList.Count; i++)
         {
             returnValue = GetTargetMissionValue(returnValue, missionList[i].currentValue, missionTypeData.isForwardCounter);

@@ -228,6 +228,8 @@ public class Main : MonoBehaviour {
         {
             _allGunList.Clear();
             _allSawList.Clear();
+            carGunDictionary.Clear();
+            carSawDictionary.Clear();
             List<GameDataEditor.GDEItemData> allItemList = GDEDataExtensions.GetDataList<GameDataEditor.GDEItemData>();
             for (int i = 0; i < allItemList.Count; i++)
             {
@@ -253,8 +255,7 @@ public class Main : MonoBehaviour {
         {
             _weaponList.Add(GDEDataExtensions.TryGetCustom<GameDataEditor.GDEItemData>(allWeaponList, weaponKeys[i]));
         }
-        // Dictionary.Add throws on a duplicate car key. That happens if this runs again after the
-        // dictionaries are already filled, for example when one weapon list is empty.
+        // InitGunAndSawList clears the dictionaries before a rebuild, so no car key is added twice.
         weaponDictionary.Add(carKey, _weaponList);
     }
     public List<GameDataEditor.GDEItemData> GetWeaponList(string carKey, WeaponItemView.WeaponType targetType)
@@ -283,10 +284,11 @@ public class Main : MonoBehaviour {
                 List<GameDataEditor.GDEDailyMissionData> _missions = new List<GameDataEditor.GDEDailyMissionData>();
                 if(GetUserData().dailyMission.Count == 0)
                 {
+                    // The list is the user's from the start, so each pick sees the earlier ones.
+                    GetUserData().dailyMission = _missions;
                     _missions.Add(GetNewDailyMission());
                     _missions.Add(GetNewDailyMission());
                     _missions.Add(GetNewDailyMission()); 
-                    GetUserData().dailyMission.AddRange(_missions);
                 }
                 else
                 {

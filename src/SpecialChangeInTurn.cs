@@ -49,7 +49,9 @@ public class SpecialChangeInTurn : MonoBehaviour
             PlayerPrefs.SetInt(LastDay, DateTime.Now.DayOfYear);
     }
 
-    SetData();
+    // A launch shows the stored offer; only a swap moves on to the next.
+    nowData = PlayerPrefs.GetInt("DataNumber", 0);
+    SetDataView(specialOfferDatas[nowData], nowData);
     CheckChange();
   }
   [ContextMenu("TestNext")]
@@ -69,12 +71,13 @@ public class SpecialChangeInTurn : MonoBehaviour
 
   }
   /// <summary>
-  /// Shows the offer stored earlier, and stores the following available one for the next swap.
+  /// Stores the offer following the one stored earlier, the next available one, and shows it.
   /// </summary>
   public void SetData() {
     testChange = false;
     nowData = PlayerPrefs.GetInt("DataNumber", 0);
     SetNextIndex(nowData);
+    nowData = PlayerPrefs.GetInt("DataNumber", 0);
     SetDataView( specialOfferDatas[nowData], nowData);
     
   }

@@ -127,7 +127,12 @@ public class LibraryJobsTests : StandInTest
         Assert.True(english.selectStateItems[0].activeSelf);
 
         StandIn.Click(chinese.gameObject);
-        StandIn.RunSeconds(7);
+        StandIn.RunSeconds(1);
+        Assert.Equal("前空翻", label.text);
+        // The demo toggle moves on to the next language every three seconds.
+        StandIn.RunSeconds(3);
+        Assert.Equal("Frontflip", label.text);
+        StandIn.RunSeconds(3);
         Assert.Equal("前空翻", label.text);
         Assert.Equal(Chinese, LocalizationManager.CurrentLanguage);
         Assert.True(chinese.selectStateItems[0].activeSelf);

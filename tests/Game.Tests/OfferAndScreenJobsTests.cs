@@ -17,7 +17,8 @@ public class OfferAndScreenJobsTests : StandInTest
 
     /// <summary>
     /// The limited-time offer, the rotating offer and the shop show their prices, and each real-money buy answers
-    /// unpaid: no coins, the offer's gun stays locked, the offers stay up.
+    /// unpaid: no coins, the offer's gun stays locked, the offers stay up. The limited-time offer stays the same over
+    /// starts the same day and turns to the next two days on.
     /// </summary>
     [Fact]
     public void GarageOffersAndShopShowTheirPricesAndUnpaidBuysGrantNothing()
@@ -59,6 +60,17 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal("$ 0.99", pack.dollarPrice.text);
         StandIn.Click(pack.dollarUnlockRoot);
         Assert.Equal(0, Main.Sington().coins);
+
+        // Started again the same day the limited-time offer is the same; two days on it is the next one.
+        Func<string> restart = () =>
+        {
+            Scenes.Start();
+            StandIn.RunSeconds(3);
+            return SpecialOfferTime.single.panelRoot.GetComponent<SpecialChangeInTurn>().priceText.text;
+        };
+        Assert.Equal("$ 2.99", restart());
+        PlayerPrefs.SetInt("LastDay", DateTime.Now.DayOfYear - 2);
+        Assert.Equal("$ 4.99", restart());
     }
 
     /// <summary>
@@ -121,8 +133,8 @@ public class OfferAndScreenJobsTests : StandInTest
     }
 
     /// <summary>
-    /// The garage banner shows in the garage and the running one in a run; the cover's more-games button shows
-    /// its idle face (nothing to promote) and its tips change.
+    /// The garage banner shows in the garage and the running one in a run, again after the checker is turned off and
+    /// on; the cover's more-games button shows its idle face (nothing to promote) and its tips change.
     /// </summary>
     [Fact]
     public void BannersFollowGarageAndRunAndTheCoverShowsMoreGamesAndTips()
@@ -147,12 +159,20 @@ public class OfferAndScreenJobsTests : StandInTest
         Assert.Equal(InGame.GameState.Run, InGame.single.gamestate);
         Assert.True(banners.gameRuningBannerItem.gameObject.activeSelf);
         Assert.False(banners.garageBannerItem.gameObject.activeSelf);
+
+        // The checker turned off and on again loads the running banner again.
+        banners.gameObject.SetActive(false);
+        StandIn.RunFrames(1);
+        banners.gameObject.SetActive(true);
+        StandIn.RunFrames(2);
+        Assert.True(banners.gameRuningBannerItem.gameObject.activeSelf);
     }
 
     /// <summary>
     /// The ads test screen and the daily bonus example start as scenes of their own: the ads screen's buttons log into
-    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas, whose claim pays day 1,
-    /// after the stored day is moved back one pays day 2 (more), and after missed days pays day 1 again.
+    /// its console and its toggles set the ads manager; the example opens the daily bonus canvas, whose claim pays day 1
+    /// once, even after the day's first reward notice, after the stored day is moved back one pays day 2 (more), and
+    /// after missed days pays day 1 again.
     /// </summary>
     [Fact]
     public void ScreensOfTheirOwnStartByNameAndTheirButtonsWork()
@@ -182,6 +202,9 @@ public class OfferAndScreenJobsTests : StandInTest
             StandIn.RunSeconds(3.5f);
             return Main.Sington().coins - coins;
         };
+        Assert.Equal(100, claimToday());
+        // The reward notice, as the garage first checks it today after the claim, leaves today claimed.
+        DailyBonusControl.CheckRewardNotice();
         Assert.Equal(100, claimToday());
         StandIn.Click(Find(example, "OneDayLater"));
         Assert.Equal(DateTime.Now.AddDays(-1).DayOfYear, PlayerPrefs.GetInt(DailyBonusControl.NowDayPrefsKey));

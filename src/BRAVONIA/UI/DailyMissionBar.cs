@@ -87,9 +87,7 @@ namespace BRAVONIA.UI
                         DOVirtual.DelayedCall((0.5f), () =>
                         {
                             MasterAudio.PlaySound("newscore");
-                            // This reads the world y but moves local y, so the target only sits
-                            // 300 above when the two coincide.
-                            mover.DOLocalMoveY(mover.position.y + 300, 1).SetUpdate(true).OnComplete(()=> 
+                            mover.DOLocalMoveY(mover.localPosition.y + 300, 1).SetUpdate(true).OnComplete(()=> 
                             {
                                 if (_callBack != null)
                                     _callBack();

@@ -232,8 +232,9 @@ namespace BRAVONIA.UI
         /// </summary>
         public void ReturnNest()
         {
-            // A targetIndex of -1 turns off snapping in Update.
-            if (!allowAotoAdjustToNearst)
+            // A targetIndex of -1 turns off snapping in Update; with no bars there is nothing to
+            // snap to.
+            if (!allowAotoAdjustToNearst || list.Count == 0)
             {
                 targetIndex = -1;
                 return;
@@ -280,7 +281,7 @@ namespace BRAVONIA.UI
                     claimTutorialButtonTrack.TrackInfo();
                 }
 
-                DOVirtual.DelayedCall(0.5f, ()=> { claimTutorialButtonTrack.TrackInfo(); }); //因為打開介面後，臨時有大幅操作，追蹤可能出現偏移，延遲再讀取一次。
+                DOVirtual.DelayedCall(0.5f, ()=> { if (claimTutorialButtonTrack != null) claimTutorialButtonTrack.TrackInfo(); }); //因為打開介面後，臨時有大幅操作，追蹤可能出現偏移，延遲再讀取一次。
 
                 InGameTutorial.ShowTutorialWithDelay(InGameTutorial.TutorialTarget.AchievementClaim, 0.5f, false);
             }

@@ -25,6 +25,10 @@ namespace I2.Loc
 
              index = (index + 1) % Languages.Count;
             }
+            if (Languages.Count > 0)
+            {
+                LocalizationManager.CurrentLanguage = Languages[index];
+            }
 
             Invoke("test", 3);
         }
