@@ -6,9 +6,8 @@ public static class GameObjectEx
     public static void SetLayerWithChild(this UnityEngine.GameObject obj, int layer)
     {
         obj.layer = layer;
-        // GetComponentsInChildren includes obj itself but skips inactive children, which keep
-        // their old layer.
-        foreach (var each in obj.GetComponentsInChildren<UnityEngine.Transform>())
+        // GetComponentsInChildren includes obj itself, and with true its inactive children too.
+        foreach (var each in obj.GetComponentsInChildren<UnityEngine.Transform>(true))
         {
             each.gameObject.layer = layer;
         }

@@ -8,8 +8,8 @@ public class LANVOZATool : MonoBehaviour
     public static void SetLayerWithChild(GameObject obj, int layer)
     {
         obj.layer = layer;
-        // Same as GameObjectEx.SetLayerWithChild; inactive children are skipped.
-        foreach (var each in obj.GetComponentsInChildren<Transform>())
+        // Same as GameObjectEx.SetLayerWithChild; inactive children are changed too.
+        foreach (var each in obj.GetComponentsInChildren<Transform>(true))
         {
             each.gameObject.layer = layer;
         }

@@ -134,11 +134,11 @@ public class WormConfigureTempplete<T> : MonoBehaviour where T : class,CopyValue
 
         var element = new T();
         element.Copy(this.element);
-        // The copy takes the current slot; Step(-1) then moves to the element before it, not onto
-        // the copy.
+        // The copy takes the current slot, so Step(0) shows the copy, as add-after moves onto its
+        // copy.
         elementList.Insert(elementIndex, element);
 
-        Step(-1);
+        Step(0);
     }
 
     public void DeleteElement()

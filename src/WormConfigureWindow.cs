@@ -56,7 +56,7 @@ public class WormConfigureWindow : MonoBehaviour
     public void FillPlayerInfos()
     {
         // Refills the car panel whenever the game swaps in a different car.
-        if (carConfigureWindow.playerCar != InGame.single.car) {
+        if (InGame.single != null && carConfigureWindow.playerCar != InGame.single.car) {
             carConfigureWindow.FillPlayerInfos();
         }
         // Live values are only shown during play and while time is not paused, so they stop
