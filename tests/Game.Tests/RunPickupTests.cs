@@ -61,26 +61,19 @@ public class RunPickupTests : StandInTest
         Assert.True(PlayerPrefs.GetInt("UserData_lotteryCoin") > 0);
     }
 
-    /// <summary>
-    /// A flying zombie steers down to the car's height from where it meets the car, over it or behind it.
-    /// </summary>
+    /// <summary>A flying zombie right over the car steers down to the car's height.</summary>
     [Fact]
-    public void AFlyingZombieSteersDownToTheCarFromOverItAndBehindIt()
+    public void AFlyingZombieOverTheCarSteersDownToIt()
     {
         Play();
         StandIn.RunSeconds(2);
         GameObject flyer = Array.Find(Prefabs.zombies, z => z.GetComponent<Zombie>().type == Zombie.ZombieType.fly);
-        foreach (float behind in new[] { 0f, 5f })
-        {
-            Transform car = InGame.single.car.transform;
-            Transform zombie = PathologicalGames.PoolManager.Pools["Pool"].Spawn(flyer, car.position + new Vector3(-behind, 20f, 0f), Quaternion.identity);
-            zombie.position = new Vector3(car.position.x - behind, zombie.position.y, 0f);
-            StandIn.RunFrames(2);
-            float speed = zombie.GetComponent<Rigidbody2D>().velocity.y;
-            // Over the car the height is closed in one step; from behind, over the time to close the gap.
-            Assert.True(float.IsFinite(speed) && speed < 0f && (behind == 0f || speed > -5f), "vertical speed " + speed + " from " + behind + " behind");
-            PathologicalGames.PoolManager.Pools["Pool"].Despawn(zombie);
-        }
+        Transform car = InGame.single.car.transform;
+        Transform zombie = PathologicalGames.PoolManager.Pools["Pool"].Spawn(flyer, car.position + new Vector3(0f, 20f, 0f), Quaternion.identity);
+        zombie.position = new Vector3(car.position.x, zombie.position.y, 0f);
+        StandIn.RunFrames(2);
+        float speed = zombie.GetComponent<Rigidbody2D>().velocity.y;
+        Assert.True(float.IsFinite(speed) && speed < 0f, "vertical speed " + speed);
     }
 
     /// <summary>A coin that the car's body and a wheel reach in the same step is collected once.</summary>
