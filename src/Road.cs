@@ -313,7 +313,7 @@ public class Road : UnityEngine.MonoBehaviour
         {
             return result;
         }
-        Vector3 v2 = transform.InverseTransformVector(minOffset, 0f, 0f);
+        Vector3 v2 = transform.InverseTransformVector(new Vector3(minOffset, 0f, 0f));
         for (int i = 0; i < roadSegmentState.Count; i++)
         {
             if (roadSegmentState[i].IsInRange(v.x) && (roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.Flat || roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.SmoothSlope))

@@ -318,11 +318,6 @@ namespace UnityEngine
             return InverseTransformPoint(v) - InverseTransformPoint(Vector3.zero);
         }
 
-        public Vector3 InverseTransformVector(float x, float y, float z)
-        {
-            return InverseTransformVector(new Vector3(x, y, z));
-        }
-
         internal static RectTransform MakeRect(GameObject go)
         {
             Transform old = go.transform;
