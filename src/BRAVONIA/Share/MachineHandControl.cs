@@ -1,4 +1,4 @@
-// Project code: the garage's Spine arm that swaps the car's gun or saw.
+// The garage's Spine arm that swaps the car's gun or saw.
 using System;
 using System.Collections;
 using BRAVONIA.UI;

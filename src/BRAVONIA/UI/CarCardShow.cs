@@ -1,4 +1,4 @@
-// Project code: the garage card showing the chosen car's upgrade levels.
+// The garage card showing the chosen car's upgrade levels.
 using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;

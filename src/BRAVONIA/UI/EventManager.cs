@@ -1,4 +1,4 @@
-// Project code: debug sink of game events (mission-type names) sent by ClickListener.
+// Debug sink of game events (mission-type names) sent by ClickListener.
 using UnityEngine;
 
 namespace BRAVONIA.UI

@@ -1,4 +1,4 @@
-// Project code: the reward-get animation the prize wheel panel holds (SpinPrizeWheelPanelControl.spineRewardGetAnim).
+// The reward-get animation the prize wheel panel holds (SpinPrizeWheelPanelControl.spineRewardGetAnim).
 using UnityEngine;
 
 namespace BRAVONIA.UI

@@ -1,4 +1,4 @@
-// Project code: the old mission entry, still the element type of DailyMissionPanel's unused list.
+// The old mission entry, still the element type of DailyMissionPanel's unused list.
 namespace BRAVONIA.UI
 {
     [System.Serializable]

@@ -1,4 +1,4 @@
-// Project code: the old mission manager, still referenced by DailyMissionControl's unused field.
+// The old mission manager, still referenced by DailyMissionControl's unused field.
 using UnityEngine;
 
 namespace BRAVONIA.UI

@@ -1,4 +1,4 @@
-// Project code: the rank panel's entry form for a new top-ten score.
+// The rank panel's entry form for a new top-ten score.
 using UnityEngine;
 using UnityEngine.UI;
 

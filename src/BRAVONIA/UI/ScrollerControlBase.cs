@@ -1,4 +1,4 @@
-// Project code: base of the garage lists (cars, guns, saws) that fill an EnhancedScroller from a data list.
+// Base of the garage lists (cars, guns, saws) that fill an EnhancedScroller from a data list.
 using System.Collections.Generic;
 using EnhancedUI.EnhancedScroller;
 using GameDataEditor;

@@ -1,4 +1,4 @@
-// Project code: base of the garage list cells (car and weapon items).
+// Base of the garage list cells (car and weapon items).
 using EnhancedUI.EnhancedScroller;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Project code: the local top-ten table of the rank panel, kept in PlayerPrefs.
+// The local top-ten table of the rank panel, kept in PlayerPrefs.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
