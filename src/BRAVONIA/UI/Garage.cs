@@ -15,7 +15,7 @@ namespace BRAVONIA.UI {
 		/// 引导解锁后延迟开放
 		/// </summary>
 		public float finishUpDatePlayButtonDelay = 1f;
-		[SerializeField, global::ReadOnly]
+		[SerializeField, ReadOnly]
 		float finishUpDatePlayButtonDelayLeft = -1f;
 
 		public List<GDECarData> cars = new List<GDECarData>();
@@ -278,7 +278,7 @@ namespace BRAVONIA.UI {
 			InGame.single.clickMask.SetMaskTime(refitButtonOpenDuration + .5f);
 			// The tutorial check waits until the refit view has finished opening. The click mask
 			// stays on 0.5 s longer than that wait.
-			DG.Tweening.DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
+			DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
 				CheckInitShowGunTutorial();
 			});
 		}
@@ -298,7 +298,7 @@ namespace BRAVONIA.UI {
 			refitPanelControl.refitButton.GetTargetButttonState(RefitButton.RefitType.Saw).isInTutorial = true;
 			refitPanelControl.refitButton.OpenTargetStateView(RefitButton.RefitType.Saw);
 			InGame.single.clickMask.SetMaskTime(refitButtonOpenDuration + .5f);
-			DG.Tweening.DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
+			DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
 				CheckInitShowSawTutorial();
 			});
 		}
@@ -320,7 +320,7 @@ namespace BRAVONIA.UI {
 			refitPanelControl.refitButton.OpenTargetStateView(RefitButton.RefitType.Upgarde);
 
 			InGame.single.clickMask.SetMaskTime(refitButtonOpenDuration + .5f);
-			DG.Tweening.DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
+			DOVirtual.DelayedCall(refitButtonOpenDuration, () => {
 				single.CheckInitShowUpgradeTutorial_wheel();
 			});
 		}
@@ -556,14 +556,14 @@ namespace BRAVONIA.UI {
 			}
 		}
 
-		public void ToggleUpgradeEffect(bool flag) {
+		public void ToggleUpgradeEffect(bool isOn) {
 			if (carScript != null) {
-				if (flag) {
+				if (isOn) {
 					carScript.transform.Translate(Vector3.up* upgradeEffectUpOffset);
 				}
-				carScript.ToggleUpgradeEffect(flag);
+				carScript.ToggleUpgradeEffect(isOn);
 			}
-			if (flag) {
+			if (isOn) {
 				SoundSetting.PlaySound(upgradeSoundEffect, 1, 1, 0);
 			}
 		}
@@ -824,17 +824,17 @@ namespace BRAVONIA.UI {
 			return Main.Sington().GetWeaponList(cars[nowCar].Key, targetType);
 		}
 		public void ReplaceGunListData(GDEItemData data, WeaponItemView.WeaponType targetType) {
-			List<GDEItemData> gunList;
+			List<GDEItemData> weaponList;
 			switch (targetType) {
 				case WeaponItemView.WeaponType.Gun:
-					gunList = Main.Sington()._allGunList;
+					weaponList = Main.Sington()._allGunList;
 					break;
 				case WeaponItemView.WeaponType.Saw:
 				default:
-					gunList = Main.Sington()._allSawList;
+					weaponList = Main.Sington()._allSawList;
 					break;
 			}
-			ReplaceFreshWeaponListData(ref gunList, data);
+			ReplaceFreshWeaponListData(ref weaponList, data);
 		}
 
 		void ReplaceFreshWeaponListData(ref List<GDEItemData> list, GDEItemData data) {
