@@ -157,7 +157,7 @@ namespace BRAVONIA.UI
         public void OnButtonClick()
         {
             if( animtionSequence.isInProcess ) return;
-            DarkTonic.MasterAudio.MasterAudio.PlaySound("RefitShow");
+            MasterAudio.PlaySound("RefitShow");
 
             if (isOpen)
             {
@@ -187,7 +187,7 @@ namespace BRAVONIA.UI
         public void OnSideButtonClick(bool isRightSide)
         {
             if (animtionSequence.isInProcess) return;
-            DarkTonic.MasterAudio.MasterAudio.PlaySound("RefitShow");
+            MasterAudio.PlaySound("RefitShow");
 
             OpenTargetStateView(isRightSide ? nowButttonState.rightType : nowButttonState.leftType);
         }
@@ -313,7 +313,7 @@ namespace BRAVONIA.UI
         public void OnClose()
         {
             if (animtionSequence.isInProcess) return;
-            DarkTonic.MasterAudio.MasterAudio.PlaySound("RefitShow");
+            MasterAudio.PlaySound("RefitShow");
 
             Close();
         }
