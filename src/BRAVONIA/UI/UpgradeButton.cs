@@ -159,7 +159,7 @@ namespace BRAVONIA.UI
             }
 
             // Level 5 or higher counts as full, closing the panel and deselecting the button.
-            if (_level >= 5)
+            if (_level >= maxLevel)
             {
                 SetLock(showPlayButton);
             }
@@ -181,9 +181,9 @@ namespace BRAVONIA.UI
         {
             // Red point only below max level, when coins cover the next step or a rewarded ad is
             // ready.
-            var r = level < 5 && (Main.Sington().CheckEnoughMoney(levelUpData.money) || SDKManager.Instance().IsRewardAdReady());
-            UnlockTypePanel.ToggleOjectActive(redPoint, r);
-            return r;
+            var canUpgrade = level < maxLevel && (Main.Sington().CheckEnoughMoney(levelUpData.money) || SDKManager.Instance().IsRewardAdReady());
+            UnlockTypePanel.ToggleOjectActive(redPoint, canUpgrade);
+            return canUpgrade;
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace BRAVONIA.UI
             }
             else SetChoosed();
 
-            if (!isFull && level >= 5)
+            if (!isFull && level >= maxLevel)
             {
                 isFull = true;
             }
@@ -227,7 +227,7 @@ namespace BRAVONIA.UI
 
             // Writes into the car data, and then FreshLevelValue redraws the lights from it.
             NowLevel++;
-            if (NowLevel >= 5)
+            if (NowLevel >= maxLevel)
                 Garage.single.SetPlayButtonInteractableDelay();
 
             FreshLevelValue();
@@ -237,7 +237,7 @@ namespace BRAVONIA.UI
 
         void FullUpgradeSucceed()
         {
-            NowLevel = 5;
+            NowLevel = maxLevel;
             FreshLevelValue();
         }
 
