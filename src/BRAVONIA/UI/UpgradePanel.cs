@@ -161,8 +161,7 @@ namespace BRAVONIA.UI
             {
                 for (int i = 0; i < upgradeButtons.Length; i++)
                 {
-                    var tmp = upgradeButtons[i];
-                    if (preUpgrade == tmp)
+                    if (preUpgrade == upgradeButtons[i])
                     {
                         preUpgradeIndex = i;
                         break;
@@ -174,12 +173,11 @@ namespace BRAVONIA.UI
             // preUpgrade last; with null, index -1 makes the search start at 0.
             for (int i = 1; i <= upgradeButtons.Length; i++)
             {
-                var tmpIndex = (i + preUpgradeIndex) % upgradeButtons.Length;
+                var buttonIndex = (i + preUpgradeIndex) % upgradeButtons.Length;
                 // CheckRedPoint also updates each visited marker as a side effect.
-                var tmp = upgradeButtons[tmpIndex].CheckRedPoint();
-                if (tmp)
+                if (upgradeButtons[buttonIndex].CheckRedPoint())
                 {
-                    newUpgradeButton = upgradeButtons[tmpIndex];
+                    newUpgradeButton = upgradeButtons[buttonIndex];
                     break;
                 }
             }
