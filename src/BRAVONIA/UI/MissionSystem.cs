@@ -203,26 +203,24 @@ namespace BRAVONIA.UI
         {
             // Weighted sum of this run's special kills, truncated toward zero. For example, 3
             // headshots at 1.5 plus 1 double kill at 2 gives 6.5, which becomes 6.
-            var score = (int)(
+            return (int)(
             this[nowHeadShot] * scoreRatio.headShotKillRatio +
             this[nowDoubleKill] * scoreRatio.doubleKillRatio +
             this[nowTripKill] * scoreRatio.tripKillRatio +
             this[nowDecapotation] * scoreRatio.decapotationKillRatio +
             this[nowShotKill] * scoreRatio.shotKillRatio +
             this[nowInAirShotKill] * scoreRatio.inAirShotKillRatio);
-            return score;
         }
 
         public int GetFlipScore(AdditionReward scoreRatio)
         {
             // Front and back flips share the single-flip ratio.
-            var score = (int)(
+            return (int)(
             this[nowFrontFlip] * scoreRatio.singleFlipRatio +
             this[nowBackFilp] * scoreRatio.singleFlipRatio +
              this[nowDoubleFlip] * scoreRatio.doubleFlipRatio +
              this[nowTripFlip] * scoreRatio.tripFlipRatio
             );
-            return score;
         }
 
         int GetMissionIndex(GDEMissionTypeDataKeys typeKey, List <AchievementMission> list)
@@ -333,8 +331,7 @@ namespace BRAVONIA.UI
 		{
 			var completeCount = 0;
 			for (int i = 0; i < list.Count; i++) { 
-				var value = list [i].GetNewRecordCount ();
-				completeCount += value;
+				completeCount += list [i].GetNewRecordCount ();
 			}
 			return completeCount;
 		}
