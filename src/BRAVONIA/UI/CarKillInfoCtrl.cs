@@ -73,34 +73,34 @@ namespace BRAVONIA.UI
             }
         }
 
-        public void AddKillInfo(string tname)
+        public void AddKillInfo(string infoName)
         {
-            GameObject go = (GameObject)GameObject.Instantiate(image);
+            GameObject go = GameObject.Instantiate(image);
 
             go.SetActive(true);
             go.transform.SetParent(transform);
             go.transform.localScale = image.transform.localScale;
-            Image im = go.GetComponent<Image>();
+            Image infoImage = go.GetComponent<Image>();
             // Unknown names keep the template's sprite.
-            switch (tname)
+            switch (infoName)
             {
                 case "headshot":
-                    im.sprite = infoSprites[0];
+                    infoImage.sprite = infoSprites[0];
                     break;
                 case "decapotation":
-                    im.sprite = infoSprites[1];
+                    infoImage.sprite = infoSprites[1];
                     break;
                 case "doublekill":
-                    im.sprite = infoSprites[2];
+                    infoImage.sprite = infoSprites[2];
                     break;
                 case "triplekill":
-                    im.sprite = infoSprites[3];
+                    infoImage.sprite = infoSprites[3];
                     break;
                 default:
                     break;
             }
-            im.SetNativeSize();
-            infos.Add(im);
+            infoImage.SetNativeSize();
+            infos.Add(infoImage);
         }
 
         public List<Image> infos;
