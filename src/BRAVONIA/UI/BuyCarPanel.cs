@@ -70,11 +70,11 @@ namespace BRAVONIA.UI
             }
         }
 
-        public void ToggleButton(GameObject evt, bool flag)
+        public void ToggleButton(GameObject buttonObject, bool active)
         {
-            if (evt != null)
+            if (buttonObject != null)
             {
-                evt.SetActive(flag);
+                buttonObject.SetActive(active);
             }
         }
 

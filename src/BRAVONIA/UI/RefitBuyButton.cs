@@ -145,10 +145,10 @@ namespace BRAVONIA.UI
             Localize.SetText(ref watchAdItembuyTextLocalize, watchAdItembuyText, _itemText);
         }
 
-        public void ToggleButton(GameObject evt, bool flag)
+        public void ToggleButton(GameObject buttonObject, bool active)
         {
-            if (evt != null)
-                evt.SetActive(flag);
+            if (buttonObject != null)
+                buttonObject.SetActive(active);
         }
 
         public void SetBuyType(string _type,bool watchAdFullUpgrade)
