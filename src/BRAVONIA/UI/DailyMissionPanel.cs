@@ -32,7 +32,7 @@ namespace BRAVONIA.UI
         /// The layout group is on only while bars are being built, so that the later tweened moves
         /// are not snapped back by the layout.
         /// </summary>
-        public void ToggleLayoutGroup(bool flag)
+        public void ToggleLayoutGroup(bool isEnabled)
         {
             if(barParentLayoutGroup == null)
             {
@@ -40,9 +40,9 @@ namespace BRAVONIA.UI
             }
             if (barParentLayoutGroup != null)
             {
-                if (barParentLayoutGroup.enabled != flag)
+                if (barParentLayoutGroup.enabled != isEnabled)
                 {
-                    barParentLayoutGroup.enabled = flag;
+                    barParentLayoutGroup.enabled = isEnabled;
                 }
             }
         }
@@ -99,14 +99,14 @@ namespace BRAVONIA.UI
             missionDatas = Main.Sington().dailyMissions;
             for (int i = 0; i < missionDatas.Count; i++)
             {
-                var temp = CopyObj(barPrefab, missionDatas[i]);
-                temp.ID = i;
-                bars.Add(temp);
+                var bar = CopyObj(barPrefab, missionDatas[i]);
+                bar.ID = i;
+                bars.Add(bar);
                 if (showMissionComplete)
                 {
                     if (missionDatas[i].isUnlock)
                     {
-                        toUnlockbars.Add(temp);
+                        toUnlockbars.Add(bar);
                     }
                 }
             }
@@ -118,10 +118,10 @@ namespace BRAVONIA.UI
                 GDEDailyMissionData data = Main.Sington().GetNewDailyMission();
                 Main.Sington().dailyMissions.Add(data);
                 MissionSystem.Sington().AddDailyMissionList(data);
-                var temp = CopyObj(barPrefab, data);
-                bars.Add(temp);
-                temp.ID = bars.Count - 1;
-                temp.SetNew();
+                var bar = CopyObj(barPrefab, data);
+                bars.Add(bar);
+                bar.ID = bars.Count - 1;
+                bar.SetNew();
             }
             if (toUnlockbars.Count > 0)
             {
@@ -174,11 +174,11 @@ namespace BRAVONIA.UI
         public DailyMissionBar CopyObj(GameObject _prefab, GDEDailyMissionData _data)
         {
             //数据，表现分离
-            GameObject temp = Instantiate(_prefab);
-            temp.SetActive(true);
-            var bar = temp.GetComponent<DailyMissionBar>();
+            GameObject barObject = Instantiate(_prefab);
+            barObject.SetActive(true);
+            var bar = barObject.GetComponent<DailyMissionBar>();
             bar.transform.SetParent(barParent);
-            temp.transform.localScale = Vector3.one;
+            barObject.transform.localScale = Vector3.one;
             //关联数据
             bar.FillData(_data);
             return bar;
