@@ -25,10 +25,10 @@ namespace BRAVONIA.UI
                 {
                     if (this != null)
                     {
-                        GameObject GG = this.transform.gameObject;
-                        if (GG != null)
+                        GameObject markerObject = this.transform.gameObject;
+                        if (markerObject != null)
                         {
-                            GG.SetActive(_Show);
+                            markerObject.SetActive(_Show);
                         }
                     }
 

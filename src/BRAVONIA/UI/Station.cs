@@ -54,27 +54,27 @@ namespace BRAVONIA.UI
         /// Level is 1-based and must not exceed the length of bgSprites, GunHandData or
         /// SawHandData, or indexing throws.
         /// </summary>
-        public void SetGarageLevel(int i = 1)
+        public void SetGarageLevel(int level = 1)
         {
-            currentLevel = i;
+            currentLevel = level;
 
-            SetBG(i);
-            SetHand(i);
+            SetBG(level);
+            SetHand(level);
         }
 
-        void SetBG(int _Number = 1)
+        void SetBG(int level = 1)
         {
-            BG.sprite = bgSprites[_Number - 1];
+            BG.sprite = bgSprites[level - 1];
         }
 
-        void SetHand(int _number = 1)
+        void SetHand(int level = 1)
         {
             SkeletonAnimation gunHandSkelResource = changeGunHand.GetComponent<SkeletonAnimation>();
-            gunHandSkelResource.skeletonDataAsset = GunHandData[_number - 1];
+            gunHandSkelResource.skeletonDataAsset = GunHandData[level - 1];
             // Reset rebuilds the skeleton so the new data asset takes effect.
             gunHandSkelResource.Reset();
             SkeletonAnimation sawHandSkelResource = changeSawHand.GetComponent<SkeletonAnimation>();
-            sawHandSkelResource.skeletonDataAsset = SawHandData[_number - 1];
+            sawHandSkelResource.skeletonDataAsset = SawHandData[level - 1];
             sawHandSkelResource.Reset();
         }
 

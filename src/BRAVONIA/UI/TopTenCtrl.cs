@@ -69,10 +69,10 @@ namespace BRAVONIA.UI
             List<Record> list = Load();
             for (int i = 0; i < nameTexts.Length; i++)
             {
-                bool has = i < list.Count;
-                nameTexts[i].text = has ? list[i].name : "";
-                scoreTexts[i].text = has ? list[i].score.ToString() : "";
-                distanceTexts[i].text = has ? list[i].distance.ToString() : "";
+                bool hasRecord = i < list.Count;
+                nameTexts[i].text = hasRecord ? list[i].name : "";
+                scoreTexts[i].text = hasRecord ? list[i].score.ToString() : "";
+                distanceTexts[i].text = hasRecord ? list[i].distance.ToString() : "";
             }
         }
     }
