@@ -172,14 +172,14 @@ namespace BRAVONIA.UI
         {
             if (list == null||list.Count == 0)
                 return;
-            float count = 0;
+            float contentHeight = 0;
             // With 3 bars, itemSize 100, spacing 10 and padding 20 top and bottom, the height is
             // 2*10 + 3*100 + 40 = 360.
-            count += (list.Count - 1) * layoutGroup.spacing + list.Count * itemSize;
-            count += layoutGroup.padding.top + layoutGroup.padding.bottom;
-            page.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, count);
+            contentHeight += (list.Count - 1) * layoutGroup.spacing + list.Count * itemSize;
+            contentHeight += layoutGroup.padding.top + layoutGroup.padding.bottom;
+            page.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, contentHeight);
             //移動視窗長度
-            maxLocalPosition = count - scrollRect.GetComponent<RectTransform>().rect.height;
+            maxLocalPosition = contentHeight - scrollRect.GetComponent<RectTransform>().rect.height;
         }
 
         void Update()
@@ -298,14 +298,14 @@ namespace BRAVONIA.UI
 
 
 
-        public void OnClaim(MissionBar evt)
+        public void OnClaim(MissionBar bar)
         {
-            evt.OnClaim();
+            bar.OnClaim();
 
-            if (evt.toUnlockData.Count == 0)
+            if (bar.toUnlockData.Count == 0)
             {
-                waitForTweenViewFinish = evt;
-                toUnlockBar.Remove(evt);
+                waitForTweenViewFinish = bar;
+                toUnlockBar.Remove(bar);
             }
         }
         public static bool HasNewGet()
