@@ -53,12 +53,12 @@ namespace BRAVONIA.UI
         {
             // Money and ad state are saved now so Update can detect the next change and plan one
             // more check.
-            preCount = Main.Sington().GetUserData().money;
+            preMoney = Main.Sington().GetUserData().money;
             preAdState = SDKManager.Instance().IsRewardAdReady();
             // Half a second of delay lets other systems settle before the red dots are read.
             Invoke("DelayCheck", 0.5f);
         }
-        int preCount = -1;
+        int preMoney = -1;
         public void Update()
         {
             // Red dots are only updated while in the garage.
@@ -68,7 +68,7 @@ namespace BRAVONIA.UI
             // Runs every frame, so gun, saw and upgrade states are read again each frame.
             CheckRefit();
 
-            if (preCount != Main.Sington().GetUserData().money || preAdState != SDKManager.Instance().IsRewardAdReady())
+            if (preMoney != Main.Sington().GetUserData().money || preAdState != SDKManager.Instance().IsRewardAdReady())
             {
                 CheckWithDelay();
             }
