@@ -106,11 +106,11 @@ namespace BRAVONIA.Share
 
         static void Fire(ref Action action)
         {
-            Action a = action;
+            Action callback = action;
             action = null;
-            if (a != null)
+            if (callback != null)
             {
-                a();
+                callback();
             }
         }
 
