@@ -1,4 +1,4 @@
-// Project code: a full-screen mask that takes the clicks for a while.
+// A full-screen mask that takes the clicks for a while.
 using System;
 using DG.Tweening;
 using UnityEngine;

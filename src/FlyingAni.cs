@@ -1,4 +1,4 @@
-// Project code: coins gained in a run fly from where they were earned to the HUD coin counter.
+// Coins gained in a run fly from where they were earned to the HUD coin counter.
 using DG.Tweening;
 using UnityEngine;
 

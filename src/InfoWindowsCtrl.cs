@@ -1,4 +1,4 @@
-// Project code: the info dialog: a localized message whose buttons call back its sender by method name.
+// The info dialog: a localized message whose buttons call back its sender by method name.
 using System.Collections.Generic;
 using I2.Loc;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Project code: the in-run column of picked-up item banners (ItemInfoBar).
+// The in-run column of picked-up item banners (ItemInfoBar).
 using UnityEngine;
 
 public class ItemInfoPanel : MonoBehaviour

@@ -1,4 +1,4 @@
-// Project code: notifications posted by name to the observers of that name.
+// Notifications posted by name to the observers of that name.
 using System.Collections.Generic;
 using UnityEngine;
 
