@@ -59,15 +59,15 @@ public class SelectorTextCondition : SelectorCondition {
 	void CullObjectByExpectFont(List<Font> expectFontList) {
 		for(int i = 0; i < targetSelector.results.Count; i ++) {
 			Text textComp = (targetSelector.results[i] as Text);
-			bool flag = true;
+			bool noMatch = true;
 			for(int j = 0;j < expectFontList.Count; j ++) {
 				if(textComp.font == expectFontList[j]) {
-					flag = false;
+					noMatch = false;
 					break;
 				}
 			}
 
-			if(flag) {
+			if(noMatch) {
 				targetSelector.results.RemoveAt(i);
 				i --;
 			}
@@ -91,15 +91,15 @@ public class SelectorTextCondition : SelectorCondition {
 			// Text.
 			if(targetSelector.results[i] != null && targetSelector.results[i] is Text) {
 				Text textComp = (targetSelector.results[i] as Text);
-				bool flag = true;
+				bool noMatch = true;
 				for(int j = 0;j < expectFontStyleList.Count; j ++) {
 					if(textComp.fontStyle == expectFontStyleList[j]) {
-						flag = false;
+						noMatch = false;
 						break;
 					}
 				}
 
-				if(flag) {
+				if(noMatch) {
 					targetSelector.results.RemoveAt(i);
 					i --;
 				}
