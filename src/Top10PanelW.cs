@@ -18,8 +18,7 @@ public class Top10PanelW : Widget
     {
         // A top-ten score opens the entry form with the score and distance; the distance is
         // truncated to an int. Otherwise the existing table is shown.
-        bool flag = TopTenCtrl.DetectIsTopTen(score);
-        if (flag)
+        if (TopTenCtrl.DetectIsTopTen(score))
         {
             newScore.Show();
             newScore.score = score;            
