@@ -91,7 +91,7 @@ public class SpriteAnimation : MonoBehaviour
             timespan += (ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime) * speed;
             FreshSprite();
             // With 4 frames and loop 2, spriteIndex 8 gives 8/4 = 2 passes, so playback stops.
-            if (loop > 0 && Mathf.Abs((int)(spriteIndex / (spriteDatas.spriteCount + 0))) >= loop)
+            if (loop > 0 && Mathf.Abs(spriteIndex / (spriteDatas.spriteCount + 0)) >= loop)
             {
                 Stop();
             }
@@ -115,7 +115,7 @@ public class SpriteAnimation : MonoBehaviour
             index += spriteDatas.spriteCount;
         }
         // After the last pass it holds on the final frame instead of wrapping.
-        if (loop > 0 && Mathf.Abs((int)(index / (spriteDatas.spriteCount + 0))) >= loop)
+        if (loop > 0 && Mathf.Abs(index / (spriteDatas.spriteCount + 0)) >= loop)
         {
             index = spriteDatas.spriteCount - 1;
         }
