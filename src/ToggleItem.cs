@@ -227,7 +227,7 @@ public class ToggleItem:MonoBehaviour
         if (!withoutTween && Application.isPlaying)
         {
             // Uses unscaled time, so the slide keeps going while Time.timeScale is 0.
-            nowValue = Vector3.MoveTowards(nowValue, targetValue, targetSpeed * UnityEngine.Time.unscaledDeltaTime);
+            nowValue = Vector3.MoveTowards(nowValue, targetValue, targetSpeed * Time.unscaledDeltaTime);
             // Exact comparison works here because MoveTowards returns the target itself once
             // within reach.
             inActioning = nowValue != targetValue;
