@@ -6,7 +6,7 @@ using UnityEngine.UI;
 [AddComponentMenu("UITween_OldVersion")]
 public class UITween : MonoBehaviour
 {
-    public UITween.UITweenType tweenType;
+    public UITweenType tweenType;
     public string tweenName;
     public float showDelayTime = 0f;
     public float hideDelayTime = 0f;

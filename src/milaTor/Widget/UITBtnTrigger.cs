@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 namespace milaTor.Widget
 {
-public class UITBtnTrigger : MonoBehaviour, IPointerClickHandler, IEventSystemHandler, IPointerUpHandler, IPointerDownHandler
+public class UITBtnTrigger : MonoBehaviour, IPointerClickHandler, IPointerUpHandler, IPointerDownHandler
 {
 	public enum UITweenButtonEventType
 	{
@@ -16,7 +16,7 @@ public class UITBtnTrigger : MonoBehaviour, IPointerClickHandler, IEventSystemHa
 	/// Only the handler matching this type calls Trigger, so one press plays the tweens once
 	/// although down, up and click all arrive.
 	/// </summary>
-	public UITBtnTrigger.UITweenButtonEventType type;
+	public UITweenButtonEventType type;
 	public bool useShow = true;
 	public string[] ids = new string[] { "" };
 
