@@ -11,10 +11,10 @@ using UnityEngine.Events;
 /// </summary>
 public class UnlockTypePanel : SDKComponent
 {
-    [HeaderAttribute("View States")]
-    [SerializeField][ReadOnlyAttribute]
+    [Header("View States")]
+    [SerializeField][ReadOnly]
     string unlockTypeState = "";
-    [SerializeField][ReadOnlyAttribute]
+    [SerializeField][ReadOnly]
     bool availableFlagState = true;
 
     /// <summary>
@@ -23,13 +23,13 @@ public class UnlockTypePanel : SDKComponent
     /// </summary>
     public Action successCallback;
     //是否在首冲后进行购买
-    [ReadOnlyAttribute]
+    [ReadOnly]
     bool checkCallbackAfterFirstPurchase = false;
     //首冲购买成功后的回调
     public Action successCallbackAfterFirstpurchase;
 
 
-    [HeaderAttribute("Datas And Items")]
+    [Header("Datas And Items")]
     public string analyticsKeyWord = "";
     /// <summary>
     /// 解锁类型物品对象
