@@ -107,7 +107,7 @@ public class LoadingWidget : Widget
 
     public static void PushCover()
     {
-        var widget = WidgetManager.Instance.Push(WidgetName.Cover, true, true, false, false, true);
+        WidgetManager.Instance.Push(WidgetName.Cover, true, true, false, false, true);
         PromotSystemManagers.Instance().CheckAndRemoveInstallGames();
     }
 
