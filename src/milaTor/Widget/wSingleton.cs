@@ -13,9 +13,9 @@ namespace milaTor.Widget
             {
                 if (instance == null)
                 {
-                    GameObject obj = new GameObject(typeof(T).Name);
-                    DontDestroyOnLoad(obj);
-                    instance = obj.AddComponent<T>();
+                    GameObject holder = new GameObject(typeof(T).Name);
+                    DontDestroyOnLoad(holder);
+                    instance = holder.AddComponent<T>();
                 }
                 return instance;
             }
