@@ -146,7 +146,7 @@ public class BgCtrl : GameDataInit
         {
             if (list[i] != null)
             {
-                PathologicalGames.PoolManager.Pools["RoadPool"].Despawn(list[i].transform);
+                PoolManager.Pools["RoadPool"].Despawn(list[i].transform);
             }
         }
         list.Clear();
@@ -338,12 +338,12 @@ public class BgCtrl : GameDataInit
         float nearestDistance = float.MaxValue;
         for (int i = 0; i < sceneZombieList.Count; i++)
         {
-            var d = sceneZombieList[i].transform.position.x - cameraTarget.transform.position.x;
+            var distanceAhead = sceneZombieList[i].transform.position.x - cameraTarget.transform.position.x;
             // Only zombies ahead of the camera count, and not those already despawned to the pool.
-            if (sceneZombieList[i].activeSelf && d > 0 && d < nearestDistance)
+            if (sceneZombieList[i].activeSelf && distanceAhead > 0 && distanceAhead < nearestDistance)
             {
                 result = sceneZombieList[i];
-                nearestDistance = d;
+                nearestDistance = distanceAhead;
             }
         }
         return result;
@@ -379,9 +379,9 @@ public class BgCtrl : GameDataInit
                 Vector3 itemPostion = cameraTarget.transform.position;
                 itemPostion.x -= 10;
                 itemPostion.y += Random.Range(-4, -5);
-                GameObject gaitem = Instantiate(GetItem(), itemPostion, Quaternion.Euler(0, 0, 0));
-                waitForClearItems.Add(gaitem);
-                gaitem.transform.parent = otherParents;
+                GameObject flyItem = Instantiate(GetItem(), itemPostion, Quaternion.Euler(0, 0, 0));
+                waitForClearItems.Add(flyItem);
+                flyItem.transform.parent = otherParents;
             }
         }
     }
@@ -449,15 +449,15 @@ public class BgCtrl : GameDataInit
             // 0.2-0.5.
             total = Mathf.Max(1, total);
         }
-        float temp = 0;
+        float cumulativeChance = 0;
         flyItemChanceVectorList.Clear();
         for (int i = 0; i < flyItemChanceList.Count; i++)
         {
             // Each item takes its cumulative slice of 0..1; e.g. chances 1 and 3 give 0-0.25 and
             // 0.25-1.
-            Vector2 temV2 = new Vector2(temp / total, (temp + flyItemChanceList[i]) / total);
-            flyItemChanceVectorList.Add(temV2);
-            temp += flyItemChanceList[i];
+            Vector2 chanceBand = new Vector2(cumulativeChance / total, (cumulativeChance + flyItemChanceList[i]) / total);
+            flyItemChanceVectorList.Add(chanceBand);
+            cumulativeChance += flyItemChanceList[i];
         }
     }
     void ItemCanCreat()
@@ -510,7 +510,7 @@ public class BgCtrl : GameDataInit
             zombieTargetPosition.z = 0;
             // While the gun tutorial is pending only the first four prefabs are used, so
             // zombiePrefabs must hold at least four entries.
-            GameObject o = waitForGunTutorial ? zombiePrefabs[Random.Range(0, 4)] : zombiePrefabs[Random.Range(0, zombiePrefabs.Length)];
+            GameObject zombiePrefab = waitForGunTutorial ? zombiePrefabs[Random.Range(0, 4)] : zombiePrefabs[Random.Range(0, zombiePrefabs.Length)];
             // A new zombie is chained after the last one only when that one is within 30 units
             // ahead of the camera; otherwise nothing spawns this frame.
             if (sceneZombieList.Count > 0)
@@ -524,13 +524,13 @@ public class BgCtrl : GameDataInit
                 }
                 else
                 {
-                    o = null;
+                    zombiePrefab = null;
                 }
             }
-            if (o != null)
+            if (zombiePrefab != null)
             {
                 zombieTargetPosition = GetZombiePoint(zombieTargetPosition);
-                GameObject zombieClone = PoolManager.Pools["Pool"].Spawn(o, zombieTargetPosition, Quaternion.identity).gameObject;
+                GameObject zombieClone = PoolManager.Pools["Pool"].Spawn(zombiePrefab, zombieTargetPosition, Quaternion.identity).gameObject;
                 zombieClone.transform.parent = zombiesParent;
                 sceneZombieList.Add(zombieClone);
             }
@@ -675,16 +675,16 @@ public class BgCtrl : GameDataInit
             offset = 0;
         }
         var stationList = Main.Sington().GetData().stationList;
-        var p = 0f;
+        var scalePosition = 0f;
         // Sums distances from station 0 through the offset, inclusive; past the end of the list
         // the last distance repeats. E.g. distances 100,200 and offset 3 give 100+200+200+200 =
         // 700.
         for (int i = 0; i <= offset; i++)
         {
             var index = Mathf.Clamp(i, 0, stationList.Count - 1);
-            p += stationList[index].distance;
+            scalePosition += stationList[index].distance;
         }
-        return p;
+        return scalePosition;
     }
     public int CaculateStationIndex(float targetScaleDistance)
     {
@@ -751,17 +751,17 @@ public class BgCtrl : GameDataInit
             }
             else
             {
-                Road road = null;
+                Road newRoad = null;
                 // Special roads are requested only while the count is positive, and each request
                 // uses up one.
-                road = sceneData.CreatNormalRoad(this, specialRoadCreateLeft>0);
+                newRoad = sceneData.CreatNormalRoad(this, specialRoadCreateLeft>0);
                 if (specialRoadCreateLeft>0)
                 {
                     specialRoadCreateLeft--;
                 }
-                if (UnityEngine.Random.Range(0, 100F) <= InGame.single.car.luck)
+                if (Random.Range(0, 100F) <= InGame.single.car.luck)
                 {
-                    road.CreateCoinLine(sceneData, ref waitForClearItems);
+                    newRoad.CreateCoinLine(sceneData, ref waitForClearItems);
                 }
             }
         }
