@@ -224,11 +224,11 @@ public class GameUI : GameDataInit {
         AddListener(restartButton_Pause, inGame.OnGarage);
     }
 
-    void AddListener(Button evt, UnityAction call, bool logError = true)
+    void AddListener(Button button, UnityAction call, bool logError = true)
     {
-        if (evt != null)
+        if (button != null)
         {
-            evt.onClick.AddListener(call);
+            button.onClick.AddListener(call);
         }
         else
         {
@@ -293,12 +293,12 @@ public class GameUI : GameDataInit {
     {
         // Black is used instead of hiding the button, so after a submit the button stays in place
         // but greyed and disabled, while the high-score button is shown in its stead.
-        Color clearOrWhite = _show ? Color.white : Color.black;
+        Color whiteOrBlack = _show ? Color.white : Color.black;
         // 游戏体验优化，点击提交排行榜后，变色排行榜按钮。
         // 因为之前是直接关掉提交按钮，如果玩家刚好要提交，而体验优化的代码直接把Ta 点击不到了。
         if (gameOver.activeSelf)
         {
-            submitButton.GetComponent<Image>().color = clearOrWhite;
+            submitButton.GetComponent<Image>().color = whiteOrBlack;
             submitButton.enabled = _show;
             submitButtonNewImage.SetActive(false);
 
@@ -309,7 +309,7 @@ public class GameUI : GameDataInit {
         }
         else
         {
-            submitButton_result.GetComponent<Image>().color = clearOrWhite;
+            submitButton_result.GetComponent<Image>().color = whiteOrBlack;
             submitButton_result.enabled = _show;
             submitButtonNewImage_result.SetActive(false);
 
@@ -579,29 +579,29 @@ public class GameUI : GameDataInit {
 
             // SetUpdate(true) makes the count-ups use unscaled time, so they still run while the
             // game is paused with TimeManager.scale at 0.
-            Sequence s = DOTween.Sequence();
-            s.SetUpdate(true);
-            s.Append(DOVirtual.Float(0, _score, 1, SetScoreText));
-            s.Append(DOVirtual.Float(0, _distance, 1, SetDistanceText));
+            Sequence countUp = DOTween.Sequence();
+            countUp.SetUpdate(true);
+            countUp.Append(DOVirtual.Float(0, _score, 1, SetScoreText));
+            countUp.Append(DOVirtual.Float(0, _distance, 1, SetDistanceText));
             if (_coin > 0)
             {
-                s.Append(DOVirtual.Float(0, _coin, 1, SetCoinText));
+                countUp.Append(DOVirtual.Float(0, _coin, 1, SetCoinText));
             }
             // PrependInterval adds one second before the first count-up. The id is set so
             // ResetState can kill this sequence by name if a new run starts while it is still
             // counting.
-            s.PrependInterval(1f);
-            s.PlayForward();
-            s.SetId("GameOver_Sequence");
-            s.OnComplete(() => {
+            countUp.PrependInterval(1f);
+            countUp.PlayForward();
+            countUp.SetId("GameOver_Sequence");
+            countUp.OnComplete(() => {
                 if (_coinMulti > 1)
                 {
                     inGameWatchAdControl.MultiReward(_coinMulti,()=> { 
-                        ShowNewHighScoreSubmitButton(BRAVONIA.UI.TopTenCtrl.DetectIsTopTen(_score));
+                        ShowNewHighScoreSubmitButton(TopTenCtrl.DetectIsTopTen(_score));
                     });
                     return;
                 }
-                ShowNewHighScoreSubmitButton(BRAVONIA.UI.TopTenCtrl.DetectIsTopTen(_score));
+                ShowNewHighScoreSubmitButton(TopTenCtrl.DetectIsTopTen(_score));
             });
         });
     }
@@ -672,19 +672,19 @@ public class GameUI : GameDataInit {
         resultPanel.SetActive(true);
         UITween.ShowTween("ResultPanel");
 
-        Sequence s = DOTween.Sequence();
-        s.SetUpdate(true);
-        s.Append(DOVirtual.Float(0, _score, 1, SetScoreText));
-        s.Append(DOVirtual.Float(0, _distance, 1, SetDistanceText));
+        Sequence countUp = DOTween.Sequence();
+        countUp.SetUpdate(true);
+        countUp.Append(DOVirtual.Float(0, _score, 1, SetScoreText));
+        countUp.Append(DOVirtual.Float(0, _distance, 1, SetDistanceText));
         if (_coin > 0)
         {
-            s.Append(DOVirtual.Float(0, _coin, 1, SetCoinText));
+            countUp.Append(DOVirtual.Float(0, _coin, 1, SetCoinText));
         }
-        s.PrependInterval(1f);
-        s.PlayForward();
-        s.SetId("Result_Sequence");
-        s.OnComplete(() => {
-            ShowNewHighScoreSubmitButton(BRAVONIA.UI.TopTenCtrl.DetectIsTopTen(_score));
+        countUp.PrependInterval(1f);
+        countUp.PlayForward();
+        countUp.SetId("Result_Sequence");
+        countUp.OnComplete(() => {
+            ShowNewHighScoreSubmitButton(TopTenCtrl.DetectIsTopTen(_score));
         });
     }
 
@@ -811,10 +811,10 @@ public class GameUI : GameDataInit {
         }
     }
 
-    public void ToggleFreeNosButton(bool flag)
+    public void ToggleFreeNosButton(bool show)
     {
-        UnlockTypePanel.ToggleOjectActive(nosButton, flag);
-        if (flag)
+        UnlockTypePanel.ToggleOjectActive(nosButton, show);
+        if (show)
         {
             inFreeNosTutorial = InGameTutorial.CheckAndShowTutorialTrigger(InGameTutorial.TutorialTarget.FreeNos, false);
         }
