@@ -15,7 +15,7 @@ public class InGame:GameDataInit
     public Transform carStartPoint;
     [ReadOnly]
     public Vector3 carStartPositionValue;
-    public BRAVONIA.UI.MissionSystem missionSystem;
+    public MissionSystem missionSystem;
     public BgCtrl sceneCtrl;
     public GameCamera gameCamera;
     public Worm worm;
@@ -279,9 +279,9 @@ public class InGame:GameDataInit
         DestroyCar();
         CreateCar();
         missionSystem = MissionSystem.Sington();
-        int y = PlayerPrefs.GetInt("PlayerTimes",0);
-        y ++;
-        PlayerPrefs.SetInt("PlayerTimes",y);
+        int playerTimes = PlayerPrefs.GetInt("PlayerTimes",0);
+        playerTimes ++;
+        PlayerPrefs.SetInt("PlayerTimes",playerTimes);
 
         // A stored coin multiplier is used for this run only and then reset to 1.
         coinMulti = Main.Sington().GetUserData().nextMultiCoin;
@@ -669,10 +669,10 @@ public class InGame:GameDataInit
         if (destoryCarWhenForceCar)
         {
             // The bar charge is kept across the car rebuild.
-            float tempBorstBar = car.boostBar;
+            float savedBoostBar = car.boostBar;
             DestroyCar();
             CreateCar();
-            car.boostBar = tempBorstBar;
+            car.boostBar = savedBoostBar;
         }
 
         //入库取消向前动力
@@ -804,20 +804,20 @@ public class InGame:GameDataInit
 
     public int AddShotKill(bool headShotFlag, Vector3 worldPosition, bool isShotInAir)
     {
-        int r = 0;
+        int reward = 0;
         missionSystem[missionSystem.nowShotKill]++;
-        r += coinAdditionReward.shotKillRatio;
+        reward += coinAdditionReward.shotKillRatio;
         if(isShotInAir)
         {
             missionSystem[missionSystem.nowInAirShotKill]++;
-            r += coinAdditionReward.inAirShotKillRatio;
+            reward += coinAdditionReward.inAirShotKillRatio;
         }
 
         if (headShotFlag)
         {
-            r += AddHeadShot(worldPosition);
+            reward += AddHeadShot(worldPosition);
         }
-        return r;
+        return reward;
     }
 
     public int AddHeadShot(Vector3 worldPosition)
@@ -877,25 +877,25 @@ public class InGame:GameDataInit
         return coinAdditionReward.tripKillRatio;
     }
 
-    public void CarSmallBoost(float x = 1)
+    public void CarSmallBoost(float multiplier = 1)
     {
-        car.SmallBoost(x);
+        car.SmallBoost(multiplier);
     }
-    public void CarSmallBoost(float x,bool ingore)
+    public void CarSmallBoost(float multiplier,bool ingore)
     {
         if(!ingore)
         {
-            car.SmallBoost(x);
+            car.SmallBoost(multiplier);
         }
     }
 
-    public void FreeBigBoost(int x=1)
+    public void FreeBigBoost(int level=1)
     {
         if(!car.gameObject.activeSelf)
         {
             ResetCar();
         }
-        car.FreeBigBoost(x);
+        car.FreeBigBoost(level);
     }
 
 
@@ -915,13 +915,13 @@ public class InGame:GameDataInit
     {
         AddCarBoost(1000000);
     }
-    public void AddCarBoost(int x)
+    public void AddCarBoost(int count)
     {
-        AddCarBoost(x, Vector3.zero);
+        AddCarBoost(count, Vector3.zero);
     }
-    public void AddCarBoost(int x,Vector3 worldPostion)
+    public void AddCarBoost(int count,Vector3 worldPostion)
     {
-        car.AddBoostBar(x);
+        car.AddBoostBar(count);
         FreshBoostBar();
 
         if (worldPostion != Vector3.zero)
@@ -987,14 +987,14 @@ public class InGame:GameDataInit
     }
     public void RandomSimulateDailyFinish()
     {
-       GameDataEditor.GDEMissionTypeDataKeys gde = GameDataEditor.GDEMissionTypeDataKeys.三杀;
-        missionSystem.RandomSimulateDailyFinish(ref gde);
+       GameDataEditor.GDEMissionTypeDataKeys missionType = GameDataEditor.GDEMissionTypeDataKeys.三杀;
+        missionSystem.RandomSimulateDailyFinish(ref missionType);
         missionSystem.DetectDailyMissionComplete();
     }
     public void RandomSimulateAchievementFinish()
     {
-        GameDataEditor.GDEMissionTypeDataKeys gde = GameDataEditor.GDEMissionTypeDataKeys.三杀;
-        missionSystem.RandomSimulateAchievementFinish(ref gde);
+        GameDataEditor.GDEMissionTypeDataKeys missionType = GameDataEditor.GDEMissionTypeDataKeys.三杀;
+        missionSystem.RandomSimulateAchievementFinish(ref missionType);
         missionSystem.DetectAchievementComplete();
     }
     void CarInfoDeal()
@@ -1166,12 +1166,12 @@ public class InGame:GameDataInit
 
     void CreateRotateEffect(Vector3 targetAngle)
     {
-        Transform tempTrans = PoolManager.Pools["Pool"].Spawn("rotateEffect 1", car.transform.position, Quaternion.Euler(targetAngle));
-        if (tempTrans != null)
+        Transform rotateEffect = PoolManager.Pools["Pool"].Spawn("rotateEffect 1", car.transform.position, Quaternion.Euler(targetAngle));
+        if (rotateEffect != null)
         {
-            tempTrans.transform.parent = car.transform;
-            tempTrans.transform.localPosition = Vector3.zero;
-            tempTrans.transform.localScale = Vector3.one;
+            rotateEffect.transform.parent = car.transform;
+            rotateEffect.transform.localPosition = Vector3.zero;
+            rotateEffect.transform.localScale = Vector3.one;
         }
     }
 
@@ -1384,7 +1384,7 @@ public class InGame:GameDataInit
         {
             return;
         }
-        int flipDirection = System.Math.Sign(rotationDirectioAndCircleCount);
+        int flipDirection = Math.Sign(rotationDirectioAndCircleCount);
         // A whole number of turns plus an extra angle in the same direction, minus the rotation
         // already done. Example: 1 turn, extra 30 and carAngle 40 give 350 degrees.
         float flipAngle = rotationDirectioAndCircleCount * 360 + flipDirection * tutorialFlipStuntAdditionAngle;
@@ -1397,7 +1397,7 @@ public class InGame:GameDataInit
     public void StartForceFlipTutorial( float flipAngularVelocity, float flipTweenTime)
     {
         // The speed magnitude is at least rotateMaxSpeed. Math.Sign keeps the direction.
-        car.tutorialFlipAngularVelocity = System.Math.Sign(flipAngularVelocity) * Mathf.Max(Mathf.Abs(flipAngularVelocity), car.rotateMaxSpeed);
+        car.tutorialFlipAngularVelocity = Math.Sign(flipAngularVelocity) * Mathf.Max(Mathf.Abs(flipAngularVelocity), car.rotateMaxSpeed);
         // The flip time is stretched or shortened so that the speed actually used covers the same
         // angle as the requested speed over tweenTime.
         forceStuntFlipTimeLeft = Mathf.Abs((flipTweenTime * flipAngularVelocity) / car.tutorialFlipAngularVelocity);
@@ -1476,28 +1476,28 @@ public class InGame:GameDataInit
     }
     public bool CheckInScreen(Vector3 worldPosition,float ignoreOffset)
     {
-        bool r = CheckInScreen(worldPosition);
+        bool inScreen = CheckInScreen(worldPosition);
         // Also tests points shifted left and right by the offset, so wide objects count as on
         // screen when only an edge is visible.
-        if(!r&&Mathf.Abs(ignoreOffset)>0)
+        if(!inScreen&&Mathf.Abs(ignoreOffset)>0)
         {
-            r = CheckInScreen(worldPosition + Vector3.right * ignoreOffset);
-            if(!r)
+            inScreen = CheckInScreen(worldPosition + Vector3.right * ignoreOffset);
+            if(!inScreen)
             {
-                r = CheckInScreen(worldPosition - Vector3.right * ignoreOffset);
+                inScreen = CheckInScreen(worldPosition - Vector3.right * ignoreOffset);
             }
         }
-        return r;
+        return inScreen;
     }
     public bool CheckInScreen(Vector3 worldPosition)
     {
-        bool r = false;
+        bool inScreen = false;
         Vector3 screenPosition = WorldToScreenPoint(worldPosition);
         if (screenPosition.x > 0 && screenPosition.x < Screen.width)
         {
-            r = true;
+            inScreen = true;
         }
-        return r;
+        return inScreen;
     }
     public Vector3 ScreenToWorldPoint(Vector3 position)
     {
@@ -1510,9 +1510,9 @@ public class InGame:GameDataInit
     /// <summary>
     /// 虫子狂暴追击模式
     /// </summary>
-    public void FreshWormCrazyAcceleration(bool flag)
+    public void FreshWormCrazyAcceleration(bool inCrazyAcceleration)
     {
-        ui.ShowBossAngry(flag);
+        ui.ShowBossAngry(inCrazyAcceleration);
     }
 
 
