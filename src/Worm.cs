@@ -188,13 +188,13 @@ public class Worm :GameDataInit {
         return !(speedLimitCurrentAdjustValue <= 0);
     }
 
-    public void ToggleCrazyAccelerate (bool flag) {
+    public void ToggleCrazyAccelerate (bool isOn) {
         // InGame is notified only on an actual on/off change, not on every call.
-        bool changeFlag = InCrazyAccelerate () != flag;
-        if (flag) speedLimitCurrentAdjustValue = speedLimitAdjustValue;
+        bool changeFlag = InCrazyAccelerate () != isOn;
+        if (isOn) speedLimitCurrentAdjustValue = speedLimitAdjustValue;
         else speedLimitCurrentAdjustValue = 0;
         if (changeFlag) {
-            InGame.single.FreshWormCrazyAcceleration (flag);
+            InGame.single.FreshWormCrazyAcceleration (isOn);
         }
     }
 
@@ -237,8 +237,8 @@ public class Worm :GameDataInit {
     }
 
     void Tu (Spine.AnimationState state, int trackIndex, Spine.Event e) {
-        var c = PathologicalGames.PoolManager.Pools["Pool"].Spawn ("carExplode", eatEffect.transform.position, Quaternion.Euler (0, 0, 0));
-        c.GetComponent<CarExplorer> ().ClearExplorer (eatEffect.transform.position, 3, true);
+        var explosion = PathologicalGames.PoolManager.Pools["Pool"].Spawn ("carExplode", eatEffect.transform.position, Quaternion.Euler (0, 0, 0));
+        explosion.GetComponent<CarExplorer> ().ClearExplorer (eatEffect.transform.position, 3, true);
     }
 
     public void SetToNormalFollow () {
@@ -268,8 +268,8 @@ public class Worm :GameDataInit {
         SetWormType (WormType.ScareAnimation);
         FadeRunSound (1f, 1f);
     }
-    public void SetTarget (Car tcar) {
-        target = tcar;
+    public void SetTarget (Car targetCar) {
+        target = targetCar;
     }
     void SetXSpeedSample (float xSpeed) {
         // Turns a horizontal speed into a speed along the slope direction moveDir. A NaN or
@@ -374,12 +374,12 @@ public class Worm :GameDataInit {
     /// <summary>
     /// 设置速度表现记录
     /// </summary>
-    private void SetSpeedPerformance (int i) {
-        this.speedPerformanceIndex = i;
-        // i must be a valid index into speedPerformanceList. Both limits are scaled by the car's
+    private void SetSpeedPerformance (int index) {
+        this.speedPerformanceIndex = index;
+        // index must be a valid index into speedPerformanceList. Both limits are scaled by the car's
         // current speed.
-        speedLimitValue = speedPerformanceList[i].GetLimitMaxValue (target.carSpeed);
-        speedLimitMinValue = speedPerformanceList[i].GetLimitMinValue (target.carSpeed);
+        speedLimitValue = speedPerformanceList[index].GetLimitMaxValue (target.carSpeed);
+        speedLimitMinValue = speedPerformanceList[index].GetLimitMinValue (target.carSpeed);
     }
 
     void MoveToFarSpeedDeal () {
@@ -467,23 +467,23 @@ public class Worm :GameDataInit {
 
         if (double.IsNaN (nowSpeed)) nowSpeed = 0;
         if (nowSpeed < 0) nowSpeed = 0;
-        var tp = transform.position;
-        tp.y += offset.y;
+        var position = transform.position;
+        position.y += offset.y;
 
         // Two downward rays are cast: one under the worm and one under the offset point ahead. The
         // worm snaps to the first one and moves along the line between them. Hits more than 100
         // units below are ignored, and when either ray misses, the previous moveDir is kept.
-        RaycastHit2D[] hits = Physics2D.RaycastAll (tp, -Vector2.up, 1000f, layer);
-        RaycastHit2D[] hit = Physics2D.RaycastAll (transform.position + offset, -Vector2.up, 1000f, layer);
-        if (hits.Length != 0 && hits[0].point.y > transform.position.y - 100 && hit.Length != 0 && hit[0].point.y > transform.position.y - 100) {
-            var a = (Vector3) hit[0].point;
-            var b = (Vector3) hits[0].point;
-            tp = transform.position;
-            tp.y = hits[0].point.y;
-            transform.position = tp;
-            moveDir = (a - b).normalized;
+        RaycastHit2D[] groundHits = Physics2D.RaycastAll (position, -Vector2.up, 1000f, layer);
+        RaycastHit2D[] aheadHits = Physics2D.RaycastAll (transform.position + offset, -Vector2.up, 1000f, layer);
+        if (groundHits.Length != 0 && groundHits[0].point.y > transform.position.y - 100 && aheadHits.Length != 0 && aheadHits[0].point.y > transform.position.y - 100) {
+            var aheadPoint = (Vector3) aheadHits[0].point;
+            var groundPoint = (Vector3) groundHits[0].point;
+            position = transform.position;
+            position.y = groundHits[0].point.y;
+            transform.position = position;
+            moveDir = (aheadPoint - groundPoint).normalized;
         }
-        if (hit.Length != 0) {
+        if (aheadHits.Length != 0) {
             moveSpeedVector.x = nowSpeed * moveDir.x;
             moveSpeedVector.y = nowSpeed * moveDir.y;
         }
@@ -531,15 +531,15 @@ public class Worm :GameDataInit {
         }, false);
     }
     private void CreatEgg () {
-        Egg ie = Instantiate (eggPrefab, eatEffect.transform.position, eatEffect.transform.rotation);
-        eggList.Add (ie.gameObject);
+        Egg egg = Instantiate (eggPrefab, eatEffect.transform.position, eatEffect.transform.rotation);
+        eggList.Add (egg.gameObject);
         // The random tilt sets only the launch direction. The rotation is reset afterwards, so the
         // egg itself stays upright.
-        ie.transform.Rotate (0, 0, UnityEngine.Random.Range (-randomEggRoationRange, randomEggRoationRange), Space.Self);
+        egg.transform.Rotate (0, 0, Random.Range (-randomEggRoationRange, randomEggRoationRange), Space.Self);
         // Launch speed is car speed plus 20, so eggs always outrun the car.
-        ie.rigid.velocity = ie.transform.right * ((target.rigid.velocity.magnitude) + 20);
-        ie.transform.rotation = Quaternion.identity;
-        ie.target = target.transform;
+        egg.rigid.velocity = egg.transform.right * ((target.rigid.velocity.magnitude) + 20);
+        egg.transform.rotation = Quaternion.identity;
+        egg.target = target.transform;
         Main.Sington ().PlaySound ("wormeat", this.transform.position, this.transform, 1f, 1f, 0, 0);
     }
     void LateUpdate () {
