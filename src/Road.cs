@@ -8,7 +8,7 @@ using UnityEngine;
 /// Road piece built on a Ferr2D path; sorts its local x range into slope-typed stretches and places
 /// coin lines on the gentle ones.
 /// </summary>
-public class Road : UnityEngine.MonoBehaviour
+public class Road : MonoBehaviour
 {
     /// <summary>
     /// A stretch of road in local x, from startOffset to endOffset, with one slope type.
@@ -144,11 +144,11 @@ public class Road : UnityEngine.MonoBehaviour
                     continue;
                 }
                 smoothSegments[smoothSegments.Count - 1].endOffset = roadSegmentState[i].endOffset;
-                RoadSegmentSlopeType t = smoothSegments[smoothSegments.Count - 1].segmentSlopeType;
+                RoadSegmentSlopeType runSlopeType = smoothSegments[smoothSegments.Count - 1].segmentSlopeType;
                 // Once any SmoothSlope stretch joins a run, the whole run stays SmoothSlope; Flat
                 // never downgrades it.
-                t = ((roadSegmentState[i].segmentSlopeType != RoadSegmentSlopeType.Flat) ? RoadSegmentSlopeType.SmoothSlope : t);
-                smoothSegments[smoothSegments.Count - 1].segmentSlopeType = t;
+                runSlopeType = ((roadSegmentState[i].segmentSlopeType != RoadSegmentSlopeType.Flat) ? RoadSegmentSlopeType.SmoothSlope : runSlopeType);
+                smoothSegments[smoothSegments.Count - 1].segmentSlopeType = runSlopeType;
             }
         }
     }
@@ -160,25 +160,25 @@ public class Road : UnityEngine.MonoBehaviour
     private RoadSegmentSlopeType DetectSegment(Vector2 point, float stepForward = 0.2f)
     {
         RoadSegmentSlopeType result = RoadSegmentSlopeType.Flat;
-        Vector3 vector = Raycast(point);
-        Vector3 vector2 = Raycast(point + Vector2.right * stepForward);
+        Vector3 hitPoint = Raycast(point);
+        Vector3 nextHitPoint = Raycast(point + Vector2.right * stepForward);
         // Raycast returns zero on a miss, so a hit exactly at the world origin also counts as a
         // miss and gives Flat.
-        if (vector.magnitude > 0f && vector2.magnitude > 0f)
+        if (hitPoint.magnitude > 0f && nextHitPoint.magnitude > 0f)
         {
-            Vector3 vector3 = vector2 - vector;
-            vector3.Normalize();
+            Vector3 slopeDirection = nextHitPoint - hitPoint;
+            slopeDirection.Normalize();
             // The direction is flipped to point rightward so that only the angle magnitude
             // matters.
-            if (vector3.x < 0f)
+            if (slopeDirection.x < 0f)
             {
-                vector3 *= -1f;
+                slopeDirection *= -1f;
             }
-            float num = Vector3.Angle(vector3, transform.right);
+            float angle = Vector3.Angle(slopeDirection, transform.right);
             // Below 30 degrees is Flat, below 45 is SmoothSlope, and above that the sign of y
             // picks up or down. For example, a 40 degree slope is SmoothSlope.
-            result = ((!(num < 30f)) ? ((!(num < 45f)) ? ((!(vector3.y > 0f)) ? RoadSegmentSlopeType.abruptSlopeDown : RoadSegmentSlopeType.abruptSlopeUp) : RoadSegmentSlopeType.SmoothSlope) : RoadSegmentSlopeType.Flat);
-            Debug.Log(gameObject.name + " --> Detect :" + point.ToString() + " ---> slopeDirection: " + vector3 + " --> Angle :" + num + " --> Type :" + result);
+            result = ((!(angle < 30f)) ? ((!(angle < 45f)) ? ((!(slopeDirection.y > 0f)) ? RoadSegmentSlopeType.abruptSlopeDown : RoadSegmentSlopeType.abruptSlopeUp) : RoadSegmentSlopeType.SmoothSlope) : RoadSegmentSlopeType.Flat);
+            Debug.Log(gameObject.name + " --> Detect :" + point.ToString() + " ---> slopeDirection: " + slopeDirection + " --> Angle :" + angle + " --> Type :" + result);
         }
         else
         {
@@ -195,12 +195,12 @@ public class Road : UnityEngine.MonoBehaviour
     {
         Vector3 origin = GetWorldPoint(point) + transform.up * 1000f;
         Vector3 direction = -transform.up;
-        RaycastHit2D[] array = Physics2D.RaycastAll(origin, direction);
-        for (int i = 0; i < array.Length; i++)
+        RaycastHit2D[] hits = Physics2D.RaycastAll(origin, direction);
+        for (int i = 0; i < hits.Length; i++)
         {
-            if (array[i].collider.gameObject == gameObject || array[i].collider.gameObject.transform.IsChildOf(gameObject.transform))
+            if (hits[i].collider.gameObject == gameObject || hits[i].collider.gameObject.transform.IsChildOf(gameObject.transform))
             {
-                return array[i].point;
+                return hits[i].point;
             }
         }
         return Vector2.zero;
@@ -213,63 +213,63 @@ public class Road : UnityEngine.MonoBehaviour
     private void AddSegment(float offset, RoadSegmentSlopeType slopeType)
     {
         Debug.Log(gameObject.name + " --> Offset : " + offset + " --> " + slopeType);
-        int num = roadSegmentState.Count - 1;
-        if (num < 0)
+        int lastIndex = roadSegmentState.Count - 1;
+        if (lastIndex < 0)
         {
             AddNewSegment(offset, slopeType);
             return;
         }
-        if (roadSegmentState[num].endOffset < offset)
+        if (roadSegmentState[lastIndex].endOffset < offset)
         {
-            if (roadSegmentState[num].segmentSlopeType == slopeType)
+            if (roadSegmentState[lastIndex].segmentSlopeType == slopeType)
             {
                 // With the same type, the last stretch just grows to cover the offset.
-                roadSegmentState[num].endOffset = Mathf.Max(roadSegmentState[num].endOffset, offset);
+                roadSegmentState[lastIndex].endOffset = Mathf.Max(roadSegmentState[lastIndex].endOffset, offset);
                 return;
             }
-            roadSegmentState[num].endOffset = Mathf.Max(roadSegmentState[num].endOffset, offset);
+            roadSegmentState[lastIndex].endOffset = Mathf.Max(roadSegmentState[lastIndex].endOffset, offset);
             RoadSegmentState segment = AddNewSegment(offset, slopeType);
             // A new stretch starts where the previous one now ends, so the stretches stay
             // contiguous.
-            segment.startOffset = roadSegmentState[num].endOffset;
+            segment.startOffset = roadSegmentState[lastIndex].endOffset;
             return;
         }
         // The first stretch that ends at or past the offset holds it, or lies just after it; the
         // last stretch always qualifies here.
-        int num2 = -1;
+        int holderIndex = -1;
         for (int i = 0; i < roadSegmentState.Count; i++)
         {
             if (roadSegmentState[i].endOffset >= offset)
             {
-                num2 = i;
+                holderIndex = i;
                 break;
             }
         }
-        if (roadSegmentState[num2].segmentSlopeType == slopeType)
+        if (roadSegmentState[holderIndex].segmentSlopeType == slopeType)
         {
-            roadSegmentState[num2].startOffset = Mathf.Min(roadSegmentState[num2].startOffset, offset);
+            roadSegmentState[holderIndex].startOffset = Mathf.Min(roadSegmentState[holderIndex].startOffset, offset);
             return;
         }
-        if (roadSegmentState[num2].startOffset > offset)
+        if (roadSegmentState[holderIndex].startOffset > offset)
         {
-            int num3 = num2 - 1;
-            if (num3 < 0 || (roadSegmentState[num3].endOffset < offset && roadSegmentState[num3].segmentSlopeType != slopeType))
+            int previousIndex = holderIndex - 1;
+            if (previousIndex < 0 || (roadSegmentState[previousIndex].endOffset < offset && roadSegmentState[previousIndex].segmentSlopeType != slopeType))
             {
                 AddNewSegment(offset, slopeType);
                 return;
             }
-            roadSegmentState[num3].endOffset = Mathf.Max(roadSegmentState[num3].endOffset, offset);
+            roadSegmentState[previousIndex].endOffset = Mathf.Max(roadSegmentState[previousIndex].endOffset, offset);
             return;
         }
-        roadSegmentState.Insert(num2, new RoadSegmentState(roadSegmentState[num2].startOffset, offset, slopeType));
-        roadSegmentState[num2 + 1].startOffset = Mathf.Max(roadSegmentState[num2 + 1].startOffset, offset);
+        roadSegmentState.Insert(holderIndex, new RoadSegmentState(roadSegmentState[holderIndex].startOffset, offset, slopeType));
+        roadSegmentState[holderIndex + 1].startOffset = Mathf.Max(roadSegmentState[holderIndex + 1].startOffset, offset);
     }
 
     private RoadSegmentState AddNewSegment(float offset, RoadSegmentSlopeType slopeType)
     {
-        RoadSegmentState roadSegmentState = new RoadSegmentState(offset, offset, slopeType);
-        this.roadSegmentState.Add(roadSegmentState);
-        return roadSegmentState;
+        RoadSegmentState segment = new RoadSegmentState(offset, offset, slopeType);
+        this.roadSegmentState.Add(segment);
+        return segment;
     }
 
     public Vector3 CheckZombiePointCondition(Vector3 worldPosition, float stepOffset)
@@ -292,10 +292,10 @@ public class Road : UnityEngine.MonoBehaviour
     /// </summary>
     public Vector3 GetWorldPoint(float xOffset)
     {
-        Vector2 vector = Raycast(new Vector2(xOffset, 0f));
-        if (vector.magnitude > 0f)
+        Vector2 hitPoint = Raycast(new Vector2(xOffset, 0f));
+        if (hitPoint.magnitude > 0f)
         {
-            return vector;
+            return hitPoint;
         }
         return transform.position;
     }
@@ -307,26 +307,26 @@ public class Road : UnityEngine.MonoBehaviour
     public bool CorrectZombieCreatePoint(ref Vector3 oldPosiiton, float minOffset = 0f)
     {
         bool result = false;
-        Vector3 v = transform.InverseTransformPoint(oldPosiiton);
+        Vector3 localPosition = transform.InverseTransformPoint(oldPosiiton);
         // The last path vert's x is taken as the road's end in local space.
-        if (v.x < 0f || v.x > path.pathVerts[path.Count - 1].x)
+        if (localPosition.x < 0f || localPosition.x > path.pathVerts[path.Count - 1].x)
         {
             return result;
         }
-        Vector3 v2 = transform.InverseTransformVector(new Vector3(minOffset, 0f, 0f));
+        Vector3 localMinOffset = transform.InverseTransformVector(new Vector3(minOffset, 0f, 0f));
         for (int i = 0; i < roadSegmentState.Count; i++)
         {
-            if (roadSegmentState[i].IsInRange(v.x) && (roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.Flat || roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.SmoothSlope))
+            if (roadSegmentState[i].IsInRange(localPosition.x) && (roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.Flat || roadSegmentState[i].segmentSlopeType == RoadSegmentSlopeType.SmoothSlope))
             {
-                v.x = Mathf.Max(roadSegmentState[i].endOffset, v.x + v2.x);
+                localPosition.x = Mathf.Max(roadSegmentState[i].endOffset, localPosition.x + localMinOffset.x);
                 result = true;
                 break;
             }
         }
         if (!result)
         {
-            v.x = Mathf.Max(roadSegmentState[roadSegmentState.Count - 1].endOffset, v.x + v2.x);
-            oldPosiiton = transform.TransformPoint(v);
+            localPosition.x = Mathf.Max(roadSegmentState[roadSegmentState.Count - 1].endOffset, localPosition.x + localMinOffset.x);
+            oldPosiiton = transform.TransformPoint(localPosition);
             result = true;
         }
         return result;
@@ -367,48 +367,48 @@ public class Road : UnityEngine.MonoBehaviour
     {
         // The coin spacing is turned into road-local units, so the length check and the offsets
         // work in the same space as the stretch offsets.
-        Vector3 vector = new Vector3(coinOffset.x, 0f, 0f);
-        vector = base.transform.InverseTransformVector(vector);
+        Vector3 coinStep = new Vector3(coinOffset.x, 0f, 0f);
+        coinStep = base.transform.InverseTransformVector(coinStep);
         if (smoothSegments.Count == 0)
         {
             CaculateCoinSegmentState();
         }
-        List<RoadSegmentState> list = new List<RoadSegmentState>();
+        List<RoadSegmentState> longSegments = new List<RoadSegmentState>();
         for (int i = 0; i < smoothSegments.Count; i++)
         {
             // A run qualifies only when it is longer than the line. For example, 5 coins with a
             // spacing of 1 need a length above 4.
-            if (smoothSegments[i].Length > vector.x * (float)(coinCount - 1))
+            if (smoothSegments[i].Length > coinStep.x * (float)(coinCount - 1))
             {
-                list.Add(smoothSegments[i]);
+                longSegments.Add(smoothSegments[i]);
             }
         }
-        if (list.Count <= 0)
+        if (longSegments.Count <= 0)
         {
             return;
         }
-        // Taking the modulo of a wider random range still yields an index in [0, list.Count).
-        RoadSegmentState roadSegmentState = list[UnityEngine.Random.Range(0, list.Count * 100) % list.Count];
+        // Taking the modulo of a wider random range still yields an index in [0, longSegments.Count).
+        RoadSegmentState segment = longSegments[UnityEngine.Random.Range(0, longSegments.Count * 100) % longSegments.Count];
         // The line starts early enough that all coinCount coins stay on the stretch.
-        Vector3 vector2 = new Vector3(UnityEngine.Random.Range(roadSegmentState.startOffset, roadSegmentState.endOffset - vector.x * (float)(coinCount - 1)), 0f, 0f);
-        Vector2 vector3;
+        Vector3 lineStart = new Vector3(UnityEngine.Random.Range(segment.startOffset, segment.endOffset - coinStep.x * (float)(coinCount - 1)), 0f, 0f);
+        Vector2 hitPoint;
         for (int j = 0; j < coinCount; j++)
         {
-            vector3 = Raycast(vector2 + vector * (float)j);
+            hitPoint = Raycast(lineStart + coinStep * (float)j);
             // No road under this sample: the coin is left out rather than put at the origin.
-            if (vector3 == Vector2.zero)
+            if (hitPoint == Vector2.zero)
             {
                 continue;
             }
-            Vector3 position = new Vector3(vector3.x, vector3.y) + Vector3.up * coinOffset.y;
-            GameObject gameObject = UnityEngine.Object.Instantiate(coinPrefab, position, Quaternion.identity);
-            itemsList.Add(gameObject);
-            gameObject.transform.parent = BgCtrl.roadCoinsParent;
-            gameObject.name = base.gameObject.name + "CoinLine_Coin" + j.ToString();
-            gameObject.transform.position = position;
+            Vector3 position = new Vector3(hitPoint.x, hitPoint.y) + Vector3.up * coinOffset.y;
+            GameObject coin = UnityEngine.Object.Instantiate(coinPrefab, position, Quaternion.identity);
+            itemsList.Add(coin);
+            coin.transform.parent = BgCtrl.roadCoinsParent;
+            coin.name = base.gameObject.name + "CoinLine_Coin" + j.ToString();
+            coin.transform.position = position;
             // The z of coinOffset scales per coin index; for example, with 0.25 the fourth coin
             // gets 0.75.
-            gameObject.GetComponent<ZombieCoin>().ChangeToCoinLine(coinSingleMulti, coinOffset.z * (float)j);
+            coin.GetComponent<ZombieCoin>().ChangeToCoinLine(coinSingleMulti, coinOffset.z * (float)j);
         }
     }
 }
