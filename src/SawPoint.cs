@@ -12,8 +12,8 @@ public class SawPoint : MonoBehaviour
     [ContextMenu("SaveNowSaw")]
     private void SaveData()
     {
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Saw");
-        SaveData(gameObject);
+        GameObject saw = GameObject.FindGameObjectWithTag("Saw");
+        SaveData(saw);
     }
 
     /// <summary>
@@ -51,21 +51,21 @@ public class SawPoint : MonoBehaviour
     [ContextMenu("SaveSawsData")]
     public void SaveSawsData()
     {
-        Saw[] componentsInChildren = base.transform.parent.GetComponentsInChildren<Saw>();
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        Saw[] saws = base.transform.parent.GetComponentsInChildren<Saw>();
+        for (int i = 0; i < saws.Length; i++)
         {
-            SaveData(componentsInChildren[i].gameObject);
+            SaveData(saws[i].gameObject);
         }
     }
 
     [ContextMenu("SetSawsPosition")]
     public void SetSawsPosition()
     {
-        Saw[] componentsInChildren = base.transform.parent.GetComponentsInChildren<Saw>();
-        for (int i = 0; i < componentsInChildren.Length; i++)
+        Saw[] saws = base.transform.parent.GetComponentsInChildren<Saw>();
+        for (int i = 0; i < saws.Length; i++)
         {
-            componentsInChildren[i].target = GetSawPoint(componentsInChildren[i].name, componentsInChildren[i]);
-            componentsInChildren[i].FixPosition();
+            saws[i].target = GetSawPoint(saws[i].name, saws[i]);
+            saws[i].FixPosition();
         }
     }
 
@@ -104,33 +104,33 @@ public class SawPoint : MonoBehaviour
 
     public Transform GetSawPoint(string sawname, Saw saw = null)
     {
-        Transform transform = base.transform;
-        SawPointData andSetSawPoint = GetAndSetSawPoint(sawname);
-        if (andSetSawPoint.useTargetPoint)
+        Transform point = base.transform;
+        SawPointData data = GetAndSetSawPoint(sawname);
+        if (data.useTargetPoint)
         {
             // The target point is created on first use as a sibling and then reused.
-            if (andSetSawPoint.targetPoint == null)
+            if (data.targetPoint == null)
             {
-                Transform transform2 = new GameObject(andSetSawPoint.sawName + "_SawPoint").transform;
-                andSetSawPoint.targetPoint = transform2;
-                transform2.parent = base.transform.parent;
-                transform2.localPosition = andSetSawPoint.localPosition;
-                transform2.localRotation = Quaternion.Euler(andSetSawPoint.localAngle);
-                transform2.localScale = andSetSawPoint.localScale;
+                Transform targetPoint = new GameObject(data.sawName + "_SawPoint").transform;
+                data.targetPoint = targetPoint;
+                targetPoint.parent = base.transform.parent;
+                targetPoint.localPosition = data.localPosition;
+                targetPoint.localRotation = Quaternion.Euler(data.localAngle);
+                targetPoint.localScale = data.localScale;
             }
-            transform = andSetSawPoint.targetPoint;
+            point = data.targetPoint;
         }
         if (saw != null)
         {
-            if (andSetSawPoint.useTargetPoint)
+            if (data.useTargetPoint)
             {
-                saw.transform.localScale = andSetSawPoint.targetPoint.localScale;
+                saw.transform.localScale = data.targetPoint.localScale;
             }
             else
             {
-                saw.transform.localScale = andSetSawPoint.localScale;
+                saw.transform.localScale = data.localScale;
             }
         }
-        return transform;
+        return point;
     }
 }
