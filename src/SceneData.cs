@@ -58,36 +58,36 @@ public class SceneData : MonoBehaviour
 	private Road CreateRoad(BgCtrl bgctrl, bool special, bool flat, float flatLength = 100f)
 	{
 		Transform roadPrefab = GetRoadPrefab(special, flat);
-		Transform transform = PoolManager.Pools["RoadPool"].Spawn(roadPrefab);
-		Road component = transform.gameObject.GetComponent<Road>();
+		Transform roadTransform = PoolManager.Pools["RoadPool"].Spawn(roadPrefab);
+		Road road = roadTransform.gameObject.GetComponent<Road>();
 		// The name carries the running road index so that spawned pieces can be told apart.
-		transform.name = bgctrl.totalRoadCount.ToString() + "--" + roadPrefab.name;
+		roadTransform.name = bgctrl.totalRoadCount.ToString() + "--" + roadPrefab.name;
 		if (flat)
 		{
-			transform.name += "_Flat";
+			roadTransform.name += "_Flat";
 		}
 		else if (special)
 		{
-			transform.name += "_Special";
+			roadTransform.name += "_Special";
 		}
-		transform.parent = BgCtrl.roadsParent;
-		Vector3 b = (float)bgctrl.totalRoadCount * bgctrl.roadUnitLength * Vector3.right;
-		transform.position = b;
+		roadTransform.parent = BgCtrl.roadsParent;
+		Vector3 roadPosition = (float)bgctrl.totalRoadCount * bgctrl.roadUnitLength * Vector3.right;
+		roadTransform.position = roadPosition;
 		if (flat)
 		{
 			// A flat road reuses the first normal prefab and moves its last vert to (flatLength,
 			// 0), so the pooled instance keeps that change.
-			component.path.pathVerts[component.path.pathVerts.Count - 1] = new Vector2(flatLength, 0f);
+			road.path.pathVerts[road.path.pathVerts.Count - 1] = new Vector2(flatLength, 0f);
 		}
 		else
 		{
 			// A pooled instance that was a flat road before gets its prefab's last vert back.
-			component.path.pathVerts[component.path.pathVerts.Count - 1] = roadPrefab.GetComponent<Road>().path.pathVerts[component.path.pathVerts.Count - 1];
+			road.path.pathVerts[road.path.pathVerts.Count - 1] = roadPrefab.GetComponent<Road>().path.pathVerts[road.path.pathVerts.Count - 1];
 		}
-		component.terrain.SetMaterial(roadSkin);
-		bgctrl.road.Add(component);
+		road.terrain.SetMaterial(roadSkin);
+		bgctrl.road.Add(road);
 		bgctrl.totalRoadCount++;
-		return component;
+		return road;
 	}
 
 	/// <summary>
@@ -95,22 +95,22 @@ public class SceneData : MonoBehaviour
 	/// </summary>
 	public Transform GetRoadPrefab(bool special, bool flat)
 	{
-		Transform transform = null;
+		Transform roadPrefab = null;
 		if (flat)
 		{
-			transform = normalRoads[0].transform;
+			roadPrefab = normalRoads[0].transform;
 		}
 		if (special)
 		{
-			GameObject prefab = specialRoads[UnityEngine.Random.Range(0, specialRoads.Length)];
-			transform = prefab.transform;
+			GameObject specialPrefab = specialRoads[UnityEngine.Random.Range(0, specialRoads.Length)];
+			roadPrefab = specialPrefab.transform;
 		}
-		if (transform == null)
+		if (roadPrefab == null)
 		{
-			Road prefab2 = normalRoads[UnityEngine.Random.Range(0, normalRoads.Length)];
-			transform = prefab2.transform;
+			Road normalPrefab = normalRoads[UnityEngine.Random.Range(0, normalRoads.Length)];
+			roadPrefab = normalPrefab.transform;
 		}
-		return transform;
+		return roadPrefab;
 	}
 
 	public void CreatSpecialRoad(BgCtrl bgctrl)
