@@ -115,15 +115,15 @@ public class Zombie : MonoBehaviour
                     // target; a flyer behind the target also passes this test.
                     if (this.transform.position.x - target.position.x < 15f)
                     {
-                        // t1 is the time to close the horizontal gap, e.g. a gap of 10 at
-                        // walkSpeed 2 gives t1 = 5; a height gap of 4 with scale 1 then gives a
+                        // closeTime is the time to close the horizontal gap, e.g. a gap of 10 at
+                        // walkSpeed 2 gives closeTime = 5; a height gap of 4 with scale 1 then gives a
                         // vertical speed of 0.8 toward the target. A flyer behind the target steers
                         // the same way, and at the target's x the gap is closed in one step.
-                        float t1 = Mathf.Max(Mathf.Abs(this.transform.position.x - target.position.x) / (walkSpeed), Time.fixedDeltaTime);
-                        var v1 = (this.transform.position.y - target.position.y) / (t1 * heightWalkDurationScale);
+                        float closeTime = Mathf.Max(Mathf.Abs(this.transform.position.x - target.position.x) / (walkSpeed), Time.fixedDeltaTime);
+                        var verticalSpeed = (this.transform.position.y - target.position.y) / (closeTime * heightWalkDurationScale);
                         // Matching the car's x velocity minus walkSpeed makes the flyer close in
                         // at walkSpeed relative to the moving car.
-                        GetComponent<Rigidbody2D>().velocity = new Vector2(target.GetComponent<Rigidbody2D>().velocity.x - this.walkSpeed, -v1);
+                        GetComponent<Rigidbody2D>().velocity = new Vector2(target.GetComponent<Rigidbody2D>().velocity.x - this.walkSpeed, -verticalSpeed);
                     }
                 }
             }
@@ -198,13 +198,13 @@ public class Zombie : MonoBehaviour
 
         }
     }
-    private void OnBulletHit(GameObject obj)
+    private void OnBulletHit(GameObject bullet)
     {
         var deadBody = CreatDeadBody();
         bool isRangeHit = false;
         // A hit between headDown and headUp in local y counts as a head shot.
-        if (this.transform.InverseTransformPoint(obj.transform.position).y > headDown.transform.localPosition.y
-            && this.transform.InverseTransformPoint(obj.transform.position).y < headUp.transform.localPosition.y)
+        if (this.transform.InverseTransformPoint(bullet.transform.position).y > headDown.transform.localPosition.y
+            && this.transform.InverseTransformPoint(bullet.transform.position).y < headUp.transform.localPosition.y)
         {
             //子弹打头部
             deadBody.GunShotHead();
@@ -219,9 +219,9 @@ public class Zombie : MonoBehaviour
             Main.Sington().Play2DSound("carhit");
         }
 
-        totalRewardCoin += InGame.single.AddShotKill(isRangeHit, obj.transform.position, obj.name.Contains("ShotInAir"));
+        totalRewardCoin += InGame.single.AddShotKill(isRangeHit, bullet.transform.position, bullet.name.Contains(Bullet.ShotInAirKeyWord));
         // A head shot passes Vector3.zero as the position, as the crash decapitation does below.
-        totalRewardCoin += InGame.single.KillOneZombie(coin, isRangeHit ? Vector3.zero : obj.transform.position);
+        totalRewardCoin += InGame.single.KillOneZombie(coin, isRangeHit ? Vector3.zero : bullet.transform.position);
         this.Dead();
     }
     private void OnCollisionEnter2D(Collision2D coll)
