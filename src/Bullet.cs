@@ -44,7 +44,7 @@ public class Bullet : MonoBehaviour
     [Header("击中道路时的效果")]
     public GameObject hitRoadEffect;
 
-    private Vector3 vec = Vector3.zero;
+    private Vector3 gunVelocity = Vector3.zero;
 
     public int changeDirectionLimit = 10;
 
@@ -158,27 +158,27 @@ public class Bullet : MonoBehaviour
     {
         if (istan)
         {
-            Vector3 v = Camera.main.WorldToScreenPoint(transform.position);
+            Vector3 screenPoint = Camera.main.WorldToScreenPoint(transform.position);
             bool ontan = false;
             // Only bounces off the right edge count toward changeDirectionLimit; with 10 the
             // bullet is disposed on the 11th right-edge bounce.
-            if (v.x > Screen.width)
+            if (screenPoint.x > Screen.width)
             {
                 transform.eulerAngles = new Vector3(0, 0, Random.Range(230, 120));
                 ontan = true;
             }
 
-            if (v.x < 0)
+            if (screenPoint.x < 0)
             {
                 transform.eulerAngles = new Vector3(0, 0, Random.Range(290, 410));
             }
 
-            if (v.y > Screen.height)
+            if (screenPoint.y > Screen.height)
             {
                 transform.eulerAngles = new Vector3(0, 0, Random.Range(210, 310));
             }
 
-            if (v.y < 0)
+            if (screenPoint.y < 0)
             {
                 transform.eulerAngles = new Vector3(0, 0, Random.Range(60, 100));
             }
@@ -222,10 +222,10 @@ public class Bullet : MonoBehaviour
     public void SetBullet(Vector2 speedVec)
     {
         // NaN or infinite components become 0 so gunMoveSpeed stays finite.
-        vec.x = (float.IsNaN(speedVec.x) || float.IsInfinity(speedVec.x) ? 0 : speedVec.x);
-        vec.y = (float.IsNaN(speedVec.y) || float.IsInfinity(speedVec.y) ? 0 : speedVec.y);
-        vec.z = 0;
-        gunMoveSpeed = vec.magnitude;
+        gunVelocity.x = (float.IsNaN(speedVec.x) || float.IsInfinity(speedVec.x) ? 0 : speedVec.x);
+        gunVelocity.y = (float.IsNaN(speedVec.y) || float.IsInfinity(speedVec.y) ? 0 : speedVec.y);
+        gunVelocity.z = 0;
+        gunMoveSpeed = gunVelocity.magnitude;
     }
 
     public void TLSShot(Transform hittarget, Transform conTarget, float killTime = 0.5f)
