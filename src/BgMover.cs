@@ -66,10 +66,10 @@ public class BgMover : MonoBehaviour
             topScreenPoint = InGame.single.WorldToScreenPoint(spriteScrolls[0].topPoint.position);
             if (topScreenPoint.y < Screen.height + 10)
             {
-                Vector3 TargetD = topScreenPoint;
-                TargetD.y = Screen.height + 10;
-                TargetD = InGame.single.ScreenToWorldPoint(TargetD);
-                offset = TargetD.y - spriteScrolls[0].topPoint.position.y;
+                Vector3 marginPoint = topScreenPoint;
+                marginPoint.y = Screen.height + 10;
+                marginPoint = InGame.single.ScreenToWorldPoint(marginPoint);
+                offset = marginPoint.y - spriteScrolls[0].topPoint.position.y;
             }
             // Only ever moves up; a topPoint already above the margin leaves offset at 0.
             if (offset > 0)

@@ -96,15 +96,15 @@ public class CoinExplode : MonoBehaviour
         for (int i = 0; i < multiNumber; i++)
         {
             tempLocalPositions.Clear();
-            GameObject temp = BRAVONIA.UI.FlyingMoneyManage.CopyObj(iconObj);
+            GameObject coin = BRAVONIA.UI.FlyingMoneyManage.CopyObj(iconObj);
 
-            float explodeExtraDuration = UnityEngine.Random.Range(explodeDurationOffsetRange.x, explodeDurationOffsetRange.y);
+            float explodeExtraDuration = Random.Range(explodeDurationOffsetRange.x, explodeDurationOffsetRange.y);
             // Each coin moves in a random direction, at a radius between explodeRange.x and
             // explodeRange.y, from the template's local position.
-            temp.transform.DOLocalMove(iconObj.transform.localPosition +  (Quaternion.Euler(0,0,Random.Range(0, 360))) *(Vector3.up * Random.Range(explodeRange.x, explodeRange.y)), explodeDuration + explodeExtraDuration, false).SetEase(explodeTweenType).SetUpdate(ignoreTimeScale);
+            coin.transform.DOLocalMove(iconObj.transform.localPosition +  (Quaternion.Euler(0,0,Random.Range(0, 360))) *(Vector3.up * Random.Range(explodeRange.x, explodeRange.y)), explodeDuration + explodeExtraDuration, false).SetEase(explodeTweenType).SetUpdate(ignoreTimeScale);
 
             // Spins 1 to 4 half turns about Y, lasting slightly longer than the move.
-            temp.transform.DOLocalRotate(Vector3.up * (float)Random.Range(1, 5) * 180, explodeDuration + explodeExtraDuration + rotationIntervalDuration, RotateMode.LocalAxisAdd).SetUpdate(ignoreTimeScale);
+            coin.transform.DOLocalRotate(Vector3.up * (float)Random.Range(1, 5) * 180, explodeDuration + explodeExtraDuration + rotationIntervalDuration, RotateMode.LocalAxisAdd).SetUpdate(ignoreTimeScale);
 
 
             // With no target, the flight takes zero time, and the coins stay where they burst.
@@ -114,7 +114,7 @@ public class CoinExplode : MonoBehaviour
             {
                 DOVirtual.DelayedCall(explodeDuration + explodeExtraDuration , () =>
                 {
-                    MoveToFinalPosition(finalTarget, temp, targetDuration);
+                    MoveToFinalPosition(finalTarget, coin, targetDuration);
                 }, ignoreTimeScale);
             }
 

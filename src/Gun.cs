@@ -135,7 +135,7 @@ public class Gun : MonoBehaviour {
                 lastShotIndex = lastShotIndex % creatPosition.Length;
                 nowShotNormalIndex = lastShotIndex;
             }
-            else nowShotNormalIndex = UnityEngine.Random.Range(0, creatPosition.Length);
+            else nowShotNormalIndex = Random.Range(0, creatPosition.Length);
             ShotAtPosition(nowShotNormalIndex);
         }
         lastShotIndex++;
@@ -147,15 +147,15 @@ public class Gun : MonoBehaviour {
 
     private void ShotAtPosition(int bulletIndex) {
         if (!isTLS) {
-            var p = Instantiate(bullet, creatPosition[bulletIndex].position, creatPosition[bulletIndex].rotation).GetComponent<Bullet>();
-            p.SetBullet(speedVec);
-            p.SetFixTarget(creatPosition[bulletIndex]);
+            var shotBullet = Instantiate(bullet, creatPosition[bulletIndex].position, creatPosition[bulletIndex].rotation).GetComponent<Bullet>();
+            shotBullet.SetBullet(speedVec);
+            shotBullet.SetFixTarget(creatPosition[bulletIndex]);
         }
         else {
             Transform target = detect.GetShotTarget();
             if (target != null) {
-                var p = Instantiate(bullet, creatPosition[bulletIndex].position, creatPosition[bulletIndex].rotation).GetComponent<Bullet>();
-                p.TLSShot(target, creatPosition[bulletIndex]);
+                var shotBullet = Instantiate(bullet, creatPosition[bulletIndex].position, creatPosition[bulletIndex].rotation).GetComponent<Bullet>();
+                shotBullet.TLSShot(target, creatPosition[bulletIndex]);
                 detect.RemoveHasGet();
             }
         }

@@ -10,9 +10,9 @@ class SomeData
 
 class LoadSomething:IEnumerable, IChainLink<SomeData>
 {
-    public LoadSomething(WWW wWW)
+    public LoadSomething(WWW www)
     {
-        _www = wWW;
+        _www = www;
     }
 
     public SomeData token { private get; set; }

@@ -18,10 +18,10 @@ public class ZombieHead : MonoBehaviour
 
             // Each chip gets a random impulse with an angle between 0 and π, so it always points
             // upward or sideways, never downward.
-            float f = Random.Range(0, Mathf.PI);
+            float angle = Random.Range(0, Mathf.PI);
             float power = Random.Range(0.5f, 1f);
             headChips[index].GetComponent<Rigidbody2D>().AddTorque(Random.Range(0.0f, 0.1f), ForceMode2D.Impulse);
-            headChips[index].GetComponent<Rigidbody2D>().AddForce(new Vector2(power * Mathf.Cos(f), power * Mathf.Sin(f)), ForceMode2D.Impulse);
+            headChips[index].GetComponent<Rigidbody2D>().AddForce(new Vector2(power * Mathf.Cos(angle), power * Mathf.Sin(angle)), ForceMode2D.Impulse);
         }
     }
     public void BreakHeadNoForce()
