@@ -37,10 +37,10 @@ public class PhysicsCast
     }
     public static bool Raycast(Ray ray, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
-        UnityEngine.RaycastHit hitInfo;
+        RaycastHit hitInfo;
         return Raycast(ray, out hitInfo, colliderType);
     }
-    public static bool Raycast(Ray ray, out UnityEngine.RaycastHit hitInfo, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         // Without a distance limit, rays keep stepping through every skipped collider, one call
         // per hit, so many hits mean deep recursion.
@@ -59,7 +59,7 @@ public class PhysicsCast
         RaycastHit hitInfo;
         return Raycast(ray, out hitInfo, maxDistance, colliderType);
     }
-    public static bool Raycast(Ray ray, out UnityEngine.RaycastHit hitInfo, float maxDistance, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         bool result = Physics.Raycast(ray, out hitInfo, maxDistance);
         if (result)
@@ -79,7 +79,7 @@ public class PhysicsCast
         RaycastHit hitInfo;
         return Raycast(ray, out hitInfo, maxDistance, layerMask, colliderType);
     }
-    public static bool Raycast(Ray ray, out UnityEngine.RaycastHit hitInfo, float maxDistance, int layerMask, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         bool result = Physics.Raycast(ray, out hitInfo, maxDistance, layerMask);
         if (result)
@@ -99,7 +99,7 @@ public class PhysicsCast
         RaycastHit hitInfo;
         return Raycast(origin, direction, out hitInfo, colliderType);
     }
-    public static bool Raycast(Vector3 origin, Vector3 direction, out UnityEngine.RaycastHit hitInfo, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         bool result = Physics.Raycast(origin, direction, out hitInfo);
         if (result)
@@ -113,10 +113,10 @@ public class PhysicsCast
     }
     public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
-        UnityEngine.RaycastHit hitInfo;
+        RaycastHit hitInfo;
         return Raycast(origin, direction, out hitInfo, maxDistance, colliderType);
     }
-    public static bool Raycast(Vector3 origin, Vector3 direction, out UnityEngine.RaycastHit hitInfo, float maxDistance, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         bool result = Physics.Raycast(origin, direction, out hitInfo, maxDistance);
         if (result)
@@ -134,7 +134,7 @@ public class PhysicsCast
         RaycastHit hitInfo;
         return Raycast(origin, direction, out hitInfo, maxDistance, layerMask, colliderType);
     }
-    public static bool Raycast(Vector3 origin, Vector3 direction, out UnityEngine.RaycastHit hitInfo, float maxDistance, int layerMask, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
+    public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, ColliderType colliderType = ColliderType.BothTriggerAndCollider)
     {
         bool result = Physics.Raycast(origin, direction, out hitInfo, maxDistance, layerMask);
         if (result)

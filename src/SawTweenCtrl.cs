@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Show and Hide are reached by name through SendMessage from Saw.
 /// </summary>
-public class SawTweenCtrl : UnityEngine.MonoBehaviour
+public class SawTweenCtrl : MonoBehaviour
 {
     public UITween[] list;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Show and Hide are reached by name through SendMessage from Saw.
 /// </summary>
-public class SawTweenCtrl2 : UnityEngine.MonoBehaviour
+public class SawTweenCtrl2 : MonoBehaviour
 {
 	public EasySpriteFrame[] list;
 

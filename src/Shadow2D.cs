@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Shadow2D :  UnityEngine.MonoBehaviour
+public class Shadow2D :  MonoBehaviour
 {
     public LayerMask layer;
     public Transform shadow;

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Points a beam at the target and stretches its z scale to the distance between them.
 /// </summary>
-public class TLSEffect : UnityEngine.MonoBehaviour {
+public class TLSEffect : MonoBehaviour {
     public Transform target;
     void Start()
     {

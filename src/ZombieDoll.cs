@@ -120,7 +120,7 @@ public class ZombieDoll : MonoBehaviour
     }
     private void AddBodyForce()
     {
-        breakJointList[UnityEngine.Random.Range(0, breakJointList.Length)].GetComponent<Rigidbody2D>().AddForce(new Vector2(50, 0), ForceMode2D.Impulse);
+        breakJointList[Random.Range(0, breakJointList.Length)].GetComponent<Rigidbody2D>().AddForce(new Vector2(50, 0), ForceMode2D.Impulse);
         for (int index = 0; index < bodylist.Length; index++)
         {
             // Caps each part's speed at 100 while keeping its direction.
@@ -134,7 +134,7 @@ public class ZombieDoll : MonoBehaviour
     {
         for (int _index = 0; _index < bodylist.Length; _index++)
         {
-            bodylist[_index].GetComponent<ChangeLayer>().StartChangeLayer(UnityEngine.Random.Range(0f, changeLayerTime) );
+            bodylist[_index].GetComponent<ChangeLayer>().StartChangeLayer(Random.Range(0f, changeLayerTime) );
         }
     }
     public void SetCanNotShot()
@@ -163,7 +163,7 @@ public class ZombieDoll : MonoBehaviour
         for (int _index = 0; _index < breakJointList.Length; _index++)
         {
             // Integer Range gives 0 to 9, so each joint breaks with a 60% chance.
-            if (UnityEngine.Random.Range(0, 10) > 3)
+            if (Random.Range(0, 10) > 3)
             {
                 breakJointList[_index].enabled = false;
             }
