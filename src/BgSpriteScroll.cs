@@ -113,8 +113,7 @@ public class BgSpriteScroll : MonoBehaviour
 
         
 
-        bool hasChange=ClampBgPosition(forceClampFlag);
-        return hasChange;
+        return ClampBgPosition(forceClampFlag);
 
     }
 

@@ -38,11 +38,11 @@ public class Item : MonoBehaviour {
                 {
                     // The spawned saw keeps the prefab name and sits beside the car under the same
                     // parent. It is removed after itemLiftTime seconds, 10 by default.
-                    GameObject tmp = Instantiate(add) as GameObject;
-                    tmp.name = add.name;
-                    tmp.transform.parent = InGame.single.car.transform.parent;
-                    InGame.single.car.AddSaw(tmp.GetComponent<Saw>());
-                    tmp.AddComponent<DestroyByTime>().destroyTime = itemLiftTime;
+                    GameObject saw = Instantiate(add);
+                    saw.name = add.name;
+                    saw.transform.parent = InGame.single.car.transform.parent;
+                    InGame.single.car.AddSaw(saw.GetComponent<Saw>());
+                    saw.AddComponent<DestroyByTime>().destroyTime = itemLiftTime;
                     GameObject.Destroy(gameObject);
                 }
             }
