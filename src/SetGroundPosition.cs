@@ -175,7 +175,7 @@ internal class SetGroundPosition : MonoBehaviour
         }
 
 
-        float distanceValue = float.MinValue;
+        float highestY = float.MinValue;
         Collider hitCollidercpature = null;
         for (int i = 0; i < hitsResult.Length; i++)
         {
@@ -192,12 +192,12 @@ internal class SetGroundPosition : MonoBehaviour
 
                 // Among accepted hits the highest point wins. With no accepted hit the source
                 // position comes back unchanged and hitCollider is null.
-                if (hitsResult[i].point.y >= distanceValue)
+                if (hitsResult[i].point.y >= highestY)
                 {
                     result = hitsResult[i].point;
                     normal = hitsResult[i].normal;
                     hitCollidercpature = hitsResult[i].collider;
-                    distanceValue = hitsResult[i].point.y;
+                    highestY = hitsResult[i].point.y;
                 }
             }
         }
