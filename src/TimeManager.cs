@@ -1,4 +1,4 @@
-// Project code: the game's time scale; 0 freezes the game (pause, dialogs).
+// The game's time scale; 0 freezes the game (pause, dialogs).
 using UnityEngine;
 
 public static class TimeManager
