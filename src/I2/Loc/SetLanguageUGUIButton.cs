@@ -36,10 +36,10 @@ namespace I2.Loc
         }
 
         /*刷新当前的语言状态*/
-        public void FreshCurrentLanguageState(bool flag)
+        public void FreshCurrentLanguageState(bool isSelected)
         {
-            ToggleObjectActive(selectStateItems, flag);
-            ToggleObjectActive(unSelectStateItems, !flag);
+            ToggleObjectActive(selectStateItems, isSelected);
+            ToggleObjectActive(unSelectStateItems, !isSelected);
         }
 
         public void SetItemNameAndShowText()
@@ -106,33 +106,33 @@ namespace I2.Loc
             return null;
         }
 
-        public static void ToggleObjectActive(List<GameObject> list, bool flag)
+        public static void ToggleObjectActive(List<GameObject> list, bool active)
         {
             if (list == null)
                 return;
             for (int i = 0; i < list.Count; ++i)
             {
-                ToggleObjectActive(list[i], flag);
+                ToggleObjectActive(list[i], active);
             }
         }
 
-        public static void ToggleObjectActive(bool flag, params GameObject[] objs)
+        public static void ToggleObjectActive(bool active, params GameObject[] objs)
         {
             if (objs == null || objs.Length == 0)
                 return;
             for (int i = 0; i < objs.Length; ++i)
             {
-                ToggleObjectActive(objs[i], flag);
+                ToggleObjectActive(objs[i], active);
             }
         }
 
-        public static void ToggleObjectActive(GameObject obj, bool flag)
+        public static void ToggleObjectActive(GameObject obj, bool active)
         {
             // SetActive is only called on a real change, since this is reached every frame from
             // Update. Null entries are skipped.
-            if (obj != null && obj.activeSelf != flag)
+            if (obj != null && obj.activeSelf != active)
             {
-                obj.SetActive(flag);
+                obj.SetActive(active);
             }
         }
     }
