@@ -1,4 +1,4 @@
-// Project code: the pet offer shown before leaving the garage (PetBuyW widget).
+// The pet offer shown before leaving the garage (PetBuyW widget).
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,4 @@
-// Project code: one line of the results screen (coins, score or distance) and the helpers that fill a list of them.
+// One line of the results screen (coins, score or distance) and the helpers that fill a list of them.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Project code: the save-me offer after the car is eaten: revive for coins or a rewarded ad before the countdown ends.
+// The save-me offer after the car is eaten: revive for coins or a rewarded ad before the countdown ends.
 using System;
 using milaTor.Widget;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Project code: the widget shell of the save-me (revive) offer.
+// The widget shell of the save-me (revive) offer.
 using milaTor.Widget;
 
 public class SaveMePanelW : Widget

@@ -1,4 +1,4 @@
-// Project code: the VIP membership's coin and score multipliers.
+// The VIP membership's coin and score multipliers.
 public class VipSystem
 {
     static VipSystem single;
