@@ -16,7 +16,7 @@ public class Main : MonoBehaviour {
 	}
 
 
-    [SerializeField] GameDataEditor.GDEUserDataData _userData;
+    [SerializeField] GDEUserDataData _userData;
     public bool isMuiscOn {
         // Returns the muted flag itself, so "true" means the music is muted.
         get { return PersistentAudioSettings.MusicMuted == true; }
@@ -28,14 +28,14 @@ public class Main : MonoBehaviour {
         set{ PersistentAudioSettings.MixerMuted = value; }
     }
 
-    public GameDataEditor.GDEUserDataData GetUserData()
+    public GDEUserDataData GetUserData()
     {
         // Loads the user data again when there is none or its Key is empty. Car and scene caches
         // are refreshed with it.
         if (_userData == null || string.IsNullOrEmpty(_userData.Key))
         {
 
-            GDEDataManager.DataDictionary.TryGetCustom<string, object, GameDataEditor.GDEUserDataData>("UserData", out _userData);
+            GDEDataManager.DataDictionary.TryGetCustom<string, object, GDEUserDataData>("UserData", out _userData);
             GetNowCarData();
             GetNowSceneData();
         }
@@ -72,13 +72,13 @@ public class Main : MonoBehaviour {
         get { return GetUserData().nowScene; } 
         set{GetUserData().nowScene = value;GetNowSceneData();}
     }
-    [SerializeField] GameDataEditor.GDESceneData _nowSceneData;
-    public GameDataEditor.GDESceneData GetNowSceneData()
+    [SerializeField] GDESceneData _nowSceneData;
+    public GDESceneData GetNowSceneData()
     {
         // Reloads the scene data when the cache is empty or belongs to another scene.
-        if (IsNullOrEmpty<GameDataEditor.GDESceneData>(_nowSceneData) || _nowSceneData.Key != nowScene)
+        if (IsNullOrEmpty<GDESceneData>(_nowSceneData) || _nowSceneData.Key != nowScene)
         {
-            _nowSceneData = TryGetCustom<GameDataEditor.GDESceneData>(nowScene);
+            _nowSceneData = TryGetCustom<GDESceneData>(nowScene);
         }
         return _nowSceneData;
     }
@@ -86,21 +86,21 @@ public class Main : MonoBehaviour {
         get { return GetUserData().nowPet; } 
         set { GetUserData().nowPet = value; } 
     }
-    [SerializeField] List<GameDataEditor.GDEItemData> _AllPetsData = new List<GameDataEditor.GDEItemData>();
-    public List<GameDataEditor.GDEItemData> AllPetsData
+    [SerializeField] List<GDEItemData> _AllPetsData = new List<GDEItemData>();
+    public List<GDEItemData> AllPetsData
     {
         get{
             // Built once. Pets are sorted by ascending garageLevel; an empty result is rebuilt on
             // every access.
             if (_AllPetsData.Count == 0)
             {
-                List<GameDataEditor.GDEItemData> itemsData = GetDataList<GameDataEditor.GDEItemData>();
+                List<GDEItemData> itemsData = GetDataList<GDEItemData>();
                 for (int i = 0; i < itemsData.Count; i++)
                 {
                     if (itemsData [i].type == "Pet")
                         _AllPetsData.Add (itemsData[i]);
                 }
-                _AllPetsData.Sort (delegate (GameDataEditor.GDEItemData a, GameDataEditor.GDEItemData b) {
+                _AllPetsData.Sort (delegate (GDEItemData a, GDEItemData b) {
                     return a.garageLevel - b.garageLevel;
                 }); 
             }
@@ -117,44 +117,44 @@ public class Main : MonoBehaviour {
         GDEDataExtensions.InitGDEDataManager ();
     }
 
-	public static bool TryGetCustom<T>( string key,out T value) where T:GameDataEditor.IGDEData, new()
+	public static bool TryGetCustom<T>( string key,out T value) where T:IGDEData, new()
 	{
 		return  GDEDataExtensions.TryGetCustom<T> (key, out value);
 	}
 
-	public static T TryGetCustom<T>(string key) where T:GameDataEditor.IGDEData, new()
+	public static T TryGetCustom<T>(string key) where T:IGDEData, new()
 	{
 		return  GDEDataExtensions.TryGetCustom<T> (key);
 	}
 		
-	public static List<T> GetDataList<T> () where T : GameDataEditor.IGDEData, new()
+	public static List<T> GetDataList<T> () where T : IGDEData, new()
 	{
 		return GDEDataExtensions.GetDataList<T> ();
 	}
 
-	public static List<T> GetDataList<T> (List<string> dataKeys) where T : GameDataEditor.IGDEData, new()
+	public static List<T> GetDataList<T> (List<string> dataKeys) where T : IGDEData, new()
 	{
 		return GDEDataExtensions.GetDataList<T> (dataKeys);
 	}
 
-	public static int GetListIndex<T>( List<T> list,T data)where T:GameDataEditor.IGDEData, new()
+	public static int GetListIndex<T>( List<T> list,T data)where T:IGDEData, new()
 	{
 		return GDEDataExtensions.GetElementIndex<T> (list, data);
 	}
-	public static int GetListIndex<T>( List<T> list,string targetKey)where T:GameDataEditor.IGDEData, new()
+	public static int GetListIndex<T>( List<T> list,string targetKey)where T:IGDEData, new()
 	{
 		return GDEDataExtensions.GetElementIndex<T> (list, targetKey);
 	}
-	public static List<string> GetKeysList<T>()where T : GameDataEditor.IGDEData
+	public static List<string> GetKeysList<T>()where T : IGDEData
 	{
 		return GDEDataExtensions.GetKeysList<T> ();
 	}
 
-	public static List<string> GetKeysList<T>(List<T> dataValues)where T : GameDataEditor.IGDEData
+	public static List<string> GetKeysList<T>(List<T> dataValues)where T : IGDEData
 	{
 		return GDEDataExtensions.GetKeysList<T> (dataValues);
 	}
-	public static bool IsNullOrEmpty<T>(T value) where T : GameDataEditor.IGDEData, new()
+	public static bool IsNullOrEmpty<T>(T value) where T : IGDEData, new()
 	{
 		return  GDEDataExtensions.IsNullOrEmpty<T> (value);
 	}
@@ -178,47 +178,47 @@ public class Main : MonoBehaviour {
         return GetData().missionTypeMissionArrays;
     }
 
-    public List<GameDataEditor.GDEMissionData> GetMissionsWithTypes(GameDataEditor.GDEMissionTypeData typeData)
+    public List<GDEMissionData> GetMissionsWithTypes(GDEMissionTypeData typeData)
     {
         return GetData().GetMissionsWithTypes(typeData);
     }
 
-    [SerializeField] GameDataEditor.GDECarData _nowCarData;
-    public GameDataEditor.GDECarData GetNowCarData(){
+    [SerializeField] GDECarData _nowCarData;
+    public GDECarData GetNowCarData(){
 
         // While a Garage exists, its current car data always overrides this cache.
         if (Garage.single != null)
             _nowCarData = Garage.single.nowCarData();
-        else if (IsNullOrEmpty<GameDataEditor.GDECarData>(_nowCarData) || _nowCarData.Key != nowCar)
+        else if (IsNullOrEmpty<GDECarData>(_nowCarData) || _nowCarData.Key != nowCar)
         {
             _nowCarData = GetCarDate(nowCar);
         }
         return _nowCarData;
     }
 
-    public GameDataEditor.GDECarData GetCarDate(string carId)
+    public GDECarData GetCarDate(string carId)
     {
-        GameDataEditor.GDECarData _data = GDEDataExtensions.TryGetCustom<GameDataEditor.GDECarData>(GetCarDataList(), carId);
+        GDECarData _data = GDEDataExtensions.TryGetCustom<GDECarData>(GetCarDataList(), carId);
         if (_data == null)
             Debug.Log("LoadCarDataFail");
         return _data;
     }
 
 
-    [SerializeField] List<GameDataEditor.GDECarData> _CarDataList;
-    public List<GameDataEditor.GDECarData> GetCarDataList(bool forceReload = false)
+    [SerializeField] List<GDECarData> _CarDataList;
+    public List<GDECarData> GetCarDataList(bool forceReload = false)
     {
         // Also reloads when the list is empty, so an empty data set is queried on every call.
         if (forceReload || _CarDataList == null || _CarDataList.Count == 0)
         {
-            _CarDataList = GetDataList<GameDataEditor.GDECarData>();
+            _CarDataList = GetDataList<GDECarData>();
     
         }
         return _CarDataList;
     }
 
-    public List<GameDataEditor.GDEItemData> _allGunList = new List<GameDataEditor.GDEItemData>();
-    public List<GameDataEditor.GDEItemData> _allSawList = new List<GameDataEditor.GDEItemData>();
+    public List<GDEItemData> _allGunList = new List<GDEItemData>();
+    public List<GDEItemData> _allSawList = new List<GDEItemData>();
 
     public void InitGunAndSawList()
     {
@@ -230,7 +230,7 @@ public class Main : MonoBehaviour {
             _allSawList.Clear();
             carGunDictionary.Clear();
             carSawDictionary.Clear();
-            List<GameDataEditor.GDEItemData> allItemList = GDEDataExtensions.GetDataList<GameDataEditor.GDEItemData>();
+            List<GDEItemData> allItemList = GDEDataExtensions.GetDataList<GDEItemData>();
             for (int i = 0; i < allItemList.Count; i++)
             {
                 if (allItemList[i].type == "Gun")
@@ -238,7 +238,7 @@ public class Main : MonoBehaviour {
                 else if (allItemList[i].type == "Saw")
                     _allSawList.Add(allItemList[i]);
             }
-            List<GameDataEditor.GDECarData> carList = GetCarDataList();
+            List<GDECarData> carList = GetCarDataList();
             for (int i = 0; i < carList.Count; i++)
             {
                 AddCarWeaponDiction(ref carGunDictionary, carList[i].Key, carList[i].gunList, _allGunList);
@@ -246,34 +246,34 @@ public class Main : MonoBehaviour {
             }
         }
     }
-    Dictionary<string, List<GameDataEditor.GDEItemData>> carGunDictionary = new Dictionary<string, List<GameDataEditor.GDEItemData>>();
-    Dictionary<string, List<GameDataEditor.GDEItemData>> carSawDictionary = new Dictionary<string, List<GameDataEditor.GDEItemData>>();
-    void AddCarWeaponDiction(ref Dictionary<string, List<GameDataEditor.GDEItemData>> weaponDictionary, string carKey, List<string> weaponKeys, List<GameDataEditor.GDEItemData> allWeaponList)
+    Dictionary<string, List<GDEItemData>> carGunDictionary = new Dictionary<string, List<GDEItemData>>();
+    Dictionary<string, List<GDEItemData>> carSawDictionary = new Dictionary<string, List<GDEItemData>>();
+    void AddCarWeaponDiction(ref Dictionary<string, List<GDEItemData>> weaponDictionary, string carKey, List<string> weaponKeys, List<GDEItemData> allWeaponList)
     {
-        List<GameDataEditor.GDEItemData> _weaponList = new List<GameDataEditor.GDEItemData>();
+        List<GDEItemData> _weaponList = new List<GDEItemData>();
         for (int i = 0; i < weaponKeys.Count; i++)
         {
-            _weaponList.Add(GDEDataExtensions.TryGetCustom<GameDataEditor.GDEItemData>(allWeaponList, weaponKeys[i]));
+            _weaponList.Add(GDEDataExtensions.TryGetCustom<GDEItemData>(allWeaponList, weaponKeys[i]));
         }
         // InitGunAndSawList clears the dictionaries before a rebuild, so no car key is added twice.
         weaponDictionary.Add(carKey, _weaponList);
     }
-    public List<GameDataEditor.GDEItemData> GetWeaponList(string carKey, WeaponItemView.WeaponType targetType)
+    public List<GDEItemData> GetWeaponList(string carKey, WeaponItemView.WeaponType targetType)
     {
         InitGunAndSawList();
         // Throws KeyNotFoundException for a car that has no entry.
         return (targetType == WeaponItemView.WeaponType.Gun ? carGunDictionary: carSawDictionary) [carKey];
     }
-    public GameDataEditor.GDELevelUpData GetLevelUpDate(string itemId)
+    public GDELevelUpData GetLevelUpDate(string itemId)
     {
-        GameDataEditor.GDELevelUpData loot;
-        GDEDataManager.DataDictionary.TryGetCustom<string,object,GameDataEditor.GDELevelUpData>(itemId,out loot);
+        GDELevelUpData loot;
+        GDEDataManager.DataDictionary.TryGetCustom<string,object,GDELevelUpData>(itemId,out loot);
         return loot;
     }
       
   
 
-    public List<GameDataEditor.GDEDailyMissionData> dailyMissions{ 
+    public List<GDEDailyMissionData> dailyMissions{ 
         get { 
             // The first read fills the user's missions. A new user gets three fresh missions.
             // Otherwise each stored mission is swapped for the shared instance in
@@ -281,7 +281,7 @@ public class Main : MonoBehaviour {
             if(!hasInitUserDailyMissions)
             {
                 hasInitUserDailyMissions = true;
-                List<GameDataEditor.GDEDailyMissionData> _missions = new List<GameDataEditor.GDEDailyMissionData>();
+                List<GDEDailyMissionData> _missions = new List<GDEDailyMissionData>();
                 if(GetUserData().dailyMission.Count == 0)
                 {
                     // The list is the user's from the start, so each pick sees the earlier ones.
@@ -293,7 +293,7 @@ public class Main : MonoBehaviour {
                 else
                 {
                     for(int i = 0;i < GetUserData().dailyMission.Count;i++){
-                        _missions.Add(GDEDataExtensions.TryGetCustom<GameDataEditor.GDEDailyMissionData> (GetData().dailyMissionDatas, GetUserData().dailyMission[i].Key)); 
+                        _missions.Add(GDEDataExtensions.TryGetCustom<GDEDailyMissionData> (GetData().dailyMissionDatas, GetUserData().dailyMission[i].Key)); 
                     } 
                     GetUserData().dailyMission = _missions;
                 }
@@ -311,14 +311,14 @@ public class Main : MonoBehaviour {
     {
         GetUserData().Set_dailyMission();
     }
-    public GameDataEditor.GDEDailyMissionData RemoveFinishDailyMission()
+    public GDEDailyMissionData RemoveFinishDailyMission()
     {
         // Removes only the first mission that is both unlocked and rewarded, then saves.
         for(int i = 0;i < dailyMissions.Count;i++)
         {
             if(dailyMissions[i].isUnlock && dailyMissions[i].isReward)
             {
-                GameDataEditor.GDEDailyMissionData tmp =  dailyMissions[i];
+                GDEDailyMissionData tmp =  dailyMissions[i];
                 dailyMissions.Remove(tmp);
                 MissionSystem.Sington ().RemoveDailyMission (tmp);
                 SaveDailyMissions ();
@@ -327,12 +327,12 @@ public class Main : MonoBehaviour {
         }
         return null;
     }
-    public GameDataEditor.GDEDailyMissionData GetNewDailyMission()
+    public GDEDailyMissionData GetNewDailyMission()
     {
         bool isPriorityMissionTypeArray = GetUserData().lowDailyMissionPriority;
         List<DailyMission> dailyMissionTypeMissionArrays = GetData().dailyMissionArrays;
-        List<GameDataEditor.GDEDailyMissionData> dailyMissionDatas = GetData().dailyMissionDatas;
-        List<GameDataEditor.GDEDailyMissionData> _notUnlocked = new List<GameDataEditor.GDEDailyMissionData>();
+        List<GDEDailyMissionData> dailyMissionDatas = GetData().dailyMissionDatas;
+        List<GDEDailyMissionData> _notUnlocked = new List<GDEDailyMissionData>();
         int tmpIndex = 0;
         int maxCheckIndex = 0;
         // Priority mode walks the per-type arrays row by row (tmpIndex). It stops at the first row
@@ -348,11 +348,11 @@ public class Main : MonoBehaviour {
             {
                 for (int i = 0; i < dailyMissionTypeMissionArrays.Count; i++)
                 {
-                    if (MissionSystem.GetMissionIndex<GameDataEditor.GDEDailyMissionData>(dailyMissions,dailyMissionTypeMissionArrays [i].missionTypeData) == -1)
+                    if (MissionSystem.GetMissionIndex<GDEDailyMissionData>(dailyMissions,dailyMissionTypeMissionArrays [i].missionTypeData) == -1)
                     {
                         if (tmpIndex < dailyMissionTypeMissionArrays[i].Count)
                         {
-                            GameDataEditor.GDEDailyMissionData missionData = dailyMissionTypeMissionArrays[i][tmpIndex];
+                            GDEDailyMissionData missionData = dailyMissionTypeMissionArrays[i][tmpIndex];
                             if (!missionData.isUnlock && missionData.initValue < 0)
                             {
                                 
@@ -369,9 +369,9 @@ public class Main : MonoBehaviour {
         {
             for (int i = 0; i < dailyMissionDatas.Count; i++)
             {
-                if (MissionSystem.GetMissionIndex<GameDataEditor.GDEDailyMissionData>(dailyMissions,dailyMissionDatas[i].missionType) == -1)
+                if (MissionSystem.GetMissionIndex<GDEDailyMissionData>(dailyMissions,dailyMissionDatas[i].missionType) == -1)
                 {
-                    GameDataEditor.GDEDailyMissionData tmp = dailyMissionDatas[i];
+                    GDEDailyMissionData tmp = dailyMissionDatas[i];
                     if (!tmp.isUnlock && tmp.initValue < 0)
                         _notUnlocked.Add(tmp);
                 }
@@ -386,7 +386,7 @@ public class Main : MonoBehaviour {
             GetUserData().lowDailyMissionPriority = false;
             for (int i = 0; i < dailyMissionDatas.Count; i++)
             {
-                GameDataEditor.GDEDailyMissionData tmp = dailyMissionDatas[i];
+                GDEDailyMissionData tmp = dailyMissionDatas[i];
                 if (tmp.isUnlock && tmp.isReward)
                 {
                     ResetDailyMissionData (ref tmp);
@@ -397,14 +397,14 @@ public class Main : MonoBehaviour {
 
         // Random.Range with int arguments excludes the upper bound. Example: 3 candidates gives
         // 0..299 % 3, so each index is equally likely.
-        GameDataEditor.GDEDailyMissionData resultMission = _notUnlocked[Random.Range(0, _notUnlocked.Count * 100) % _notUnlocked.Count];
+        GDEDailyMissionData resultMission = _notUnlocked[Random.Range(0, _notUnlocked.Count * 100) % _notUnlocked.Count];
         // initValue becomes the mission's 1-based position within its type. Example: third of its
         // type gives 3. Values below 0 mark a mission as free to pick.
-        resultMission.initValue = GDEDataExtensions.GetElementIndex<GameDataEditor.GDEDailyMissionData>(
+        resultMission.initValue = GDEDataExtensions.GetElementIndex<GDEDailyMissionData>(
             GetData().GetDailyMissionsWithTypes(resultMission.missionType), resultMission) + 1;
         return resultMission;
     }
-    public void ResetDailyMissionData(ref GameDataEditor.GDEDailyMissionData mission)
+    public void ResetDailyMissionData(ref GDEDailyMissionData mission)
     {
         mission.initValue = -1;
         mission.currentValue = -1;
@@ -461,7 +461,7 @@ public class Main : MonoBehaviour {
     /// Returns null when Master Audio plays nothing. Otherwise it returns the acting variation's
     /// source after seeking to starttime.
     /// </summary>
-    public UnityEngine.AudioSource Play2DSound(string soundname,float volume = 1,float pitch = 1,float delay = 0,float starttime = 0)
+    public AudioSource Play2DSound(string soundname,float volume = 1,float pitch = 1,float delay = 0,float starttime = 0)
     {
         var result = MasterAudio.PlaySound (soundname, volume, pitch, delay);
 
@@ -494,7 +494,7 @@ public class Main : MonoBehaviour {
         return null;
     }
 
-    public UnityEngine.AudioSource PlayCoinSound(int count = 1)
+    public AudioSource PlayCoinSound(int count = 1)
     {
         if (count > 0) {
             return Play2DSound ("Coin");
@@ -517,7 +517,7 @@ public class Main : MonoBehaviour {
             return _sington;
         }
     }
-    public static bool CheckEnoughtMoney(GameDataEditor.GDEUnLockItemData item, bool isGoldMoney = false)
+    public static bool CheckEnoughtMoney(GDEUnLockItemData item, bool isGoldMoney = false)
     {
         return CheckEnoughtMoney(isGoldMoney? item.gold: item.coin, isGoldMoney);
     }
@@ -531,7 +531,7 @@ public class Main : MonoBehaviour {
     {
         AdjustMoney(count, playSoundEffect, isGoldMoney);
     }
-    public static bool PayMoeny(GameDataEditor.GDEUnLockItemData item, bool playSoundEffect = true ,bool isGoldMoney = false)
+    public static bool PayMoeny(GDEUnLockItemData item, bool playSoundEffect = true ,bool isGoldMoney = false)
     {
         return PayMoeny(isGoldMoney? item.gold: item.coin, playSoundEffect ,isGoldMoney);
     }
@@ -559,18 +559,18 @@ public class Main : MonoBehaviour {
 		return false;
 	}
 
-    public static bool CheckUnlockItemsAvailable(GameDataEditor.GDEUnLockItemData item )
+    public static bool CheckUnlockItemsAvailable(GDEUnLockItemData item )
     {
         // goodCount 0 means sold out. -1 is unlimited, so SellUnlockItems leaves it unchanged.
         if (item.goodCount == 0)
             return false;
         return true;
     }
-	public static void SellUnlockItems<T>(T item) where T : GameDataEditor.IGDEPropertyUnLockItem
+	public static void SellUnlockItems<T>(T item) where T : IGDEPropertyUnLockItem
     {
         SellUnlockItems(item.unLockItem);
     }
-    public static void SellUnlockItems(GameDataEditor.GDEUnLockItemData item)
+    public static void SellUnlockItems(GDEUnLockItemData item)
     {
         if (item == null) {
             Debug.LogError ("GDEUnLockItemData Item is null");
@@ -586,8 +586,8 @@ public class Main : MonoBehaviour {
             // chain of links is all decremented at once.
             if (!string.IsNullOrEmpty(item.firstPurchaseUnlock))
             {
-                GameDataEditor.GDEUnLockItemData tmpItem;
-                GDEDataExtensions.TryGetCustom<GameDataEditor.GDEUnLockItemData>(item.firstPurchaseUnlock, out tmpItem);
+                GDEUnLockItemData tmpItem;
+                GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(item.firstPurchaseUnlock, out tmpItem);
                 SellUnlockItems(tmpItem);
             }
                 
