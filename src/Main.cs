@@ -198,10 +198,10 @@ public class Main : MonoBehaviour {
 
     public GDECarData GetCarDate(string carId)
     {
-        GDECarData _data = GDEDataExtensions.TryGetCustom<GDECarData>(GetCarDataList(), carId);
-        if (_data == null)
+        GDECarData carData = GDEDataExtensions.TryGetCustom<GDECarData>(GetCarDataList(), carId);
+        if (carData == null)
             Debug.Log("LoadCarDataFail");
-        return _data;
+        return carData;
     }
 
 
@@ -266,9 +266,9 @@ public class Main : MonoBehaviour {
     }
     public GDELevelUpData GetLevelUpDate(string itemId)
     {
-        GDELevelUpData loot;
-        GDEDataManager.DataDictionary.TryGetCustom<string,object,GDELevelUpData>(itemId,out loot);
-        return loot;
+        GDELevelUpData levelUpData;
+        GDEDataManager.DataDictionary.TryGetCustom<string,object,GDELevelUpData>(itemId,out levelUpData);
+        return levelUpData;
     }
       
   
@@ -318,11 +318,11 @@ public class Main : MonoBehaviour {
         {
             if(dailyMissions[i].isUnlock && dailyMissions[i].isReward)
             {
-                GDEDailyMissionData tmp =  dailyMissions[i];
-                dailyMissions.Remove(tmp);
-                MissionSystem.Sington ().RemoveDailyMission (tmp);
+                GDEDailyMissionData finishedMission =  dailyMissions[i];
+                dailyMissions.Remove(finishedMission);
+                MissionSystem.Sington ().RemoveDailyMission (finishedMission);
                 SaveDailyMissions ();
-                return tmp;
+                return finishedMission;
             }
         }
         return null;
@@ -333,9 +333,9 @@ public class Main : MonoBehaviour {
         List<DailyMission> dailyMissionTypeMissionArrays = GetData().dailyMissionArrays;
         List<GDEDailyMissionData> dailyMissionDatas = GetData().dailyMissionDatas;
         List<GDEDailyMissionData> _notUnlocked = new List<GDEDailyMissionData>();
-        int tmpIndex = 0;
+        int rowIndex = 0;
         int maxCheckIndex = 0;
-        // Priority mode walks the per-type arrays row by row (tmpIndex). It stops at the first row
+        // Priority mode walks the per-type arrays row by row (rowIndex). It stops at the first row
         // that offers any candidate from a type not already in the user's missions. Candidates
         // must be locked and have initValue < 0.
         if (isPriorityMissionTypeArray)
@@ -344,15 +344,15 @@ public class Main : MonoBehaviour {
             {
                 maxCheckIndex = Mathf.Max(maxCheckIndex, dailyMissionTypeMissionArrays[x].Count);
             }
-            while (_notUnlocked.Count == 0 && tmpIndex < maxCheckIndex)
+            while (_notUnlocked.Count == 0 && rowIndex < maxCheckIndex)
             {
                 for (int i = 0; i < dailyMissionTypeMissionArrays.Count; i++)
                 {
                     if (MissionSystem.GetMissionIndex<GDEDailyMissionData>(dailyMissions,dailyMissionTypeMissionArrays [i].missionTypeData) == -1)
                     {
-                        if (tmpIndex < dailyMissionTypeMissionArrays[i].Count)
+                        if (rowIndex < dailyMissionTypeMissionArrays[i].Count)
                         {
-                            GDEDailyMissionData missionData = dailyMissionTypeMissionArrays[i][tmpIndex];
+                            GDEDailyMissionData missionData = dailyMissionTypeMissionArrays[i][rowIndex];
                             if (!missionData.isUnlock && missionData.initValue < 0)
                             {
                                 
@@ -362,7 +362,7 @@ public class Main : MonoBehaviour {
                     }
 
                 }
-                tmpIndex++;
+                rowIndex++;
             }
 
         } else
@@ -371,9 +371,9 @@ public class Main : MonoBehaviour {
             {
                 if (MissionSystem.GetMissionIndex<GDEDailyMissionData>(dailyMissions,dailyMissionDatas[i].missionType) == -1)
                 {
-                    GDEDailyMissionData tmp = dailyMissionDatas[i];
-                    if (!tmp.isUnlock && tmp.initValue < 0)
-                        _notUnlocked.Add(tmp);
+                    GDEDailyMissionData mission = dailyMissionDatas[i];
+                    if (!mission.isUnlock && mission.initValue < 0)
+                        _notUnlocked.Add(mission);
                 }
 
             }
@@ -386,11 +386,11 @@ public class Main : MonoBehaviour {
             GetUserData().lowDailyMissionPriority = false;
             for (int i = 0; i < dailyMissionDatas.Count; i++)
             {
-                GDEDailyMissionData tmp = dailyMissionDatas[i];
-                if (tmp.isUnlock && tmp.isReward)
+                GDEDailyMissionData mission = dailyMissionDatas[i];
+                if (mission.isUnlock && mission.isReward)
                 {
-                    ResetDailyMissionData (ref tmp);
-                    _notUnlocked.Add (tmp);
+                    ResetDailyMissionData (ref mission);
+                    _notUnlocked.Add (mission);
                 }
             }
         }
@@ -506,9 +506,9 @@ public class Main : MonoBehaviour {
     public static Main Sington()
     {
         if(_sington == null){
-            var obj = new GameObject();
-            obj.name = "Main";
-            _sington = obj.AddComponent<Main>();
+            var mainObject = new GameObject();
+            mainObject.name = "Main";
+            _sington = mainObject.AddComponent<Main>();
 			InitGDEDataManager ();
             return _sington;
         }
@@ -586,9 +586,9 @@ public class Main : MonoBehaviour {
             // chain of links is all decremented at once.
             if (!string.IsNullOrEmpty(item.firstPurchaseUnlock))
             {
-                GDEUnLockItemData tmpItem;
-                GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(item.firstPurchaseUnlock, out tmpItem);
-                SellUnlockItems(tmpItem);
+                GDEUnLockItemData linkedItem;
+                GDEDataExtensions.TryGetCustom<GDEUnLockItemData>(item.firstPurchaseUnlock, out linkedItem);
+                SellUnlockItems(linkedItem);
             }
                 
         }else
