@@ -310,7 +310,7 @@ public class RewardResponses : MonoBehaviour
     public GDEItemData GetItemsDate(string itemId)
     {
         // The result is null when the id is missing, so callers that read isUnlock would throw.
-        GameDataEditor.DictionaryExtensions.TryGetCustom<string, object, GDEItemData>(GDEDataManager.DataDictionary, itemId, out GDEItemData systemData);
+        DictionaryExtensions.TryGetCustom<string, object, GDEItemData>(GDEDataManager.DataDictionary, itemId, out GDEItemData systemData);
 
         return systemData;
     }

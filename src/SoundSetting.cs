@@ -295,7 +295,7 @@ public class SoundSetting : MonoBehaviour {
 	{
 		// Starts the playlist when nothing is playing, and also switches when a different playlist
 		// is playing; both checks can call StartPlaylist in the same pass.
-		if (MasterAudio.OnlyPlaylistController.PlaylistState != DarkTonic.MasterAudio.PlaylistController.PlaylistStates.Playing)
+		if (MasterAudio.OnlyPlaylistController.PlaylistState != PlaylistController.PlaylistStates.Playing)
 		{
 			MasterAudio.StartPlaylist(playlistName);
 		}

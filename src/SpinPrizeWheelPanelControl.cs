@@ -16,7 +16,7 @@ public class SpinPrizeWheelPanelControl : MonoBehaviour
     public GameObject playWatchAdButton;
     public GameObject playButtonMask;
     public GameObject lottteryIcon;
-    public BRAVONIA.UI.GetAnim spineRewardGetAnim;
+    public GetAnim spineRewardGetAnim;
     public bool autoCloseIfNoAdAvalile = true;
     public GameObject closeButton;
     public CoinExplode coinEffect;

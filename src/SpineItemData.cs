@@ -28,7 +28,7 @@ public class SpineItemData : MonoBehaviour
     [ContextMenu("Filldata")]
     public void Filldata()
     {
-        data = Main.GetDataList<GameDataEditor.GDELotteryDataData>();
+        data = Main.GetDataList<GDELotteryDataData>();
         // Slot i takes lottery entry i, so the data list must have at least as many entries as
         // there are prizeItems.
         for (int i = 0; i < prizeItems.Length; i++)
