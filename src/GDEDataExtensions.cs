@@ -90,14 +90,14 @@ public static class GDEDataExtensions
     /// </summary>
     public static int GetElementIndex<T>(this List<T> list, T element)
     {
-        IGDEData data = (object)element as IGDEData;
+        IGDEData data = element as IGDEData;
         if (data == null)
         {
             return list.IndexOf(element);
         }
         for (int i = 0; i < list.Count; i++)
         {
-            IGDEData item = (object)list[i] as IGDEData;
+            IGDEData item = list[i] as IGDEData;
             if (item != null && item.Key == data.Key)
             {
                 return i;
