@@ -14,8 +14,8 @@ public class ItemsLayout {
   public List<GameObject> itemConnectors = new List<GameObject>();
   public GameObject layoutRoot;
 
-  public void ToggleLayout(bool flag) {
-    UnlockTypePanel.ToggleOjectActive(layoutRoot, flag);
+  public void ToggleLayout(bool active) {
+    UnlockTypePanel.ToggleOjectActive(layoutRoot, active);
   }
 
   /// <summary>
@@ -99,11 +99,11 @@ public class ItemsLayout {
       Debug.Log("SetItemLayout null layout : item count" + items.Count + " --> icon count " + icons.Count + " --> Text Count " + texts.Count);
     }
     for (int i = 0; i < layouts.Count; i++) {
-      bool flag = layout == layouts[i];
+      bool isMatch = layout == layouts[i];
       // The matched layout is skipped here and switched on below, so it is never turned off in
       // between.
-      if (!flag)
-        layouts[i].ToggleLayout(flag);
+      if (!isMatch)
+        layouts[i].ToggleLayout(isMatch);
     }
     layout.ToggleLayout(true);
     layout.SetIcons(icons);
@@ -138,12 +138,12 @@ public class SpecialOfferItemsLayout : ItemsLayout {
 
   public static List<string> GetTexts(GameDataEditor.GDESpecialOfferData offer) {
     // The text of unLockItem, when set, replaces the per-item texts with one line.
-    string text = offer.unLockItem.info;
+    string offerInfo = offer.unLockItem.info;
     List<string> texts = new List<string>();
-    if (string.IsNullOrEmpty(text)) {
+    if (string.IsNullOrEmpty(offerInfo)) {
       GetTexts(offer.items, ref texts);
     } else {
-      texts.Add(text);
+      texts.Add(offerInfo);
     }
     return texts;
   }
@@ -271,7 +271,7 @@ public class SpecialOfferScroll : AnalyticsEvent {
   /// </summary>
   public bool CheckAvailable(GameDataEditor.GDESpecialOfferData offer) {
 
-    bool flag = true;
+    bool available = true;
 
     for (int i = 0; i < offer.items.Count; i++) {
       if( offer.items[i].itemType.Key == GameDataEditor.GDEItemTypeDataKeys.CashPack.ToString()) {
@@ -279,12 +279,12 @@ public class SpecialOfferScroll : AnalyticsEvent {
       }
       offer.items[i] = GDEDataExtensions.TryGetCustom<GameDataEditor.GDEUnLockItemData>(offer.items[i].Key);
       if (!Main.CheckUnlockItemsAvailable(offer.items[i])) {
-        flag = false;
+        available = false;
         break;
       }
     }
-    offer.available = flag;
-     return flag;
+    offer.available = available;
+     return available;
   }
 
 
@@ -347,8 +347,8 @@ public class SpecialOfferScroll : AnalyticsEvent {
       return false;
     }
     currentTime = NowTime();
-    bool flag = currentTime > nextTargetTime;
-    if (flag) {
+    bool isTimeUp = currentTime > nextTargetTime;
+    if (isTimeUp) {
       // Only the end of a showing phase moves to the next offer. It does so first, so the new
       // offer's wait time sets the deadline.
       if (inShowingTimer) {
@@ -356,7 +356,7 @@ public class SpecialOfferScroll : AnalyticsEvent {
       }
       ToggleShowingAndWaiting(!inShowingTimer);
     }
-    return flag;
+    return isTimeUp;
   }
 
 
@@ -409,9 +409,9 @@ public class SpecialOfferScroll : AnalyticsEvent {
     inShowingItems = false;
   }
 
-  public void ToggleSpecialOfferTimer(bool flag) {
-    if (specialTimerRoot != null && specialTimerRoot.activeSelf != flag) {
-      specialTimerRoot.SetActive(flag);
+  public void ToggleSpecialOfferTimer(bool show) {
+    if (specialTimerRoot != null && specialTimerRoot.activeSelf != show) {
+      specialTimerRoot.SetActive(show);
     }
   }
 
