@@ -42,14 +42,14 @@ public class AdsTestDemo : SDKComponent
         manager.additionLogInfo -= this.Append;
     }
 
-    public void ToggleAutoFetch(bool flag)
+    public void ToggleAutoFetch(bool isOn)
     {
-        manager.autoRefetchWhileFetchFail = flag;
+        manager.autoRefetchWhileFetchFail = isOn;
     }
 
-    public void ToggleShowHouseAdsWhileNoInterstitialAd(bool flag)
+    public void ToggleShowHouseAdsWhileNoInterstitialAd(bool isOn)
     {
-        SDKManager.Instance().showHouseAdWhileNoInterstitialAds = flag;
+        SDKManager.Instance().showHouseAdWhileNoInterstitialAds = isOn;
     }
 
     void Update()
@@ -57,14 +57,14 @@ public class AdsTestDemo : SDKComponent
 
     }
 
-    public void ToggleIronSourceDebug(bool flag)
+    public void ToggleIronSourceDebug(bool isOn)
     {
         // Only a real change reaches setAdaptersDebug, so re-applying the current value does
         // nothing.
-        if (manager.showDebugLog != flag)
+        if (manager.showDebugLog != isOn)
         {
-            manager.showDebugLog = flag;
-            IronSource.Agent.setAdaptersDebug(flag);
+            manager.showDebugLog = isOn;
+            IronSource.Agent.setAdaptersDebug(isOn);
         }
     }
 
@@ -124,14 +124,14 @@ public class AdsTestDemo : SDKComponent
         Append("OnRewardAdCompleted");
     }
 
-    public void Append(string str)
+    public void Append(string message)
     {
         if (this.console != null)
         {
             // Numbered from zero by the current message count: with 3 messages, "x" becomes "3-->
             // x". Nothing is logged without a console.
-            str = console.messages.Count + "--> " + str;
-            this.console.Append(str);
+            message = console.messages.Count + "--> " + message;
+            this.console.Append(message);
         }
     }
 }
