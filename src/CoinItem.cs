@@ -134,23 +134,23 @@ public class CoinItem : OneDayItem
         dayText.color = Color.yellow;
     }
 
-    public override void ToggleTweenState(bool flag, bool bgLightState)
+    public override void ToggleTweenState(bool tweenState, bool bgLightState)
     {
-        base.ToggleTweenState(flag, bgLightState);
+        base.ToggleTweenState(tweenState, bgLightState);
         // Picks whichever object is visible, the cover or the icon, so the tween runs on what the
         // player sees.
-        GameObject obj = hideObj.activeSelf ? hideObj : icon.gameObject;
-        UITween tween = obj.GetComponent<UITween>();
+        GameObject shownObject = hideObj.activeSelf ? hideObj : icon.gameObject;
+        UITween tween = shownObject.GetComponent<UITween>();
         if (tween != null)
         {
             tween.SetTarget();
-            if (flag)
+            if (tweenState)
             {
                 tween.Show();
             }
         }
 
-        UnlockTypePanel.ToggleOjectActive(flag, lightImage);
+        UnlockTypePanel.ToggleOjectActive(tweenState, lightImage);
 
         if (bgImage != null)
         {

@@ -62,7 +62,7 @@ public class OneDayItem : MonoBehaviour
 
     }
 
-    public virtual void ToggleTweenState(bool flag, bool bgLightState)
+    public virtual void ToggleTweenState(bool tweenState, bool bgLightState)
     {
 
     }
