@@ -74,11 +74,11 @@ public class SpinPrizeWheelPanelControl : MonoBehaviour
         ToggleSpinButton(false);
     }
 
-    public void ToggleSpinButton(bool flag)
+    public void ToggleSpinButton(bool canSpin)
     {
         // With no tickets left the spin is paid by watching an ad.
         bool isAdTicket = Main.Sington().GetUserData().lotteryCoin <= 0;
-        if (flag)
+        if (canSpin)
         {
             // The ticket or ad mode is fixed only while the buttons are enabled, so the disabled
             // state keeps showing the button used to start the spin even after the ticket count
@@ -87,10 +87,10 @@ public class SpinPrizeWheelPanelControl : MonoBehaviour
         }
         if (watchAdSplinState!=null)
         watchAdSplinState.SetItemsColor(isAdTicket);
-        normalPlayButton.ToggleOjectActive(!flag&&!preWasWatchAd || flag&&!isAdTicket);
-        playWatchAdButton.ToggleOjectActive(!flag&&preWasWatchAd || flag&&isAdTicket);
-        closeButton.ToggleOjectActive(flag);
-        playButtonMask.SetActive(!flag);
+        normalPlayButton.ToggleOjectActive(!canSpin&&!preWasWatchAd || canSpin&&!isAdTicket);
+        playWatchAdButton.ToggleOjectActive(!canSpin&&preWasWatchAd || canSpin&&isAdTicket);
+        closeButton.ToggleOjectActive(canSpin);
+        playButtonMask.SetActive(!canSpin);
     }
 
     public void FinishSpinning(int number)
