@@ -465,9 +465,8 @@ public class SoundSetting : MonoBehaviour {
 	}
 
 	//自身进行 有且只有1个 某个音效的播放控制 时走这个
-	public static void CheckAndToggleSoundEffect(ref AudioSource soundEffect, string soundEffectName, bool flag)
+	public static void CheckAndToggleSoundEffect(ref AudioSource soundEffect, string soundEffectName, bool turnOn)
 	{
-		bool turnOn = flag;
 		if (turnOn && soundEffect==null)
 		{
 			soundEffect = SoundSetting.PlaySoundWithReturn(soundEffectName, 1);
