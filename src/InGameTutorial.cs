@@ -169,8 +169,7 @@ public class InGameTutorial : MonoBehaviour
 		bool showOK = false;
 		for (int i = 0; i < tutorials.Count; i++) {
 			if (tutorials [i] != null) {
-				bool bShowSucceed = tutorials[i].OnShowTutorial (target);
-				if (bShowSucceed) {
+				if (tutorials[i].OnShowTutorial (target)) {
 					showOK = true;
 					break;
 				}
