@@ -6,7 +6,7 @@ public class DailyBonusExample : MonoBehaviour
     public int d;
     public void OnOpen()
     {
-        GameObject obj =  (GameObject)Instantiate(Resources.Load("DailyBonusCanvas"));
+        GameObject bonusCanvas =  (GameObject)Instantiate(Resources.Load("DailyBonusCanvas"));
     }
 
     /// <summary>

@@ -30,9 +30,9 @@ public class IronSourceAdsManagers : MonoBehaviour
     {
         if (single == null)
         {
-            var obj = new GameObject("IronSourceAdsManagers");
-            DontDestroyOnLoad(obj);
-            obj.AddComponent<IronSourceAdsManagers>();
+            var managerObject = new GameObject("IronSourceAdsManagers");
+            DontDestroyOnLoad(managerObject);
+            managerObject.AddComponent<IronSourceAdsManagers>();
         }
         return single;
     }

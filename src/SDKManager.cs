@@ -33,9 +33,9 @@ public class SDKManager : MonoBehaviour
     {
         if (single == null)
         {
-            var obj = new GameObject("SDKManager");
-            DontDestroyOnLoad(obj);
-            single = obj.AddComponent<SDKManager>();
+            var managerObject = new GameObject("SDKManager");
+            DontDestroyOnLoad(managerObject);
+            single = managerObject.AddComponent<SDKManager>();
         }
         return single;
     }
