@@ -250,10 +250,10 @@ public class Data<T> where T : IGDEData, IGDEPropertyIsReward, IGDEPropertyIsUnl
     static string FormatString(string str, int length)
     {
         // Counts bytes, not characters, so multi-byte text gets less padding.
-        int num = System.Text.Encoding.Default.GetByteCount(str);
-        if (num < length)
+        int byteCount = System.Text.Encoding.Default.GetByteCount(str);
+        if (byteCount < length)
         {
-            str += "".PadLeft(length - num);
+            str += "".PadLeft(length - byteCount);
         }
         return str;
     }

@@ -41,8 +41,8 @@ public class DayLayoutMove : MonoBehaviour
         {
             // Moves the root so the chosen item lands at the left padding, plus offset_XX. The
             // current x is used as the base, so calling this again shifts the row further.
-            float Number = (LayoutRoot.anchoredPosition.x - (dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>().anchoredPosition.x - horizontalLayoutGroup.padding.left)) + offset_XX;
-            StartCoroutine(DoLerp(LayoutRoot, Number, 1, () =>
+            float targetX = (LayoutRoot.anchoredPosition.x - (dailyBonusControl.dayList[Daynumber()].GetComponent<RectTransform>().anchoredPosition.x - horizontalLayoutGroup.padding.left)) + offset_XX;
+            StartCoroutine(DoLerp(LayoutRoot, targetX, 1, () =>
             {
             }));
         }
@@ -93,7 +93,7 @@ public class DayLayoutMove : MonoBehaviour
         }
     }
 
-    public IEnumerator DoLerp(RectTransform c, float to, float time, System.Action callback)
+    public IEnumerator DoLerp(RectTransform target, float to, float time, System.Action callback)
     {
         var timer = 0f;
         while (timer <= time)
@@ -101,13 +101,13 @@ public class DayLayoutMove : MonoBehaviour
             timer += Time.deltaTime;
             // Lerps from the current position each frame, so movement eases out rather than
             // running at a constant speed. The final assignment snaps to the exact target.
-            float value = Mathf.Lerp(c.anchoredPosition.x, to, timer / time);
-            c.anchoredPosition = new Vector2(value, c.anchoredPosition.y);
+            float value = Mathf.Lerp(target.anchoredPosition.x, to, timer / time);
+            target.anchoredPosition = new Vector2(value, target.anchoredPosition.y);
             yield return null;
         }
 
 
-        c.anchoredPosition = new Vector2(to, c.anchoredPosition.y);
+        target.anchoredPosition = new Vector2(to, target.anchoredPosition.y);
 
         if (callback != null)
             callback();

@@ -98,8 +98,8 @@ public class SpecialChangeInTurn : MonoBehaviour
     coinValue1.text = (targetData.coins / 2).ToString();
     coinValue2.text = (coinValue1.text);
         // The int cast truncates the discount, so 66.7 shows as 66%.
-        float OffNunber = UnlockTypePanel.GetUsdPriceOfferPercentValue(targetData.price, UnlockTypePanel.GetUsdPriceValue(targetData.oldPrice));
-        I2.Loc.InfoParamsLocalize.SetParamsInfo<Text>(ref promotValueLocalize, promotValue1, string.Format("{0}%", (int)OffNunber));
+        float offPercent = UnlockTypePanel.GetUsdPriceOfferPercentValue(targetData.price, UnlockTypePanel.GetUsdPriceValue(targetData.oldPrice));
+        I2.Loc.InfoParamsLocalize.SetParamsInfo<Text>(ref promotValueLocalize, promotValue1, string.Format("{0}%", (int)offPercent));
 
         for (var i = 0; i < specialOfferDatas.Length; i++) {
           UnlockTypePanel.AddList(ref showItems, ref hideItems, specialOfferDatas[i].showItems, i == targetIndex);
