@@ -44,28 +44,28 @@ public class RewardResponses : MonoBehaviour
         });
     }
 
-    public void DailyRewardItem(CoinItem evt)
+    public void DailyRewardItem(CoinItem dayItem)
     {
-        if (evt.haveTwoReward && !string.IsNullOrEmpty(evt.twoRewardItem))
+        if (dayItem.haveTwoReward && !string.IsNullOrEmpty(dayItem.twoRewardItem))
         {
             // The day is the 1-based sibling position. Only days 5, 10 and 15 give item rewards;
             // any other day with an item set pays nothing.
-            switch (evt.transform.GetSiblingIndex() + 1) // day number
+            switch (dayItem.transform.GetSiblingIndex() + 1) // day number
             {
                 case 5:
-                    Day5Reward(evt.twoRewardItem, evt.coinRewardValue);
+                    Day5Reward(dayItem.twoRewardItem, dayItem.coinRewardValue);
                     break;
                 case 10:
-                    Day10Reward(evt.twoRewardItem, evt.coinRewardValue);
+                    Day10Reward(dayItem.twoRewardItem, dayItem.coinRewardValue);
                     break;
                 case 15:
-                    Day15Reward(evt.twoRewardItem, evt.coinRewardValue);
+                    Day15Reward(dayItem.twoRewardItem, dayItem.coinRewardValue);
                     break;
             }
         }
         else
         {
-            CoinReward(evt.coinRewardValue);
+            CoinReward(dayItem.coinRewardValue);
         }
     }
 
@@ -185,17 +185,17 @@ public class RewardResponses : MonoBehaviour
 
             if (TargetTotalText != null)
             {
-                int hasValue = GetValue(TargetTotalText);
+                int shownTotal = GetValue(TargetTotalText);
                 if (applyReward)
                 {
-                    StartCoroutine(DoAnim(TargetTotalText, hasValue, hasValue + totalAdditionReward, 1, delegate ()
+                    StartCoroutine(DoAnim(TargetTotalText, shownTotal, shownTotal + totalAdditionReward, 1, delegate ()
                     {
                         DOVirtual.DelayedCall(0.2f, delegate () { gameObject.SetActive(false); });
                     }));
                 }
                 else
                 {
-                    TargetTotalText.text = (hasValue + totalAdditionReward).ToString();
+                    TargetTotalText.text = (shownTotal + totalAdditionReward).ToString();
                 }
             }
 
@@ -310,9 +310,9 @@ public class RewardResponses : MonoBehaviour
     public GDEItemData GetItemsDate(string itemId)
     {
         // The result is null when the id is missing, so callers that read isUnlock would throw.
-        DictionaryExtensions.TryGetCustom<string, object, GDEItemData>(GDEDataManager.DataDictionary, itemId, out GDEItemData systemData);
+        DictionaryExtensions.TryGetCustom<string, object, GDEItemData>(GDEDataManager.DataDictionary, itemId, out GDEItemData itemData);
 
-        return systemData;
+        return itemData;
     }
 
     public void SawReward(string _saw)
