@@ -295,7 +295,7 @@ public class SoundSetting : MonoBehaviour {
 	{
 		// Starts the playlist when nothing is playing, and also switches when a different playlist
 		// is playing; both checks can call StartPlaylist in the same pass.
-		if (MasterAudio.OnlyPlaylistController.PlaylistState != DarkTonic.MasterAudio.PlaylistController.PlaylistStates.Playing)
+		if (MasterAudio.OnlyPlaylistController.PlaylistState != PlaylistController.PlaylistStates.Playing)
 		{
 			MasterAudio.StartPlaylist(playlistName);
 		}
@@ -465,9 +465,8 @@ public class SoundSetting : MonoBehaviour {
 	}
 
 	//自身进行 有且只有1个 某个音效的播放控制 时走这个
-	public static void CheckAndToggleSoundEffect(ref AudioSource soundEffect, string soundEffectName, bool flag)
+	public static void CheckAndToggleSoundEffect(ref AudioSource soundEffect, string soundEffectName, bool turnOn)
 	{
-		bool turnOn = flag;
 		if (turnOn && soundEffect==null)
 		{
 			soundEffect = SoundSetting.PlaySoundWithReturn(soundEffectName, 1);
