@@ -20,7 +20,7 @@ public class TriangleCounter : MonoBehaviour
         // The lists are cleared so repeated runs do not count meshes twice.
         filterList.Clear();
         skinMesh.Clear();
-        int num = 0;
+        int triangleCount = 0;
 
         if (includeChildrend)
         {
@@ -28,10 +28,10 @@ public class TriangleCounter : MonoBehaviour
         }
         else
         {
-            MeshFilter tmeshFilter = this.gameObject.GetComponent<MeshFilter>();
-            if (tmeshFilter != null)
+            MeshFilter meshFilter = this.gameObject.GetComponent<MeshFilter>();
+            if (meshFilter != null)
             {
-                filterList.Add(tmeshFilter);
+                filterList.Add(meshFilter);
             }
         }
         for (int i = 0; i < filterList.Count; i++)
@@ -40,7 +40,7 @@ public class TriangleCounter : MonoBehaviour
             {
                 // Counts index triples across all submeshes. Reading triangles copies the index
                 // array, which can be slow for large meshes.
-                num += filterList[i].sharedMesh.triangles.Length / 3;
+                triangleCount += filterList[i].sharedMesh.triangles.Length / 3;
             }
         }
 
@@ -51,10 +51,10 @@ public class TriangleCounter : MonoBehaviour
         }
         else
         {
-            SkinnedMeshRenderer tempSkinnedMesh = this.gameObject.GetComponent<SkinnedMeshRenderer>();
-            if (tempSkinnedMesh!=null)
+            SkinnedMeshRenderer skinnedMesh = this.gameObject.GetComponent<SkinnedMeshRenderer>();
+            if (skinnedMesh!=null)
             {
-                skinMesh.Add(tempSkinnedMesh);
+                skinMesh.Add(skinnedMesh);
 
             }
         }
@@ -62,21 +62,21 @@ public class TriangleCounter : MonoBehaviour
         {
             if (skinMesh[i].sharedMesh != null)
             {
-                num += skinMesh[i].sharedMesh.triangles.Length / 3;
+                triangleCount += skinMesh[i].sharedMesh.triangles.Length / 3;
             }
         }
-        RenameWithCountNumber(num);
+        RenameWithCountNumber(triangleCount);
     }
 
-    public void RenameWithCountNumber(int num)
+    public void RenameWithCountNumber(int count)
     {
         // Cuts off any earlier ":count" suffix so names do not pile up. A name that already has a
         // colon is cut at its first one.
-        int tempIndex = this.gameObject.name.IndexOf(":");
-        if (tempIndex != -1)
+        int colonIndex = this.gameObject.name.IndexOf(":");
+        if (colonIndex != -1)
         {
-            this.gameObject.name = this.gameObject.name.Substring(0, tempIndex);
+            this.gameObject.name = this.gameObject.name.Substring(0, colonIndex);
         }
-        this.gameObject.name += ":" + num;
+        this.gameObject.name += ":" + count;
     }
 }
