@@ -70,14 +70,14 @@ public class TerrainPlaneSetter : MonoBehaviour
 
 		// Samples at the truncated grid position; the height compared must be on the same
 		// normalized scale as terrainPosition.y.
-		float tempHeight = GetTerrainHeight((int)terrainPosition.x, (int)terrainPosition.z);
+		float currentHeight = GetTerrainHeight((int)terrainPosition.x, (int)terrainPosition.z);
 
-		if (result == false && mode == TerrainSetterMode.OnlyIncreaseHeight && tempHeight < terrainPosition.y)
+		if (result == false && mode == TerrainSetterMode.OnlyIncreaseHeight && currentHeight < terrainPosition.y)
 		{
 			result = true;
 		}
 
-		if (result == false && mode == TerrainSetterMode.OnlyDecreaseHeigh && tempHeight > terrainPosition.y)
+		if (result == false && mode == TerrainSetterMode.OnlyDecreaseHeigh && currentHeight > terrainPosition.y)
 		{
 			result = true;
 		}
@@ -137,9 +137,9 @@ public class TerrainPlaneSetter : MonoBehaviour
 
 	public Vector3 TerrainToWorldPosition(Vector3 terrainPosition)
 	{
-		Vector3 tempPostion = new Vector3(terrainPosition.x * targetUnit.x, terrainPosition.y * targetUnit.y, terrainPosition.z * targetUnit.z);
+		Vector3 localPosition = new Vector3(terrainPosition.x * targetUnit.x, terrainPosition.y * targetUnit.y, terrainPosition.z * targetUnit.z);
 
-		return targetTerrain.transform.TransformPoint(tempPostion);
+		return targetTerrain.transform.TransformPoint(localPosition);
 	}
 
 	[ContextMenu("SetTerrainPlane")]
@@ -147,7 +147,7 @@ public class TerrainPlaneSetter : MonoBehaviour
 	{
 		if (targetTerrain == null)
 		{
-			UnityEngine.Debug.LogError("Error terrain is null");
+			Debug.LogError("Error terrain is null");
 			return;
 		}
 
@@ -165,11 +165,11 @@ public class TerrainPlaneSetter : MonoBehaviour
 	{
 		if (faceValue == TerrainColliderDetectFace.UpFace)
 		{
-			heightValue = UnityEngine.Mathf.Max(heightValue, tempValue);
+			heightValue = Mathf.Max(heightValue, tempValue);
 		}
 		else
 		{
-			heightValue = UnityEngine.Mathf.Min(heightValue, tempValue);
+			heightValue = Mathf.Min(heightValue, tempValue);
 		}
 		return heightValue;
 	}
