@@ -30,12 +30,12 @@ public class TerrainDataViewer : MonoBehaviour
     {
         if (terrain != null)
         {
-            List<TreePrototype> tempPrefabs = new List<TreePrototype>();
-            tempPrefabs.AddRange(terrain.terrainData.treePrototypes);
+            List<TreePrototype> treePrototypes = new List<TreePrototype>();
+            treePrototypes.AddRange(terrain.terrainData.treePrototypes);
             prefabs.Clear();
-            for (int i = 0; i < tempPrefabs.Count; i++)
+            for (int i = 0; i < treePrototypes.Count; i++)
             {
-                prefabs.Add(tempPrefabs[i].prefab);
+                prefabs.Add(treePrototypes[i].prefab);
             }
             treeCount = terrain.terrainData.treeInstanceCount;
             terrainTextures.Clear();
