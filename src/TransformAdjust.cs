@@ -60,42 +60,42 @@ public class TransformAdjust : MonoBehaviour
     {
         oldValue = CurrentValue;
 
-        Vector3 tempTargetValue;
+        Vector3 newValue;
         if (targetCaculation == TransformAdjustCalculation.add)
         {
-            tempTargetValue = adjustValue + oldValue;
-            CurrentValue = tempTargetValue;
+            newValue = adjustValue + oldValue;
+            CurrentValue = newValue;
         }
         else if (targetCaculation == TransformAdjustCalculation.multiply)
         {
             // Multiplies per component rather than as a vector.
-            tempTargetValue.x = oldValue.x * adjustValue.x;
-            tempTargetValue.y = oldValue.y * adjustValue.y;
-            tempTargetValue.z = oldValue.z * adjustValue.z;
-            CurrentValue = tempTargetValue;
+            newValue.x = oldValue.x * adjustValue.x;
+            newValue.y = oldValue.y * adjustValue.y;
+            newValue.z = oldValue.z * adjustValue.z;
+            CurrentValue = newValue;
         }
         else if (targetCaculation == TransformAdjustCalculation.Divide)
         {
-            tempTargetValue = oldValue;
+            newValue = oldValue;
             // An axis whose divisor is effectively zero keeps its old value instead of becoming
             // infinity.
             if (Mathf.Abs(adjustValue.x) > float.Epsilon)
             {
-                tempTargetValue.x = oldValue.x / adjustValue.x;
+                newValue.x = oldValue.x / adjustValue.x;
             }
             if (Mathf.Abs(adjustValue.y) > float.Epsilon)
             {
-                tempTargetValue.y = oldValue.y / adjustValue.y;
+                newValue.y = oldValue.y / adjustValue.y;
             }
             if (Mathf.Abs(adjustValue.z) > float.Epsilon)
             {
-                tempTargetValue.z = oldValue.z / adjustValue.z;
+                newValue.z = oldValue.z / adjustValue.z;
             }
-            CurrentValue = tempTargetValue;
+            CurrentValue = newValue;
         }else if (targetCaculation == TransformAdjustCalculation.SetValue)
         {
-            tempTargetValue = adjustValue;
-            CurrentValue = tempTargetValue;
+            newValue = adjustValue;
+            CurrentValue = newValue;
         }
     }
 
