@@ -38,6 +38,6 @@ public class SetGameObjectLayer : MonoBehaviour
     public void SetToTargetLayer()
     {
         // NameToLayer returns -1 for an unknown layer name.
-        ExtensityMethodLibrary.ExtensityMethod.SetGameObjectLayer(this.gameObject, LayerMask.NameToLayer(targetlayerName), includeChildren);
+        ExtensityMethod.SetGameObjectLayer(this.gameObject, LayerMask.NameToLayer(targetlayerName), includeChildren);
     }
 }
