@@ -18,7 +18,7 @@ public class SetSortingLayerAndOrder : MonoBehaviour
     /// Stores a renderer together with the sorting layer and order to apply to it. The fields can
     /// be edited before SetLayerOrder pushes them to the renderer.
     /// </summary>
-    [System.Serializable]
+    [Serializable]
     public class RendererLayerAndOrder
     {
         public Renderer render;

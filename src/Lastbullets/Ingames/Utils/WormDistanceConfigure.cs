@@ -3,7 +3,7 @@ namespace Lastbullets.Ingames.Utils
     using UnityEngine;
     using System;
     //距离规则
-    [System.Serializable]
+    [Serializable]
     public class WormDistanceConfigure : CopyValue<WormDistanceConfigure>
     {
         /// <summary>

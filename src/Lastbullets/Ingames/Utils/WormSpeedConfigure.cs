@@ -3,7 +3,7 @@ namespace Lastbullets.Ingames.Utils
     using UnityEngine;
     using System;
 
-    [System.Serializable]
+    [Serializable]
     public class WormSpeedConfigure : CopyValue<WormSpeedConfigure>
     {
         public float timeStart;
