@@ -127,10 +127,10 @@ public class WormConfigureWindow : MonoBehaviour
         boss.FreshDistanceStateInfos();
     }
 
-    public void ChangeTab(Button evt)
+    public void ChangeTab(Button tabButton)
     {
         // A button not in tabButtons gives IndexOf -1, which the clamp below turns into tab 0.
-        ChangeTab(tabButtons.IndexOf(evt));
+        ChangeTab(tabButtons.IndexOf(tabButton));
     }
 
     public void ChangeTab(int index)
