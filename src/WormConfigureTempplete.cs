@@ -163,7 +163,7 @@ public class WormConfigureTempplete<T> : MonoBehaviour where T : class,CopyValue
     public bool IsLastElement { get { return elementIndex == elementList.Count - 1; } }
     public bool IsFirstElement { get { return elementIndex == 0; } }
 
-    public void ToggleActive<T0>(T0 item, bool flag)where T0: Component
+    public void ToggleActive<TComponent>(TComponent item, bool flag)where TComponent: Component
     {
         if (item == null) {
             return;
