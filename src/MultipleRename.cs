@@ -109,8 +109,8 @@ public class MultipleRename : MonoBehaviour
 	/// <returns></returns>
 	private static bool CheckDuplicationIntegerNumber(string str)
 	{
-		int temp = 0;
-		return int.TryParse(str, out temp);
+		int number = 0;
+		return int.TryParse(str, out number);
 		
     }
 }
