@@ -31,10 +31,10 @@ public class ChangeLayer : MonoBehaviour
 				transform.parent.GetComponent<ZombieDoll>().SetCanNotShot();
 				Change();
 			}
-			GameObject go = Instantiate(shotBlood, coll.contacts[0].point, Quaternion.Euler(0,0,0));
-			go.transform.parent = BgCtrl.otherParents;
+			GameObject blood = Instantiate(shotBlood, coll.contacts[0].point, Quaternion.Euler(0,0,0));
+			blood.transform.parent = BgCtrl.otherParents;
 			// Nudges the splat 0.2 along its local x axis from the contact point.
-			go.transform.Translate(0.2f,0,0);
+			blood.transform.Translate(0.2f,0,0);
         }
 	}
 }
